@@ -1,0 +1,10 @@
+using UnityEngine;
+
+[System.Serializable]
+public class buy_game_script : MonoBehaviour {
+	public void Start() {
+	}
+	
+	public void Update() {
+	}
+}
