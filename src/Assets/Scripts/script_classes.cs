@@ -12,6 +12,8 @@ public class default_ref_class {
 public class in_game_main_class{
 		public questionare quest;
 		public TextMesh    pelletbox;
+		public TextMesh    desc_text;
+		public TextMesh    Ok;
 }
 //###################################################################################
 
@@ -62,6 +64,7 @@ public class tour_part_class{
 [Serializable]
 public class results_lcd_class{
 
+public TextMesh title_top;
 public TextMesh monthly_button;
 public TextMesh special_button;
 public TextMesh back_button;
@@ -181,5 +184,9 @@ public class notifications_gui_class {
       public TextMesh        tap_to_choose;
 
       public camNotifications cam_notify;
+
+	  public menuUserManagementGUI m_management;
+	  public buy_game_GUI    buy_game_gui;
+	  public GameObject      server_unav;
 }
 //######################################################################################

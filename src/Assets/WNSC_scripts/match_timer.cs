@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public class match_timer {
+	public int minute;
+	public int second;
+}

@@ -1,0 +1,7 @@
+using System;
+
+[Serializable]
+public class country_info {
+	public int id;
+	public string name;
+}

@@ -1,0 +1,39 @@
+using UnityEngine;
+using Xunit;
+
+namespace SWC.Tests
+{
+	public class SaveFileTests : HostTest
+	{
+		// J9: progress saved by one start comes back in the next, and PlayerPrefs holds it encrypted
+		[Fact]
+		public void SavedProgressLoadsInANewStartAndIsKeptEncrypted()
+		{
+			base_savefile saved = new base_savefile();
+			saved.PLAYER_NAME = "Ivana";
+			saved.PLAYER_LEVEL = 3;
+			saved.BEST_SCORE = 98.5f;
+			saved.PLAYER_PELLETS = 240;
+			saved.PLAYER_COLORS = new[] { "112233", "AABBCC" };
+			saved.PURCHASED_GUNS[4] = true;
+			saved.tasksComplete[2] = true;
+			saved.SaveGAMESTUFF();
+
+			string stored = PlayerPrefs.GetString(saved.GetSavefileName());
+			Assert.DoesNotContain("Ivana", stored);
+			Assert.DoesNotContain("PLAYER_NAME", stored);
+
+			base_savefile loaded = new base_savefile();
+			Assert.True(loaded.CheckSavefileExistance());
+			loaded.LoadGAMESTUFF();
+			Assert.Equal("Ivana", loaded.PLAYER_NAME);
+			Assert.Equal(3, loaded.PLAYER_LEVEL);
+			Assert.Equal(98.5f, loaded.BEST_SCORE);
+			Assert.Equal(240, loaded.PLAYER_PELLETS);
+			Assert.Equal(new[] { "112233", "AABBCC" }, loaded.PLAYER_COLORS);
+			Assert.True(loaded.PURCHASED_GUNS[4]);
+			Assert.False(loaded.PURCHASED_GUNS[5]);
+			Assert.True(loaded.tasksComplete[2]);
+		}
+	}
+}
