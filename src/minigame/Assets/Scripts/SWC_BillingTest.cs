@@ -48,19 +48,19 @@ public class SWC_BillingTest : MonoBehaviour {
 		   }
 
 		if(GUI.Button(new Rect(50,155,200,50),"1250")){
-		   BM.SendMessage("AddPellets_500", SendMessageOptions.DontRequireReceiver);
+		   BM.SendMessage("AddPellets_1250", SendMessageOptions.DontRequireReceiver);
 		   }
 
 		if(GUI.Button(new Rect(50,205,200,50),"2250")){
-		   BM.SendMessage("AddPellets_500", SendMessageOptions.DontRequireReceiver);
+		   BM.SendMessage("AddPellets_2250", SendMessageOptions.DontRequireReceiver);
 		   }
 		
 		if(GUI.Button(new Rect(50,255,200,50),"3500")){
-		   BM.SendMessage("AddPellets_500", SendMessageOptions.DontRequireReceiver);
+		   BM.SendMessage("AddPellets_3500", SendMessageOptions.DontRequireReceiver);
 		   }
 
 		if(GUI.Button(new Rect(50,305,200,50),"5000")){
-		   BM.SendMessage("AddPellets_500", SendMessageOptions.DontRequireReceiver);
+		   BM.SendMessage("AddPellets_5000", SendMessageOptions.DontRequireReceiver);
 		   }
 	}
 
