@@ -149,8 +149,12 @@ namespace UnityEngine
 			DoLoadScene(name);
 		}
 
+		internal static event Action<string> SceneUnloading;
+		internal static void SceneUnloadingClear() { SceneUnloading = null; }
+
 		static void DoLoadScene(string name)
 		{
+			if (currentScene != "") SceneUnloading?.Invoke(currentScene);
 			foreach (GameObject g in objects.Where(o => o.transform.parent == null && !o.keepOnLoad).ToList()) Destroy(g);
 			currentScene = name;
 			BeginDefer();

@@ -58,6 +58,9 @@ namespace UnityEngine
 
 		public static void RegisterScene(string name, Action builder) { Engine.scenes[name] = builder; }
 
+		// called with the scene's name before its objects go, when another scene is loaded
+		public static event Action<string> SceneUnloading { add { Engine.SceneUnloading += value; } remove { Engine.SceneUnloading -= value; } }
+
 		// as playing that scene in the editor would: the scene's objects are built, then woken
 		public static void LoadScene(string name) { Engine.LoadScene(name); }
 
@@ -225,6 +228,7 @@ namespace UnityEngine
 		// a fresh start: no objects, no scenes loaded, game time from zero
 		public static void Reset()
 		{
+			Engine.SceneUnloadingClear();
 			Engine.Clear();
 			Resources.Clear();
 			Time.Reset();

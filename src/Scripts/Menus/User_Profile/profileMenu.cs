@@ -39,7 +39,7 @@ public class profileMenu : MonoBehaviour
 
         SetInputs();
 
-        CheckProfileExistance();
+        StartCoroutine(CheckProfileExistance());
 
     
     }
@@ -136,7 +136,7 @@ public class profileMenu : MonoBehaviour
                 case "done":
                     if (CREATING_PROFILE == false)
                     {
-                        CreateProfile();
+                        StartCoroutine(CreateProfile());
                     }
                     break;
                 default:
@@ -165,7 +165,7 @@ public class profileMenu : MonoBehaviour
                 case "done":
                     if (CREATING_PROFILE == false)
                     {
-                        CreateProfile();
+                        StartCoroutine(CreateProfile());
                     }
                     break;
                 case "continue":
@@ -385,7 +385,7 @@ public class profileMenu : MonoBehaviour
 
     }
 
-    public void CreateProfile()
+    public IEnumerator CreateProfile()
     {
         main.ShowLoader();
         CREATING_PROFILE = true;
@@ -412,6 +412,7 @@ public class profileMenu : MonoBehaviour
         string URL = main.persist.server.serverURL +  go_path;
 
         WWW w = new WWW(URL, FORM);
+        yield return w;
 
         string echoBack = null;
 
@@ -466,7 +467,7 @@ public class profileMenu : MonoBehaviour
         }
     }
 
-    public void CheckProfileExistance()
+    public IEnumerator CheckProfileExistance()
     {
         Debug.Log("checking online if user has created profile");
         visualities.SetActive(false);
@@ -490,6 +491,7 @@ public class profileMenu : MonoBehaviour
         string URL = main.persist.server.serverURL +go_path;
 
         WWW w = new WWW(URL, FORM);
+        yield return w;
 
         string echoBack = null;
 
@@ -524,7 +526,7 @@ public class profileMenu : MonoBehaviour
                 CREATING_PROFILE = false;
                 visualities.SetActive(true);
                 //SECOND CONNECTION TO GET INFO
-                ProceedWithLoadingUser();
+                StartCoroutine(ProceedWithLoadingUser());
             }
             else
             {
@@ -553,7 +555,7 @@ public class profileMenu : MonoBehaviour
         }
     }
 
-    public void ProceedWithLoadingUser()
+    public IEnumerator ProceedWithLoadingUser()
     {
         main.ShowLoader();
 
@@ -579,6 +581,7 @@ public class profileMenu : MonoBehaviour
         string URL = main.persist.server.serverURL + go_path;
 
         WWW w = new WWW(URL, FORM);
+        yield return w;
 
         if (w.error == null)
         {

@@ -96,6 +96,7 @@ public class GAME_INIT : MonoBehaviour
 	{
 		this.persist.savefile.HAS_AGREED_TO_TERMS = 1;
 		Debug.Log("user has agreed to EULA, writing that state");
+		this.persist.WriteSaveData();
 		this.TurnAllInputLayersOff();
 		this.Show_Register();
 	}
