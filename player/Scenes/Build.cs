@@ -10,6 +10,8 @@ public static partial class Scenes
 		UnityHost.RegisterScene("0_BOOT", Boot);
 		UnityHost.RegisterScene("0_INIT", Init);
 		UnityHost.RegisterScene("1_MENU", Menu);
+		UnityHost.RegisterScene("3_LOAD", Load);
+		UnityHost.RegisterScene("2_SHOOT", Shoot);
 	}
 
 	static GameObject Obj(string name, GameObject parent = null, string tag = null, bool active = true)

@@ -327,8 +327,10 @@ namespace UnityEngine
 		public Keyframe[] keys;
 		public AnimationCurve(params Keyframe[] keys) { this.keys = keys ?? new Keyframe[0]; Sort(); }
 		public int length { get { return keys.Length; } }
+		// a key at a time that already has one is refused (-1), as Unity does
 		public int AddKey(float time, float value)
 		{
+			if (Array.Exists(keys, k => k.time == time)) return -1;
 			List<Keyframe> list = new List<Keyframe>(keys);
 			list.Add(new Keyframe(time, value));
 			keys = list.ToArray();
