@@ -501,10 +501,11 @@ public class monitorRegister : MonoBehaviour
 		showPoint.SetActive(true);
 	}
 
-	public virtual IEnumerator ActuallyCaptureTHISscreen()
+	public virtual IEnumerator ActuallyCaptureTHISscreen(string screen_name)
 	{
 		yield return new WaitForSeconds(0.50f);
 
+		Application.CaptureScreenshot(screen_name + System.DateTime.Now.ToString("yyyyMMdd_HHmmss") + ".png");
 		white_blitzPlane.SetActive(true);
 		
 		yield return new WaitForSeconds(0.13f);
