@@ -205,7 +205,7 @@ public static partial class Scenes
 
 	static monitorRegister Monitor(gamemaster gm, gunMovement gun, metaposition meta, SWC_LangSet lang)
 	{
-		monitorRegister m = Add<monitorRegister>("monitor");
+		monitorRegister m = Add<monitorRegister>("score_monitor");
 		GameObject go = m.gameObject;
 		m.GM = gm;
 		m.gun_movement = gun;

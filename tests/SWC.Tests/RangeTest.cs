@@ -1,0 +1,80 @@
+using UnityEngine;
+
+namespace SWC.Tests
+{
+	// the range through the player's builders; the host fires what the camera animator's clips would
+	public abstract class RangeTest : HostTest
+	{
+		protected RangeTest()
+		{
+			Scenes.Register();
+			Random.InitState(11);
+			System.Net.Sockets.TcpListener free = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+			free.Start();
+			Persist.server.serverURL = "http://localhost:" + ((System.Net.IPEndPoint)free.LocalEndpoint).Port + "/swc";
+			free.Stop();
+		}
+
+		protected static persistence Persist { get { return persistence.instance; } }
+		protected static gamemaster GM { get { return GameObject.FindWithTag("GAMEMASTER").GetComponent<gamemaster>(); } }
+		protected static GameObject O(string name) { return UnityHost.Find(name); }
+		// a click, and the tenth of a second that an anim_button waits before it sends its message
+		protected static void Click(string name)
+		{
+			UnityHost.Click(O(name));
+			UnityHost.Run(0.15f);
+		}
+
+		// an animation event of the camera animator, as the player's `send`
+		protected static void Event(string method)
+		{
+			O("GAMEMASTER").SendMessage(method);
+			UnityHost.Frame();
+		}
+
+		protected static void Hall(string dvorana, string gamemode, bool tutorialDone = true)
+		{
+			Persist.level.LEVEL = "2_SHOOT";
+			Persist.level.dvorana = dvorana;
+			Persist.level.gamemode = gamemode;
+			Persist.level.full_gamename = dvorana == "practice" ? "Practice" : "Monthly Tournament";
+			if (tutorialDone) Persist.savefile.shooting_tutorial_done = Persist.savefile.setup_tutorial_done = 1;
+		}
+
+		// into the range and past the opening zoom, whose clip ends with Set_GAME_HAS_STARTED
+		protected static void Enter(string dvorana = "practice", string gamemode = "training", bool tutorialDone = true)
+		{
+			Hall(dvorana, gamemode, tutorialDone);
+			UnityHost.LoadScene("2_SHOOT");
+			UnityHost.Run(3f);
+			Event("Set_GAME_HAS_STARTED");
+			UnityHost.Run(3.5f);
+		}
+
+		// the pellets button; the loading clip's curve puts the pellet in and its end shows the player's buttons again
+		protected static void Reload()
+		{
+			Click("pellets");
+			GM.gun_has_pellet = true;
+			Event("ContinueToGameShootingMode");
+		}
+
+		// shoot: the rifle raised (the clip's Set_START_SHOOTING_MODE), the trigger pulled down over `pull` seconds;
+		// returns the point the rifle aimed at when the trigger broke
+		protected static Vector3 Shot(float pull)
+		{
+			Reload();
+			Click("shoot");
+			Event("Set_START_SHOOTING_MODE");
+			UnityHost.Run(0.5f);
+			UnityHost.Drag(O("trigger"), 0, -170, pull);
+			Transform gun = GM.GUN_kontrole.transform;
+			Vector3 aim = gun.position + gun.forward * ((O("target").transform.position.z - gun.position.z) / gun.forward.z);
+			UnityHost.Run(4f);
+			Event("ContinueToGameShootingMode");
+			return aim;
+		}
+
+		protected static questionare Quest { get { return questionare.instance; } }
+	}
+}
