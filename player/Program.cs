@@ -18,11 +18,11 @@ public static class Program
 		for (int i = 0; i + 1 < args.Length; i++)
 			if (args[i] == "--data") UnityHost.PersistentDataPath = args[i + 1];
 		Scenes.Register();
-		UnityHost.SceneUnloading += scene => Print(true);
+		UnityHost.SceneUnloading += scene => Print(false);
 		persistence.instance.SetGameServer("local");
 		UnityHost.LoadScene("0_BOOT");
 		UnityHost.Run(1f);
-		Print(true);
+		Print(false);
 		string line;
 		while (!UnityHost.QuitRequested && (line = Console.ReadLine()) != null)
 		{
@@ -30,11 +30,13 @@ public static class Program
 			if (line.Length == 0 || line.StartsWith("#")) continue;
 			Console.WriteLine("> " + line);
 			if (line == "quit") break;
-			bool screen = Execute(line);
-			Print(screen);
+			Print(Execute(line));
 		}
 	}
 
+	static System.Collections.Generic.List<string> lastScreen = new System.Collections.Generic.List<string>();
+
+	// the log since the last print, then the screen: all of it, or what is new on it
 	static void Print(bool screen)
 	{
 		lock (UnityHost.Log)
@@ -45,9 +47,11 @@ public static class Program
 				Console.WriteLine("  log: " + (entry.Length > 400 ? entry.Substring(0, 400) + " ..." : entry));
 			}
 		}
-		if (!screen) return;
-		Console.WriteLine("  screen [" + UnityHost.CurrentScene + "]:");
-		foreach (string t in UnityHost.ScreenTexts()) Console.WriteLine("    " + t.Replace("\n", " | "));
+		System.Collections.Generic.List<string> texts = UnityHost.ScreenTexts();
+		Console.WriteLine("  screen [" + UnityHost.CurrentScene + "]" + (screen ? ":" : ", new:"));
+		foreach (string t in texts)
+			if (screen || !lastScreen.Contains(t)) Console.WriteLine("    " + t.Replace("\n", " | "));
+		lastScreen = texts;
 	}
 
 	static GameObject Named(string name)
@@ -57,7 +61,7 @@ public static class Program
 		return go;
 	}
 
-	// true when the screen should be printed in full
+	// true when the whole screen is asked for
 	static bool Execute(string line)
 	{
 		string[] p = line.Split(' ');
@@ -101,14 +105,14 @@ public static class Program
 					return true;
 				default:
 					Console.WriteLine("  commands: click NAME | drag NAME DX DY SECONDS | press WORDS | type N TEXT | send NAME METHOD [ARG] | set NAME COMPONENT FIELD VALUE | wait SECONDS | load SCENE | screen | quit");
-					return false;
+					break;
 			}
 		}
 		catch (Exception ex) when (ex is FormatException || ex is IndexOutOfRangeException)
 		{
 			Console.WriteLine("  bad command: " + ex.Message);
 		}
-		return true;
+		return false;
 	}
 
 	// what a clip's curve would set: a field or property of a component

@@ -19,7 +19,7 @@ public class saveziInfo : MonoBehaviour {
 	}
 	
 	public virtual void Start() {
-
+		GoParseJSON();
 	}
 	
 	public virtual void GoParseJSON() {	

@@ -30,6 +30,7 @@ public class flagcodesInfo : MonoBehaviour  {
        }
 
        public virtual void Start() {
+              GoParseJSON();
        }
 
        public virtual void GoParseJSON() {

@@ -19,6 +19,7 @@ public class gundatInfo : MonoBehaviour  {
 	   }
  
 	   public virtual void Start() {
+		   GoParseJSON();
 	   }
  
 	   public virtual void GoParseJSON() {

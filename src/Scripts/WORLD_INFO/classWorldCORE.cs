@@ -16,6 +16,7 @@ public class countryInfo : MonoBehaviour  {
 	   }
  
 	   public virtual void Start() {
+		   GoParseJSON();
 	   }
 
 	   public virtual void GoParseJSON() {

@@ -34,12 +34,14 @@ public class countrySelectorGUI : MonoBehaviour {
 			if (continent < 0) {
 				if (GUI.Button(new Rect(0, 45 * i, w - 20, 40), info.earth.continent[i].name)) {
 					continent = i;
+					break;
 				}
 			} else {
 				string co = info.earth.continent[continent].country[i].name;
 				if (GUI.Button(new Rect(0, 45 * i, w - 20, 40), co)) {
 					selecting = false;
 					caller.SendMessage("FinishSelectingCountry", co);
+					break;
 				}
 			}
 		}
