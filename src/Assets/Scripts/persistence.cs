@@ -199,7 +199,7 @@ public class persistence : MonoBehaviour {
 						savefile.SaveGAMESTUFF ();
 						plResChanged = true;
 
-						notify.BAR_silver (" <b><green=green>ACHIEVEMENT ULNOCKED:</color></b> \n advancement to level 3 !! ");
+						notify.BAR_silver (" <b><color=green>ACHIEVEMENT ULNOCKED:</color></b> \n advancement to level 3 !! ");
 						notify.BAR_thumb ("Congratulations, you have earned a reward! \n You may now use the next rifle tier.");
 						StartCoroutine(notify.CheckMessageStream());
 				} else {
