@@ -18,7 +18,9 @@ public static partial class Scenes
 		pet.name_form = Form("name_form", table, new Color(1, 0, 0, 1));
 		pet.age_form = Form("age_form", table, new Color(1, 1, 0, 1));
 		pet.country_form = Form("country_form", table, new Color(0, 1, 0, 1));
-		pet.continue_button = Button("continue", table);
+		pet.continue_button = ProfileEditorButton(pet, "profile_continue", "ContinueToMenuCheck");
+		pet.continue_button.SetActive(false);
+		pet.animate_flag_continue_button = false;
 		Text("continue_label", pet.continue_button, "continue");
 		pet.green_continue_button = pet.continue_button.AddComponent<Animator>();
 		pet.panel_login = Obj("panel_login", table);
@@ -30,7 +32,6 @@ public static partial class Scenes
 		ProfileEditorButton(pet, "country_button", "edit_CountryForm");
 		ProfileEditorButton(pet, "language_button", "edit_LanguageForm");
 		ProfileEditorButton(pet, "erase_button", "CheckEraseUserProfile");
-		ProfileEditorButton(pet, "continue_button", "ContinueToMenuCheck");
 		mm.profil_kontrole = pet;
 		cam.PET = pet;
 		FillTexts(lang.profile_screen, table);
@@ -97,11 +98,12 @@ public static partial class Scenes
 		return form;
 	}
 
-	static void ProfileEditorButton(profileEditorTable pet, string name, string function)
+	static GameObject ProfileEditorButton(profileEditorTable pet, string name, string function)
 	{
 		profileEditorButton b = Button(name, pet.gameObject).AddComponent<profileEditorButton>();
 		b.PET = pet;
 		b.function_to_call = function;
+		return b.gameObject;
 	}
 
 	static void AccountButton(menuUserManagement mum, string name, string function, string label)

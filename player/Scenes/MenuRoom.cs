@@ -106,12 +106,12 @@ public static partial class Scenes
 		GameObject shelf = Obj("award_shelf");
 		awardsGUI awards = shelf.AddComponent<awardsGUI>();
 		awards.question = quest;
-		awards.aWard = new GameObject[3];
-		awards.aButton = new anim_button[3];
-		for (int i = 0; i < 3; i++)
+		awards.aWard = new GameObject[4];
+		awards.aButton = new anim_button[4];
+		for (int i = 0; i < 4; i++)
 		{
-			awards.aWard[i] = Obj("award_" + (i + 2), shelf, null, false);
-			awards.aButton[i] = AnimButton("award_button_" + (i + 2), shelf, shelf, "Level_" + (i + 2));
+			awards.aWard[i] = Obj("award_" + (i + 1), shelf, null, false);
+			awards.aButton[i] = AnimButton("award_button_" + (i + 1), shelf, shelf, "Level_" + (i + 1));
 		}
 		awards.back_button = AnimButton("award_back", shelf, cam.gameObject, "HIDE_awardGUI");
 		cam.awardUI = awards;

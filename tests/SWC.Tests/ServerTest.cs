@@ -3,6 +3,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using UnityEngine;
+using Xunit;
 
 namespace SWC.Tests
 {
@@ -51,63 +52,16 @@ namespace SWC.Tests
 			return c;
 		}
 
-		// the boot scene (J1): the server check and its boards; the menu load left out
-		protected serverCheck Boot()
+		// the start as the player does it: the boot scene checks the server, then loads the menu
+		protected void BootToMenu()
 		{
-			serverCheck sc = Make<serverCheck>("boot");
-			sc.load_first_level = false;
-			sc.status_info_gui = Make<checkGUI>("status");
-			sc.version_info_gui = Make<checkGUI>("version");
-			sc.gun_preview = Make<gunPreviewLoader>("preview");
-			sc.gun_preview.guns = new[] { new GameObject("rifle") };
-			UnityHost.RunUntil(() => !string.IsNullOrEmpty(sc.board_title.text), 10);
-			return sc;
+			Scenes.Register();
+			UnityHost.LoadScene("0_BOOT");
+			Assert.True(UnityHost.RunUntil(() => UnityHost.CurrentScene == "1_MENU", 10));
+			UnityHost.Run(1f);
 		}
 
-		protected class Menu
-		{
-			public menuMaster mm;
-			public profileEditorTable pet;
-			public menuUserManagement mum;
-			public LCD_leaderboard lcd;
-		}
+		protected static T Find<T>(string name) where T : Component { return UnityHost.Find(name).GetComponent<T>(); }
 
-		// the menu parts that the account window and the results board go through; menuMaster stays disabled
-		// (its Start sets up the whole room)
-		protected Menu BuildMenu()
-		{
-			Menu m = new Menu();
-			m.mm = Make<menuMaster>("menu");
-			m.mm.enabled = false;
-			m.mm.persist = persist;
-			Make<questionare>("menu", m.mm.gameObject);
-			m.mm.cam_menu = Make<camMenuMessenger>("camera");
-			m.mm.cam_menu.awardUI = Make<awardsGUI>("awards");
-			m.mm.tour_operator = Make<tourOperator>("tournament");
-			m.mm.score_check = Make<scoreCheck>("menu", m.mm.gameObject);
-			m.mm.score_check.lcd_leaderboard = m.lcd = Make<LCD_leaderboard>("results");
-			m.mm.score_check.Init();
-			m.lcd.MM = m.mm;
-			m.lcd.tour_THREE_LCD = Make<tour_three_LCD>("three");
-			m.lcd.tour_HUNDRED_LCD = Make<tour_hundred_LCD>("hundred");
-			m.lcd.tour_OFFLINE_LCD = Make<tour_offline_LCD>("offline");
-			m.pet = m.mm.profil_kontrole = Make<profileEditorTable>("profile");
-			m.pet.MM = m.mm;
-			m.pet.persist = persist;
-			m.pet.flagCodes = Make<flagcodesInfo>("flags");
-			m.pet.suit_color = Make<suitColor>("suit");
-			m.pet.suit_color.persist = persist;
-			m.pet.suit_color.cPickerGUI = Make<colorpickerGUI>("colors");
-			m.pet.suit_color.cPickerGUI.suit_A.AddComponent<MeshRenderer>().sharedMaterial = new Material();
-			m.pet.suit_color.cPickerGUI.suit_B.AddComponent<MeshRenderer>().sharedMaterial = new Material();
-			m.mum = m.pet.MUM = m.mm.menu_user_management = Make<menuUserManagement>("users");
-			m.mum.PET = m.pet;
-			m.mum.mumGUI = Make<menuUserManagementGUI>("users", m.mum.gameObject);
-			m.mum.mumGUI.MUM = m.mum;
-			m.mum.mumGUI.continue_button = "Continue";
-			m.mum.mumGUI.back_button = "Back";
-			m.mum.mumGUI.login_button = "Login";
-			return m;
-		}
 	}
 }

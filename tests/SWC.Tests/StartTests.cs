@@ -1,35 +1,53 @@
-using System.Net;
-using System.Net.Sockets;
+using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
 namespace SWC.Tests
 {
 	// J1 and J2 through the player's own scene builders
-	public class StartTests : HostTest
+	public class StartTests : ServerTest
 	{
 		public StartTests() { Scenes.Register(); }
 
-		static int FreePort()
+		// the boot board as it was when the menu replaced it
+		string[] BootBoard()
 		{
-			TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-			l.Start();
-			int port = ((IPEndPoint)l.LocalEndpoint).Port;
-			l.Stop();
-			return port;
+			string[] board = null;
+			UnityHost.SceneUnloading += s => board = new[] { "board_title", "board_text", "status_board_up", "status_board_down", "version_board_down" }
+				.Select(n => Find<TextMesh>(n).text).Append(UnityHost.Find("status_board_lamp_green").activeSelf + "").ToArray();
+			UnityHost.LoadScene("0_BOOT");
+			Assert.True(UnityHost.RunUntil(() => UnityHost.CurrentScene == "1_MENU", 10));
+			return board;
 		}
 
 		[Fact]
-		public void BootWithNoServerShowsOfflineBoardAndLoadsMenu()
+		public void BootFindsTheServerShowsItOnlineAndLoadsMenu()
 		{
-			persistence.instance.server.serverURL = "http://localhost:" + FreePort() + "/swc";
-			string title = null, status = null;
-			UnityHost.SceneUnloading += s => { title = UnityHost.Find("board_title").GetComponent<TextMesh>().text; status = UnityHost.Find("status_board_up").GetComponent<TextMesh>().text; };
-			UnityHost.LoadScene("0_BOOT");
-			Assert.True(UnityHost.RunUntil(() => UnityHost.CurrentScene == "1_MENU", 5f));
-			Assert.Equal("OFFLINE mode", title);
-			Assert.Equal("server: OFFLINE", status);
-			Assert.False(persistence.instance.server.is_online);
+			string[] board = BootBoard();
+			Assert.Equal("ONLINE mode", board[0]);
+			Assert.Equal("server: ONLINE", board[2]);
+			Assert.Equal("name: SWC server stand-in", board[3]);
+			Assert.Equal("server version: " + server.Version, board[4]);
+			Assert.Equal("True", board[5]);
+			Assert.True(persist.server.is_online);
+			Assert.InRange((persist.server.server_dateTime - DateTime.Now).TotalMinutes, -1, 1);
+		}
+
+		// nothing answering, or a server of another version: the game starts offline and says why
+		[Theory]
+		[InlineData(false, "1.4.6", "couldn't connect to host")]
+		[InlineData(true, "1.4.5", "server and game versions mismatch!")]
+		public void WithoutAServerOfItsVersionTheGameStartsOffline(bool serverUp, string gameVersion, string reason)
+		{
+			if (!serverUp) persist.server.serverURL = "http://localhost:" + FreePort() + "/swc";
+			persist.server.gameVersion = gameVersion;
+			string[] board = BootBoard();
+			Assert.Equal("OFFLINE mode", board[0]);
+			Assert.Contains(reason, board[1]);
+			Assert.Equal("server: OFFLINE", board[2]);
+			Assert.Equal("False", board[5]);
+			Assert.False(persist.server.is_online);
 		}
 
 		[Fact]

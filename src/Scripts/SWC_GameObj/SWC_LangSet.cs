@@ -483,7 +483,7 @@ public class SWC_LangSet : MonoBehaviour
 		string message4 = jdat["MENU"]["main essentials"]["menuUserManagementGUI"]["3"].ToString();
 		string message5 = jdat["MENU"]["main essentials"]["menuUserManagementGUI"]["4"].ToString();
 
-		profile_screen.mmGUI.welcome_message = welcome + "n \n \n " + message2 + " \n \n " + message3 + " \n \n " + message4 + " \n \n " + message5;
+		profile_screen.mmGUI.welcome_message = welcome + "\n \n \n " + message2 + " \n \n " + message3 + " \n \n " + message4 + " \n \n " + message5;
 		profile_screen.mmGUI.continue_button = jdat["MENU"]["common words"]["3"].ToString();
 		profile_screen.mmGUI.back_button = jdat["MENU"]["common words"]["2"].ToString();
 		profile_screen.mmGUI.login_button = jdat["MENU"]["common words"]["4"].ToString();

@@ -194,7 +194,7 @@ public class questionare:MonoBehaviour{
 				break;
 			}
 		}else if (aw <= 100 ) {
-			question[17].ask = string.Format(SWC_LangSet.instance.Current["TaskUpdate"]["reward100"].ToString(), 	MM.persist.options.monthly_first_three);
+			question[17].ask = string.Format(SWC_LangSet.instance.Current["TaskUpdate"]["reward100"].ToString(), 	MM.persist.options.monthly_rest_hundred);
 		}
 		ShowQuestion("tour_award");
 	}
