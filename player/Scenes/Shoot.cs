@@ -21,7 +21,7 @@ public static partial class Scenes
 		quest.GM = gm;
 		quest.audioApplause = gmo.AddComponent<AudioSource>();
 		Apply(quest, "Data/range_questionare");
-		gmo.AddComponent<notifyGUI_bar>().icons = new notifyicons[0];
+		gmo.AddComponent<notifyGUI_bar>().icons = NotifyIcons();
 		gmo.AddComponent<scoreWriter>().GM = gm;
 		lang.in_game.quest = quest;
 		gm.applause = gmo.AddComponent<AudioSource>();
@@ -181,18 +181,8 @@ public static partial class Scenes
 	static SWC_LangSet RangeLang()
 	{
 		SWC_LangSet lang = Obj("SWC_LangSet", null, "LANGOO").AddComponent<SWC_LangSet>();
-		lang.lang_json = new[] { Resources.Load<TextAsset>("Lang/0_english"), Resources.Load<TextAsset>("Lang/1_german") };
+		lang.lang_json = LanguageFiles();
 		return lang;
-	}
-
-	static anim_button AnimButton(string name, GameObject parent, GameObject target, string message)
-	{
-		anim_button b = Button(name, parent).AddComponent<anim_button>();
-		b.anim = b.gameObject.AddComponent<Animator>();
-		b.triger_colider = b.GetComponent<BoxCollider>();
-		b.objectForMessage = target;
-		b.messageItself = message;
-		return b;
 	}
 
 	static notificationAnimator Notice(string name, GameObject parent, out TextMesh text)
