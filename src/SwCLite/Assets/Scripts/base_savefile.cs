@@ -275,6 +275,7 @@ public class base_savefile{
 		CHOOSEN_GUN = int.Parse(childNode["CHOOSEN_GUN"].ToString());
 		GUN_CUSTOMISE_SIGHT = int.Parse(childNode["GUN_CUSTOMISE_SIGHT"].ToString());
 		PLAYER_PELLETS	= int.Parse(childNode["PLAYER_PELLETS"].ToString());
+		DAILY_PELLETS	= int.Parse(childNode["DAILY_PELLETS"].ToString());
 
 		PLAYER_COLORS = new string[]{	childNode["PLAYER_COLORS"][0].ToString(),
 						childNode["PLAYER_COLORS"][1].ToString()};
