@@ -2,17 +2,45 @@ using UnityEngine;
 
 namespace SWC.Tests
 {
-	// the range through the player's builders; the host fires what the camera animator's clips would
-	public abstract class RangeTest : HostTest
+	// the range through the player's builders, with the game-server stand-in; the host fires what the camera
+	// animator's clips would
+	public abstract class RangeTest : ServerTest
 	{
 		protected RangeTest()
 		{
 			Scenes.Register();
 			Random.InitState(11);
-			System.Net.Sockets.TcpListener free = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
-			free.Start();
-			Persist.server.serverURL = "http://localhost:" + ((System.Net.IPEndPoint)free.LocalEndpoint).Port + "/swc";
-			free.Stop();
+		}
+
+		// the game's own request to the server, and its answer
+		protected static string Ask(string page, string json)
+		{
+			WWWForm form = new WWWForm();
+			form.AddField("UNITY_json", json);
+			WWW w = new WWW(Persist.server.serverURL + Persist.server.GetMePath(page), form);
+			UnityHost.RunUntil(() => w.isDone, 5);
+			return w.text;
+		}
+
+		// an online shooter: the account created as the account window does, logged in with these pellets
+		protected static void Online(int pellets, int daily)
+		{
+			base_savefile sf = Persist.savefile;
+			sf.PLAYER_NAME = "Ana";
+			sf.PLAYER_MAIL = "ana@example.com";
+			sf.PLAYER_PASS = "secret";
+			sf.PLAYER_PELLETS = pellets;
+			sf.DAILY_PELLETS = daily;
+			sf.PLAYER_LEVEL = 1;
+			sf.PLAYER_ID = int.Parse(Persist.prase.DecomposeUserCreate(Ask("account", Persist.prase.ComposeUserManagementJSON(Persist.server, sf, "create")))[2]);
+			Persist.server.user_logged_in = Persist.server.is_online = true;
+		}
+
+		// the pellets and daily pellets the server keeps for the shooter, from a login answer
+		protected static (int, int) ServerPellets()
+		{
+			string[] login = Persist.prase.DecomposeUserLogin(Ask("account", Persist.prase.ComposeUserLoginJSON(Persist.server, Persist.savefile, "login", "no", 1, 100)));
+			return (int.Parse(login[7]), int.Parse(login[11]));
 		}
 
 		protected static persistence Persist { get { return persistence.instance; } }
