@@ -54,9 +54,9 @@ namespace SWC.Tests
 		}
 
 		// an animation event of the camera animator, as the player's `send`
-		protected static void Event(string method)
+		protected static void Event(string method, string name = "GAMEMASTER")
 		{
-			O("GAMEMASTER").SendMessage(method);
+			O(name).SendMessage(method);
 			UnityHost.Frame();
 		}
 

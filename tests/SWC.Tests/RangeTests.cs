@@ -8,15 +8,28 @@ namespace SWC.Tests
 	// J24-J26 (practice), J29-J34 through the player's builders of "3_LOAD" and "2_SHOOT"
 	public class RangeTests : RangeTest
 	{
-		// J23: the loading screen shows the shooter's level and the next score, then loads the range
+		// J23: practice from the menu (refused with no rifle), counted and saved; the loading screen shows the
+		// shooter's level and the next score, then loads the range
 		[Fact]
-		public void LoadingScreenShowsLevelAndNextScoreThenLoadsTheRange()
+		public void PracticeFromTheMenuGoesThroughTheLoadingScreenToTheRange()
 		{
-			Hall("practice", "training");
+			BootToMenu();
+			Event("ZoomTRUE", "menu_camera");
+			Click("trigger_practice");
+			Assert.True(UnityHost.Logged("question found [first_buy_gun]"));
+			Click("trigger_gunshop");
+			Event("CheckGUNSstatus", "menu_camera");
+			Click("choose_first_rifle");
+			Event("ZoomTRUE", "menu_camera");
+			Click("trigger_practice");
+			Assert.Equal(("2_SHOOT", "practice", "training"), (Persist.level.LEVEL, Persist.level.dvorana, Persist.level.gamemode));
+			base_savefile saved = new base_savefile();
+			saved.LoadGAMESTUFF();
+			Assert.Equal((1, 1), (saved.PRACTICES_VISITED, saved.HAS_PRACTICED));
 			Persist.savefile.PLAYER_LEVEL = 2;
 			string welcome = null, info = null;
 			UnityHost.SceneUnloading += s => { if (s == "3_LOAD") { welcome = O("welcome_text").GetComponent<TextMesh>().text; info = O("info_text").GetComponent<TextMesh>().text; } };
-			UnityHost.LoadScene("3_LOAD");
+			Event("StartLoadingPracticeLevel", "menu_camera");
 			Assert.True(UnityHost.RunUntil(() => UnityHost.CurrentScene == "2_SHOOT", 5f));
 			Assert.Contains(SWC_LangSet.instance.Current["TaskUpdate"]["PlayerLevels"][1].ToString(), welcome);
 			Assert.Contains("175.0", info);
