@@ -142,6 +142,7 @@ namespace SWC.Tests
 			UnityHost.Run(1.5f);
 			Assert.Equal("gotoCUSTOMIZE", GM.LIK_animator.lastTrigger);
 			Event("Set_CUSTOMISE_HAS_STARTED");
+			GM.zoomed_out = true;
 			Click("optics");
 			UnityHost.Run(1f);
 			Assert.True(O("optics_panel_H").activeInHierarchy);
@@ -166,6 +167,8 @@ namespace SWC.Tests
 			saved.LoadGAMESTUFF();
 			Assert.Equal(tuned, saved.GUN_CUSTOMISE_OPTICS.x);
 			Assert.Equal(1, saved.GUN_CUSTOMISE_SIGHT);
+			Click("setup_back");
+			Assert.Equal("gobackCUSTOMIZE", GM.LIK_animator.lastTrigger);
 		}
 
 		// J31: the exit question leads through "3_LOAD" to the menu; the restart question reloads the range
