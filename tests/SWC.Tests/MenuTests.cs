@@ -10,6 +10,39 @@ namespace SWC.Tests
 	// J3-J8 through the player's menu builder, against the game-server stand-in
 	public class MenuTests : ServerTest
 	{
+		string dataFile;
+
+		// the server restarted on a data file that holds Ivana's account (and her scores)
+		GameServer.Account Seed(DateTime awarded, params GameServer.Score[] scores)
+		{
+			GameServer.Account ivana = new GameServer.Account { id = 1, mail = "ivana@example.com", name = "Ivana", country = "HR", level = 1, pellets = 40, daily_pellets = 10,
+				pass = Convert.ToHexString(SHA256.HashData(Encoding.UTF8.GetBytes("secret"))), date_awarded = awarded.ToString("yyyy-MM-dd HH:mm:ss") };
+			GameServer.Data data = new GameServer.Data { next_id = 2 };
+			data.accounts.Add(ivana);
+			data.scores.AddRange(scores);
+			dataFile = Path.Combine(dataPath, "server.json");
+			Directory.CreateDirectory(dataPath);
+			File.WriteAllText(dataFile, System.Text.Json.JsonSerializer.Serialize(data, new System.Text.Json.JsonSerializerOptions { IncludeFields = true }));
+			server.Stop();
+			persist.server.serverURL = GameServer.Server.Start(FreePort(), dataFile).Prefix.TrimEnd('/');
+			return ivana;
+		}
+
+		GameServer.Account Kept()
+		{
+			return System.Text.Json.JsonSerializer.Deserialize<GameServer.Data>(File.ReadAllText(dataFile), new System.Text.Json.JsonSerializerOptions { IncludeFields = true }).accounts[0];
+		}
+
+		// the login window, as a returning player uses it
+		void LogIn()
+		{
+			Ask("Continue");
+			Click("login_button");
+			UnityHost.Type(0, "ivana@example.com");
+			UnityHost.Type(1, "secret");
+			Ask("Login");
+			Assert.True(UnityHost.RunUntil(() => persist.server.user_logged_in, 5));
+		}
 		static void Click(string name) { UnityHost.Click(UnityHost.Find(name)); }
 
 		static void Ask(string words) { Assert.True(UnityHost.Press(words), "no button: " + words); }
@@ -96,6 +129,72 @@ namespace SWC.Tests
 			Assert.Equal(id, next.savefile.PLAYER_ID);
 			Assert.Equal("ivana@example.com", next.server.logged_as_user);
 			Assert.True(UnityHost.Find("award_1").activeSelf);
+		}
+
+		// J6: a day after the last award the daily pellets are topped up, sent and saved; within a day nothing
+		[Theory]
+		[InlineData(30, 50)]
+		[InlineData(2, 10)]
+		public void DailyPelletsAreToppedUpOnlyWhenADayHasPassed(int hoursAgo, int daily)
+		{
+			Seed(DateTime.Now.AddHours(-hoursAgo));
+			BootToMenu();
+			LogIn();
+			UnityHost.Run(1f);
+			Assert.Equal(daily, persist.savefile.DAILY_PELLETS);
+			Assert.Equal(daily, Kept().daily_pellets);
+			Assert.Equal(daily == 50, UnityHost.ScreenShows("Daily award: 50"));
+		}
+
+		// J7: ranked 5th in last month's final: the award question names the top-100 reward, which is given,
+		// counted, sent and saved
+		[Fact]
+		public void MonthlyFinalRewardIsAskedAndGivenAtLogin()
+		{
+			DateTime now = DateTime.Now;
+			string last = now.AddMonths(-1).ToString("yyyy-MM");
+			GameServer.Score[] final = new GameServer.Score[5];
+			for (int i = 0; i < 5; i++) final[i] = new GameServer.Score { hall = "monthly", type = "finale", month = last, user_id = i == 4 ? 1 : 10 + i, score = 105 - i };
+			Seed(now, final);
+			BootToMenu();
+			persist.server.server_dateTime = new DateTime(now.Year, now.Month, 10, 12, 0, 0);
+			LogIn();
+			Assert.True(UnityHost.RunUntil(() => UnityHost.ScreenShows("top 100 of the monthly final! You get 100 pellets"), 10));
+			int pellets = persist.savefile.PLAYER_PELLETS;
+			Ask("OK");
+			UnityHost.Run(0.5f);
+			Assert.Equal(pellets + 100, persist.savefile.PLAYER_PELLETS);
+			Assert.Equal(1, persist.savefile.TOURNAMENTS_WON);
+			Assert.Equal(new[] { last }, Kept().awarded);
+			Assert.Equal(pellets + 100, Kept().pellets);
+		}
+
+		// J8: the profile erased: save and prefs cleared, the menu starts again with no profile
+		[Fact]
+		public void ErasedProfileClearsTheSaveAndReloadsTheMenu()
+		{
+			BootToMenu();
+			MakeProfile("Ivana");
+			Click("erase_button");
+			Assert.True(UnityHost.ScreenShows("Erase your profile"));
+			Ask("OK");
+			Assert.True(UnityHost.RunUntil(() => UnityHost.Logged("scene loaded: 1_MENU") && !PlayerPrefs.HasKey(persist.savefile.GetSavefileName()), 5));
+			UnityHost.Run(0.5f);
+			Assert.Equal(0, persistence.instance.savefile.HAS_SET_PROFILE);
+			Assert.True(UnityHost.ScreenShows("Welcome, shooter"));
+		}
+
+		[Fact]
+		public void AccountFieldsFollowTheMailAndPasswordRules()
+		{
+			BootToMenu();
+			menuUserManagement mum = Find<menuUserManagement>("user_management");
+			Assert.True(mum.CheckMailValidity("ivana@example.com"));
+			Assert.False(mum.CheckMailValidity("ivana.example.com"));
+			Assert.False(mum.CheckMailValidity("i@e.hr"));
+			Assert.True(mum.CheckPassValidity("secret", "secret"));
+			Assert.False(mum.CheckPassValidity("secret", "secreT"));
+			Assert.False(mum.CheckPassValidity("abc", "abc"));
 		}
 	}
 }
