@@ -42,6 +42,11 @@ public static partial class Scenes
 		pm.loded.LoadedProfile_country = Text("loaded_country", pm.loded.LoadedProfileObject);
 		pm.loded.LoadedProfil_team = Text("loaded_team", pm.loded.LoadedProfileObject);
 
+		countryInfo countries = Add<countryInfo>("countries");
+		countries.tag = "countryInfo";
+		countries.JSONdatafile = Resources.Load<TextAsset>("Data/countries");
+		countries.gameObject.AddComponent<countrySelectorGUI>().info = countries;
+
 		gi.InputLayers = new GameObject[] { agreement, register, login, profile };
 	}
 

@@ -173,9 +173,11 @@ namespace UnityEngine
 			return taken;
 		}
 
+		// typed keys: into IMGUI field n, and as the frame's Input.inputString for code that reads keys itself
 		public static void Type(int field, string text)
 		{
 			GUI.typed[field] = text;
+			Input.inputString = text;
 			Engine.Frame();
 		}
 
