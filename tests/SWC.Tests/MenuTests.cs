@@ -47,10 +47,9 @@ namespace SWC.Tests
 
 		static void Ask(string words) { Assert.True(UnityHost.Press(words), "no button: " + words); }
 
-		// J3: name through the keyboard, country through the selector, continue, create_profile -> saved
-		void MakeProfile(string name)
+		// J3: name through the keyboard, country through the selector, continue (then create_profile -> saved)
+		void EnterProfile(string name)
 		{
-			Ask("Continue");
 			Click("name_button");
 			UnityHost.Type(0, name);
 			Ask("OK");
@@ -59,6 +58,12 @@ namespace SWC.Tests
 			Ask("Croatia");
 			UnityHost.Run(0.5f);
 			Click("profile_continue");
+		}
+
+		void MakeProfile(string name)
+		{
+			Ask("Continue");
+			EnterProfile(name);
 			Ask("OK");
 		}
 
@@ -73,14 +78,7 @@ namespace SWC.Tests
 			Assert.False(Find<profileEditorTable>("profile_table").name_is_ok);
 			Assert.False(UnityHost.Find("profile_continue").activeSelf);
 
-			Click("name_button");
-			UnityHost.Type(0, "Ivana");
-			Ask("OK");
-			Click("country_button");
-			Ask("Europe");
-			Ask("Croatia");
-			UnityHost.Run(0.5f);
-			Click("profile_continue");
+			EnterProfile("Ivana");
 			Assert.True(UnityHost.ScreenShows("Username: Ivana"));
 			Ask("OK");
 			Assert.Equal(1, persist.savefile.HAS_SET_PROFILE);
