@@ -57,7 +57,7 @@ public static partial class Scenes
 		{
 			gpos g = gm.gunPositions[i] = new gpos();
 			g.name = "rifle_" + (i + 1);
-			g.level = i / 3 + 1;
+			g.level = i % 4 + 1;	// three rows of four, levels 1-4: the level-1 rifles are 0, 4 and 8
 			g.position_onBoard = Obj(g.name + "_place", shop).transform;
 			g.position_onBoard.localPosition = new Vector3(i * 0.3f - 1.65f, 0, 0);
 			g.gun_sprite = Obj(g.name, g.position_onBoard.gameObject);
