@@ -6,9 +6,9 @@ using Store;
 [Serializable]
 public class SWC_BillingManager : MonoBehaviour {
 
-	public const string TournamentProduct = "com.shootingworldcup.rifle.tournament_participation";
-	public const string RiflesProduct = "com.shootingworldcup.rifle.all_air_rifles";
-	public const string RiflesPelletsProduct = "com.shootingworldcup.rifle.rifles_and_pellets";
+	const string TournamentProduct = "com.shootingworldcup.rifle.tournament_participation";
+	const string RiflesProduct = "com.shootingworldcup.rifle.all_air_rifles";
+	const string RiflesPelletsProduct = "com.shootingworldcup.rifle.rifles_and_pellets";
 
 	//restores the products the player owns
 	public static void Init() {
