@@ -51,6 +51,9 @@ public static partial class Scenes
 			gm.led_levels.vleha[i].red_light = Sprite("red", gm.led_levels.vleha[i].gameObject);
 			gm.led_levels.vleha[i].grn_light = Sprite("green", gm.led_levels.vleha[i].gameObject);
 		}
+		CardButton(gm, "card_choose", 711);
+		CardButton(gm, "card_preview", 777);
+		CardButton(gm, "card_back", 404);
 		gm.gunPositions = new gpos[12];
 		cam.touch_circles_gunmenu = new GameObject[12];
 		for (int i = 0; i < 12; i++)
@@ -142,6 +145,7 @@ public static partial class Scenes
 		GUIconsoleButton cb = Button("console_button", console).AddComponent<GUIconsoleButton>();
 		cb.console = dbg.console;
 		mm.debug_console = dbg;
+		mm.debug_console_debug = true;
 
 		foreach (string nav in new[] { "_back", "_next" })
 		{
@@ -163,6 +167,14 @@ public static partial class Scenes
 		Hotspot(cam, "special", true);
 		Hotspot(cam, "button_qualify", true);
 		Hotspot(cam, "button_finale", true);
+	}
+
+	// a button on the gun card: choose the rifle (711), turn the 3D preview (777), put the card back (404)
+	static void CardButton(gunMenu gm, string name, int command)
+	{
+		gunMenu_button b = Button(name, gm.panel).AddComponent<gunMenu_button>();
+		b.GM = gm;
+		b.command = command;
 	}
 
 	// a place in the room the camera goes to (in-menu), or a panel button that starts a game mode (starter)
