@@ -11,6 +11,7 @@ public static partial class Scenes
 	static gundatInfo guns;
 	static saveziInfo federations;
 	static worldrankInfo rankings;
+	static LCDboard statsLCD;
 
 	static void Menu()
 	{
@@ -26,6 +27,9 @@ public static partial class Scenes
 		federations.JSONdatafile = Resources.Load<TextAsset>("Data/savezi");
 		rankings = Add<worldrankInfo>("rankings_data", data);
 		rankings.JSONdatafile = Resources.Load<TextAsset>("Data/worldrank");
+
+		// the stats board starts before menuMaster, whose start sets the language and so starts the board's ticker
+		statsLCD = Add<LCDboard>("stats_board");
 
 		GameObject rig = Obj("menu_camera");
 		MainCamera(rig);

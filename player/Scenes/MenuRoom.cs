@@ -6,8 +6,8 @@ public static partial class Scenes
 {
 	static void MenuRoom(menuMaster mm, camMenuMessenger cam, SWC_LangSet lang, questionare quest, buy_game_GUI buy)
 	{
-		GameObject stats = Obj("stats_board");
-		LCDboard lcd = stats.AddComponent<LCDboard>();
+		LCDboard lcd = statsLCD;
+		GameObject stats = lcd.gameObject;
 		lcd.data_TextMesh = Text("stats_ticker", stats);
 		lcd.animated_LCD = lcd.data_TextMesh.gameObject;
 		detail_STATS_LCD detail = Add<detail_STATS_LCD>("stats_detail", stats);
