@@ -17,6 +17,7 @@ namespace SWC.Tests
 			saved.PLAYER_COLORS = new[] { "112233", "AABBCC" };
 			saved.PURCHASED_GUNS[4] = true;
 			saved.tasksComplete[2] = true;
+			saved.HAS_TOURNAMENT = base_savefile.TournamentStatus.Given;
 			saved.SaveGAMESTUFF();
 
 			string stored = PlayerPrefs.GetString(saved.GetSavefileName());
@@ -34,6 +35,7 @@ namespace SWC.Tests
 			Assert.True(loaded.PURCHASED_GUNS[4]);
 			Assert.False(loaded.PURCHASED_GUNS[5]);
 			Assert.True(loaded.tasksComplete[2]);
+			Assert.Equal(base_savefile.TournamentStatus.Given, loaded.HAS_TOURNAMENT);
 		}
 	}
 }
