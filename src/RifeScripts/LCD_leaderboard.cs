@@ -90,7 +90,7 @@ public class LCD_leaderboard : MonoBehaviour
 				{
 					this.Dbg("day is less than 3 .. we may have finale list available");
 					tour_HUNDRED_LCD.gameObject.SetActive(true);
-					tourSub = "(Q) " + qualify_sub + " - " + monthly_sub;
+					tourSub = "(F) " + finale_sub + " - " + monthly_sub;
 					tour_HUNDRED_LCD.Compose_hundred_MF(LEADERBOARD.MF_board, tourSub);
 					tour_HUNDRED_LCD.naslov_datum.text = MM.persist.server.GetLCD_dates_MONTHLY_NOW_FINALE();
 				}
@@ -191,7 +191,6 @@ public class LCD_leaderboard : MonoBehaviour
 					looking_at = which;
 					tour_THREE_LCD.gameObject.SetActive(true);
 					tour_THREE_LCD.Compose_three_SF(LEADERBOARD.SF_board);
-					tour_THREE_LCD.Compose_three_SQ(LEADERBOARD.SQ_board);
 				}
 				else
 				{

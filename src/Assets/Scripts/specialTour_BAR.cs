@@ -218,7 +218,7 @@ public class specialTour_BAR : MonoBehaviour {
 				but_txt = "Qualification Not Available";
 				tourdata.text = "Qualification available in "+(t_st-my_day)+" days"+TourText();
 				tour_day_ok = false;
-			}else if(my_day > (t_ed+fn_d)){
+			}else if(my_day >= (t_ed+fn_d)){
 				//tournaments are over, ready for next month qualifications
 				but_txt = "Tournament is over";
 				tourdata.text = "Tournament ended "+(my_day-(t_ed+fn_d))+" days ago"+TourText();

@@ -145,7 +145,7 @@ public class ranglistaMonitor:MonoBehaviour{
 	/// increase watching for, if it doesnt reach over 
 	/// </summary>
 	public virtual void  GO_NEXT (){
-		if (watching <= watches - watch_range)
+		if (watching < watches - watch_range)
 		{
 			watching += watch_range;
 			LoadMonitorBars(watch_category);
