@@ -42,7 +42,7 @@ public class specialTour_composition : MonoBehaviour {
             }
         }
         jalratoBAR.AssembleTourData();
-        yield return new WaitForEndOfFrame();
+        while (!jalratoBAR.is_setup) yield return null;
         if (tour_month_ok) {
             if (jalratoBAR.finale_day_ok) {
                 Dbg("month and qualification day is available.. WE SHOOT FINALE");
