@@ -158,7 +158,7 @@ namespace UnityEngine
 			typed.Clear(); slid.Clear();
 		}
 
-		internal static string Plain(string s) { return Regex.Replace(s ?? "", "<[^<>]*>", ""); }
+		internal static string Plain(string s) { return Regex.Replace(s ?? "", @"</?(b|i|size|color|material|quad)\b[^<>]*>", ""); }
 
 		static void Show(string kind, string text) { if (!string.IsNullOrEmpty(Plain(text).Trim())) shown.Add(kind + Plain(text)); }
 

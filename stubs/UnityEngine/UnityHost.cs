@@ -91,7 +91,7 @@ namespace UnityEngine
 
 		static void Mouse(GameObject go, string message)
 		{
-			if (go == null || !go.activeInHierarchy) return;
+			if (go == null || !go.activeInHierarchy || go.GetComponent<Collider>() is Collider c && !c.enabled) return;
 			Engine.inFrame = true;
 			try { go.SendMessage(message, SendMessageOptions.DontRequireReceiver); }
 			finally { Engine.inFrame = false; }
