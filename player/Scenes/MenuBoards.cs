@@ -17,7 +17,7 @@ public static partial class Scenes
 		board.tour_HUNDRED_LCD.THS = Add<tour_hundred_slider>("results_hundred_slider", board.tour_HUNDRED_LCD.gameObject);
 		board.tour_HUNDRED_LCD.THS.sliding_list = board.tour_HUNDRED_LCD.name_s.gameObject;
 		board.tour_HUNDRED_LCD.THS.kamera = Camera.main;
-		board.tour_HUNDRED_LCD.THS.gameObject.AddComponent<BoxCollider>();
+		board.tour_HUNDRED_LCD.THS.gameObject.AddComponent<BoxCollider>().size = new Vector3(4, 4, 0.1f);	// over the whole list
 		board.tour_HUNDRED_LCD.gameObject.SetActive(false);
 		board.tour_OFFLINE_LCD = Add<tour_offline_LCD>("results_offline", results);
 		FillTexts(board.tour_OFFLINE_LCD, board.tour_OFFLINE_LCD.gameObject);
@@ -42,8 +42,9 @@ public static partial class Scenes
 		op.pBar = Add<percentageBar>("month_bar", tour);
 		op.pBar.bar = Obj("month_bar_fill", op.pBar.gameObject).transform;
 		op.pBar.percent_text = Text("month_bar_text", op.pBar.gameObject);
-		op.qualify_collider = Button("qualify_area", tour).GetComponent<BoxCollider>();
-		op.finale_collider = Button("finale_area", tour).GetComponent<BoxCollider>();
+		// the panel's qualify and final buttons (the room's starter hotspots) are what the access opens and closes
+		op.qualify_collider = UnityHost.Find("trigger_button_qualify").GetComponent<BoxCollider>();
+		op.finale_collider = UnityHost.Find("trigger_button_finale").GetComponent<BoxCollider>();
 		lang.tour_gui.tour = op;
 		FillTexts(lang.tour_gui, tour);
 		mm.tour_operator = op;
@@ -92,6 +93,8 @@ public static partial class Scenes
 		teka.rank_page = Obj("book_rankings_detail", book, null, false);
 		teka.savez_page = Obj("book_federations_detail", book, null, false);
 		FillTexts(lang.inbook, book);
+		cam.fromBookTrigg = Hotspot(cam, "to_book", false);
+		camMenuChanger rail = BookRail(book);
 
 		GameObject fed = Obj("federations", book);
 		saveziMonitor sm = fed.AddComponent<saveziMonitor>();
@@ -100,14 +103,25 @@ public static partial class Scenes
 		sm.question = quest;
 		sm.watchingInfoText = Text("federations_watching", fed);
 		sm.monitorBar = new savezi_monitor_bar[10];
+		sm.CAM_CHANGER = rail;
 		for (int i = 0; i < 10; i++)
 		{
+			GameObject row = Obj("federation_" + (i + 1), fed);
 			sm.monitorBar[i] = new savezi_monitor_bar();
-			FillTexts(sm.monitorBar[i], Obj("federation_" + (i + 1), fed));
+			FillTexts(sm.monitorBar[i], row);
+			// each row's link reads the row's own texts
+			saveziMonitorURL_button url = Button("federation_" + (i + 1) + "_link", row).AddComponent<saveziMonitorURL_button>();
+			url.savezi = sm;
+			url.savez_title = sm.monitorBar[i].NAME;
+			url.savez_alias = sm.monitorBar[i].ALIAS;
+			url.savez_link = sm.monitorBar[i].WEB;
 		}
-		saveziMonitorURL_button url = Button("federation_link", teka.savez_page).AddComponent<saveziMonitorURL_button>();
-		url.savezi = sm;
-		FillTexts(url, url.gameObject);
+		foreach (string comm in new[] { "go_next", "go_back", "exit_book", "showSavez" })
+		{
+			saveziMonitorButton b = Button("federations_" + comm, fed).AddComponent<saveziMonitorButton>();
+			b.MONITOR = sm;
+			b.command = comm;
+		}
 		mm.savezi_monitor = sm;
 
 		GameObject ranks = Obj("rankings", book);
@@ -116,10 +130,44 @@ public static partial class Scenes
 		rm.teka = teka;
 		rm.watchingInfoText = Text("rankings_watching", ranks);
 		rm.monitorBar = new worldrank_monitor_bar[10];
+		rm.CAM_CHANGER = rail;
 		for (int i = 0; i < 10; i++)
 		{
 			rm.monitorBar[i] = new worldrank_monitor_bar();
 			FillTexts(rm.monitorBar[i], Obj("ranking_" + (i + 1), ranks));
 		}
+		foreach (string comm in new[] { "go_next", "go_back", "exit_book", "showRanks" })
+		{
+			ranglistaMonitorButton b = Button("rankings_" + comm, ranks).AddComponent<ranglistaMonitorButton>();
+			b.MONITOR = rm;
+			b.command = comm;
+		}
+		for (int c = 0; c < 2; c++)	// the category tabs: men, women
+		{
+			ranglistaMonitorButton tab = Button("rankings_category_" + c, ranks).AddComponent<ranglistaMonitorButton>();
+			tab.MONITOR = rm;
+			tab.slotButton = true;
+			tab.command = "category";
+			tab.com = c;
+		}
+	}
+
+	// the camera rail (camMenuChanger) the books leave through, only as far as they use it: position 2 with its
+	// sub-positions, where the camera already stands
+	static camMenuChanger BookRail(GameObject book)
+	{
+		camMenuChanger rail = Add<camMenuChanger>("book_camera_rail", book);
+		rail.camOverlay = Sprite("book_rail_overlay", rail.gameObject);
+		rail.NAVbuttons = Obj("book_rail_nav", rail.gameObject);
+		rail.camPozitions = new menucampos[3];
+		for (int i = 0; i < 3; i++)
+		{
+			menucampos p = rail.camPozitions[i] = new menucampos { name = "position_" + i, pozicija = Obj("rail_position_" + i, rail.gameObject).transform };
+			p.pozicija.position = Camera.main.transform.position;
+			p.trigger_specifics = Obj("rail_triggers_" + i, rail.gameObject);
+			p.subPozicija = new menucamsubpos[3];
+			for (int j = 0; j < 3; j++) p.subPozicija[j] = new menucamsubpos { name = "sub_" + j, pozicija = p.pozicija, switchAddons = new GameObject[0] };
+		}
+		return rail;
 	}
 }
