@@ -108,7 +108,7 @@ public static class Program
 					break;
 			}
 		}
-		catch (Exception ex) when (ex is FormatException || ex is IndexOutOfRangeException)
+		catch (Exception ex) when (ex is FormatException || ex is IndexOutOfRangeException || ex is InvalidCastException || ex is ArgumentException)
 		{
 			Console.WriteLine("  bad command: " + ex.Message);
 		}

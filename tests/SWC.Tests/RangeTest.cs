@@ -100,6 +100,7 @@ namespace SWC.Tests
 			Vector3 aim = gun.position + gun.forward * ((O("target").transform.position.z - gun.position.z) / gun.forward.z);
 			UnityHost.Run(4f);
 			Event("ContinueToGameShootingMode");
+			UnityHost.Run(3.5f);		// the player's buttons come back one after another
 			return aim;
 		}
 
