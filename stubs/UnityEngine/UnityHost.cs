@@ -202,7 +202,7 @@ namespace UnityEngine
 
 		public static IEnumerable<GameObject> Objects() { return Engine.SceneObjects(); }
 
-		// the texts shown: text meshes of active objects, and what the last IMGUI pass drew
+		// the texts shown: text meshes and UI texts of active objects, and what the last IMGUI pass drew
 		public static List<string> ScreenTexts()
 		{
 			List<string> texts = new List<string>();
@@ -212,6 +212,8 @@ namespace UnityEngine
 				TextMesh tm = g.GetComponent<TextMesh>();
 				Renderer r = g.GetComponent<Renderer>();
 				if (tm != null && (r == null || r.enabled) && !string.IsNullOrEmpty(tm.text)) texts.Add(g.name + ": " + GUI.Plain(tm.text));
+				UnityEngine.UI.Text ui = g.GetComponent<UnityEngine.UI.Text>();
+				if (ui != null && ui.enabled && !string.IsNullOrEmpty(ui.text)) texts.Add(g.name + ": " + GUI.Plain(ui.text));
 			}
 			texts.AddRange(GUI.lastShown);
 			return texts;
