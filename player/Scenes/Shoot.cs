@@ -172,10 +172,7 @@ public static partial class Scenes
 		shot.monitor = gm.GAME_MONITOR;
 		shot.zvuk = shot.gameObject.AddComponent<AudioSource>();
 
-		TaskPickerMenu tasks = Add<TaskPickerMenu>("task_picker");
-		tasks.GM = gm;
-		tasks.tasks = new TaskData[0];
-		gm.taskPickerMenu = tasks;
+		Tasks(gm);
 	}
 
 	static SWC_LangSet RangeLang()

@@ -47,7 +47,7 @@ public class TaskPickerMenu : MonoBehaviour {
 			}
 		}
 		GUI.EndScrollView();
-		if (GUI.Button(new Rect(x, Screen.height - 90, w, 40), "Back")) {
+		if (GUI.Button(new Rect(x, Screen.height - 90, w, 40), SWC_LangSet.instance.GetTranslationById("MENU.common words.2"))) {
 			Hide();
 		}
 	}
