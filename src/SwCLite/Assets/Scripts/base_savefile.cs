@@ -385,6 +385,7 @@ public class base_savefile{
 		PLAYER_PASS		= childNode["PLAYER_PASS"].ToString();
 		AUTOLOGIN		= boolFromString(childNode["AUTOLOGIN"].ToString());
 		AUTOLOGIN = false;
+		HAS_TOURNAMENT = (TournamentStatus)int.Parse(N["PURCHASES"]["HAS_TOURNAMENT"].ToString());
 	
 	}
 
