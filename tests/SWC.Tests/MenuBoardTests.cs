@@ -1,8 +1,5 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Security.Cryptography;
-using System.Text;
 using UnityEngine;
 using Xunit;
 
@@ -13,8 +10,6 @@ namespace SWC.Tests
 	{
 		static readonly DateTime now = DateTime.Now;
 
-		static void Click(string name) { UnityHost.Click(UnityHost.Find(name)); }
-		static void Ask(string words) { Assert.True(UnityHost.Press(words), "no button: " + words); }
 		static void CameraEvent(string name) { UnityHost.Find("menu_camera").SendMessage(name); UnityHost.Frame(); }
 		static string Question() { questionare q = Find<questionare>("menuMaster"); return q.view_question ? q.da_question.name : ""; }
 
@@ -26,20 +21,6 @@ namespace SWC.Tests
 			UnityHost.Run(1f);
 		}
 
-		// the server restarted on a data file: Ivana's account (id 1, these pellets, 10 daily, no daily award due) and the scores
-		void Seed(int pellets, params GameServer.Score[] scores)
-		{
-			GameServer.Data data = new GameServer.Data { next_id = 2 };
-			data.accounts.Add(new GameServer.Account { id = 1, mail = "ivana@example.com", name = "Ivana", country = "HR", level = 1, pellets = pellets, daily_pellets = 10,
-				pass = Convert.ToHexString(SHA256.HashData(Encoding.UTF8.GetBytes("secret"))), date_awarded = now.AddMonths(1).ToString("yyyy-MM-dd HH:mm:ss") });
-			data.scores.AddRange(scores);
-			string file = Path.Combine(dataPath, "server.json");
-			Directory.CreateDirectory(dataPath);
-			File.WriteAllText(file, System.Text.Json.JsonSerializer.Serialize(data, new System.Text.Json.JsonSerializerOptions { IncludeFields = true }));
-			server.Stop();
-			persist.server.serverURL = GameServer.Server.Start(FreePort(), file).Prefix.TrimEnd('/');
-		}
-
 		static GameServer.Score Score(int user, string hall, string type, int monthsAgo, double score)
 		{
 			return new GameServer.Score { hall = hall, type = type, month = now.AddMonths(-monthsAgo).ToString("yyyy-MM"), user_id = user, score = score };
@@ -48,12 +29,7 @@ namespace SWC.Tests
 		// the login window, then the profile table's continue into the room
 		void LogInAndEnter(string mail)
 		{
-			if (UnityHost.ScreenShows("Welcome, shooter")) Ask("Continue");
-			Click("login_button");
-			UnityHost.Type(0, mail);
-			UnityHost.Type(1, "secret");
-			Ask("Login");
-			Assert.True(UnityHost.RunUntil(() => persist.server.user_logged_in, 5));
+			LogIn(mail);
 			UnityHost.Run(1f);
 			Click("profile_continue");
 		}
@@ -157,7 +133,7 @@ namespace SWC.Tests
 		[Fact]
 		public void MonthlyTournamentOpensTheQualificationAndLoadsWithEnoughPellets()
 		{
-			Seed(5);
+			Seed(1, 5, 10, now.AddMonths(1));
 			BootToMenu();
 			MenuOn(10);
 			Ask("Continue");
@@ -205,7 +181,7 @@ namespace SWC.Tests
 			GameServer.Score[] scores = {
 				Score(2, "monthly", "qualify", 1, 104), Score(3, "monthly", "qualify", 1, 103), Score(4, "monthly", "qualify", 1, 102),
 				Score(1, "monthly", "qualify", 1, code == 2 ? 101 : 105), Score(1, "monthly", "finale", 1, 100) };
-			Seed(40, scores.Take(code == 0 ? 3 : code == 3 ? 5 : 4).ToArray());
+			Seed(1, 40, 10, now.AddMonths(1), scores.Take(code == 0 ? 3 : code == 3 ? 5 : 4).ToArray());
 			BootToMenu();
 			MenuOn(2);
 			LogInAndEnter("ivana@example.com");
@@ -222,7 +198,7 @@ namespace SWC.Tests
 		[Fact]
 		public void SpecialTournamentSignsInToQualificationAndToTheFinalWithAPass()
 		{
-			Seed(40, Score(1, "special", "qualify", 0, 99));
+			Seed(1, 40, 10, now.AddMonths(1), Score(1, "special", "qualify", 0, 99));
 			BootToMenu();
 			MenuOn(10);
 			LogInAndEnter("ivana@example.com");

@@ -1,8 +1,4 @@
 using System;
-using System.IO;
-using System.Security.Cryptography;
-using System.Text;
-using System.Text.Json;
 using Store;
 using UnityEngine;
 using Xunit;
@@ -13,19 +9,13 @@ namespace SWC.Tests
 	public class MenuRoomTests : ServerTest
 	{
 		const string Pack500 = "com.shootingworldcup.rifle.500_pellet", Tournament = "com.shootingworldcup.rifle.tournament_participation";
-		static readonly JsonSerializerOptions json = new JsonSerializerOptions { IncludeFields = true };
-		GameServer.Server seeded;
-		string dataFile;
 
 		public override void Dispose()
 		{
 			AppStore.ClearForTest();
-			seeded?.Stop();
 			base.Dispose();
 		}
 
-		static void Click(string name) { UnityHost.Click(UnityHost.Find(name)); }
-		static void Ask(string words) { Assert.True(UnityHost.Press(words), "no button: " + words); }
 		static bool Shows(string words, float seconds = 0) { return UnityHost.RunUntil(() => UnityHost.ScreenShows(words), seconds); }
 
 		// an event that the camera animator's clip fires on camMenuMessenger
@@ -33,32 +23,6 @@ namespace SWC.Tests
 		{
 			UnityHost.Find("menu_camera").SendMessage(method);
 			UnityHost.Frame();
-		}
-
-		// the server restarted on a data file that holds Ivana's account at this level, last awarded now (no daily award)
-		void Seed(int level)
-		{
-			GameServer.Data data = new GameServer.Data { next_id = 2 };
-			data.accounts.Add(new GameServer.Account { id = 1, mail = "ivana@example.com", name = "Ivana", country = "HR", level = level, pellets = 40, daily_pellets = 50,
-				pass = Convert.ToHexString(SHA256.HashData(Encoding.UTF8.GetBytes("secret"))), date_awarded = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") });
-			dataFile = Path.Combine(dataPath, "server.json");
-			Directory.CreateDirectory(dataPath);
-			File.WriteAllText(dataFile, JsonSerializer.Serialize(data, json));
-			server.Stop();
-			seeded = GameServer.Server.Start(FreePort(), dataFile);
-			persist.server.serverURL = seeded.Prefix.TrimEnd('/');
-		}
-
-		int KeptPellets() { return JsonSerializer.Deserialize<GameServer.Data>(File.ReadAllText(dataFile), json).accounts[0].pellets; }
-
-		void LogIn()
-		{
-			Ask("Continue");
-			Click("login_button");
-			UnityHost.Type(0, "ivana@example.com");
-			UnityHost.Type(1, "secret");
-			Ask("Login");
-			Assert.True(UnityHost.RunUntil(() => persist.server.user_logged_in, 5));
 		}
 
 		// the next start: the same save and servers, a new run of the game
@@ -176,7 +140,7 @@ namespace SWC.Tests
 		[Fact]
 		public void UnpaidPurchaseGrantsNothingAndAPaidPackAddsPelletsSentAndSaved()
 		{
-			Seed(1);
+			Seed(1, 40, 50, DateTime.Now);
 			BootToMenu();
 			LogIn();
 			Click("shop_buy_500");
@@ -186,14 +150,14 @@ namespace SWC.Tests
 			AppStore.SetPaidForTest(Pack500);
 			Click("shop_buy_500");
 			Assert.True(UnityHost.RunUntil(() => Saved().PLAYER_PELLETS == 540, 5));
-			Assert.Equal(540, KeptPellets());
+			Assert.Equal(540, Kept().pellets);
 			Assert.True(Shows("500 pellets added."));
 
 			AppStore.SetPaidForTest("com.shootingworldcup.rifle.2250_pellets");
 			new GameObject("billing_test").AddComponent<SWC_BillingTest>().BM = UnityHost.Find("BM");
 			Ask("2250");
 			Assert.True(UnityHost.RunUntil(() => Saved().PLAYER_PELLETS == 2790, 5));
-			Assert.Equal(2790, KeptPellets());
+			Assert.Equal(2790, Kept().pellets);
 		}
 
 		// J14 and the notification bar (J35): paid tournament access is granted with its pellets, the bar plays its
@@ -221,7 +185,7 @@ namespace SWC.Tests
 		[Fact]
 		public void AwardShelfFollowsThePlayerLevel()
 		{
-			Seed(3);
+			Seed(3, 40, 50, DateTime.Now);
 			BootToMenu();
 			LogIn();
 			Assert.True(UnityHost.RunUntil(() => UnityHost.Find("award_3").activeSelf, 3));

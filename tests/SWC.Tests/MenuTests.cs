@@ -1,7 +1,4 @@
 using System;
-using System.IO;
-using System.Security.Cryptography;
-using System.Text;
 using UnityEngine;
 using Xunit;
 
@@ -10,43 +7,6 @@ namespace SWC.Tests
 	// J3-J8 through the player's menu builder, against the game-server stand-in
 	public class MenuTests : ServerTest
 	{
-		string dataFile;
-
-		// the server restarted on a data file that holds Ivana's account (and her scores)
-		GameServer.Account Seed(DateTime awarded, params GameServer.Score[] scores)
-		{
-			GameServer.Account ivana = new GameServer.Account { id = 1, mail = "ivana@example.com", name = "Ivana", country = "HR", level = 1, pellets = 40, daily_pellets = 10,
-				pass = Convert.ToHexString(SHA256.HashData(Encoding.UTF8.GetBytes("secret"))), date_awarded = awarded.ToString("yyyy-MM-dd HH:mm:ss") };
-			GameServer.Data data = new GameServer.Data { next_id = 2 };
-			data.accounts.Add(ivana);
-			data.scores.AddRange(scores);
-			dataFile = Path.Combine(dataPath, "server.json");
-			Directory.CreateDirectory(dataPath);
-			File.WriteAllText(dataFile, System.Text.Json.JsonSerializer.Serialize(data, new System.Text.Json.JsonSerializerOptions { IncludeFields = true }));
-			server.Stop();
-			persist.server.serverURL = GameServer.Server.Start(FreePort(), dataFile).Prefix.TrimEnd('/');
-			return ivana;
-		}
-
-		GameServer.Account Kept()
-		{
-			return System.Text.Json.JsonSerializer.Deserialize<GameServer.Data>(File.ReadAllText(dataFile), new System.Text.Json.JsonSerializerOptions { IncludeFields = true }).accounts[0];
-		}
-
-		// the login window, as a returning player uses it
-		void LogIn()
-		{
-			Ask("Continue");
-			Click("login_button");
-			UnityHost.Type(0, "ivana@example.com");
-			UnityHost.Type(1, "secret");
-			Ask("Login");
-			Assert.True(UnityHost.RunUntil(() => persist.server.user_logged_in, 5));
-		}
-		static void Click(string name) { UnityHost.Click(UnityHost.Find(name)); }
-
-		static void Ask(string words) { Assert.True(UnityHost.Press(words), "no button: " + words); }
-
 		// J3: name through the keyboard, country through the selector, continue (then create_profile -> saved)
 		void EnterProfile(string name)
 		{
@@ -135,7 +95,7 @@ namespace SWC.Tests
 		[InlineData(2, 10)]
 		public void DailyPelletsAreToppedUpOnlyWhenADayHasPassed(int hoursAgo, int daily)
 		{
-			Seed(DateTime.Now.AddHours(-hoursAgo));
+			Seed(1, 40, 10, DateTime.Now.AddHours(-hoursAgo));
 			BootToMenu();
 			LogIn();
 			UnityHost.Run(1f);
@@ -153,7 +113,7 @@ namespace SWC.Tests
 			string last = now.AddMonths(-1).ToString("yyyy-MM");
 			GameServer.Score[] final = new GameServer.Score[5];
 			for (int i = 0; i < 5; i++) final[i] = new GameServer.Score { hall = "monthly", type = "finale", month = last, user_id = i == 4 ? 1 : 10 + i, score = 105 - i };
-			Seed(now, final);
+			Seed(1, 40, 10, now, final);
 			BootToMenu();
 			persist.server.server_dateTime = new DateTime(now.Year, now.Month, 10, 12, 0, 0);
 			LogIn();

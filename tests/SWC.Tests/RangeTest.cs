@@ -47,7 +47,7 @@ namespace SWC.Tests
 		protected static gamemaster GM { get { return GameObject.FindWithTag("GAMEMASTER").GetComponent<gamemaster>(); } }
 		protected static GameObject O(string name) { return UnityHost.Find(name); }
 		// a click, and the tenth of a second that an anim_button waits before it sends its message
-		protected static void Click(string name)
+		protected static new void Click(string name)
 		{
 			UnityHost.Click(O(name));
 			UnityHost.Run(0.15f);

@@ -1,7 +1,11 @@
 using System;
+using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Security.Cryptography;
+using System.Text;
+using System.Text.Json;
 using UnityEngine;
 using Xunit;
 
@@ -10,7 +14,9 @@ namespace SWC.Tests
 	// a test with the game-server stand-in on a free loopback port, and the game pointed at it
 	public abstract class ServerTest : HostTest
 	{
-		protected readonly GameServer.Server server;
+		protected GameServer.Server server;
+		protected string dataFile;
+		static readonly JsonSerializerOptions json = new JsonSerializerOptions { IncludeFields = true };
 		protected readonly persistence persist;
 
 		protected ServerTest()
@@ -24,6 +30,39 @@ namespace SWC.Tests
 		{
 			server.Stop();
 			base.Dispose();
+		}
+
+		protected static void Click(string name) { UnityHost.Click(UnityHost.Find(name)); }
+
+		protected static void Ask(string words) { Assert.True(UnityHost.Press(words), "no button: " + words); }
+
+		// the server restarted on a data file that holds Ivana's account (id 1, "ivana@example.com", "secret") and these scores
+		protected void Seed(int level, int pellets, int daily, DateTime awarded, params GameServer.Score[] scores)
+		{
+			GameServer.Data data = new GameServer.Data { next_id = 2 };
+			data.accounts.Add(new GameServer.Account { id = 1, mail = "ivana@example.com", name = "Ivana", country = "HR", level = level, pellets = pellets, daily_pellets = daily,
+				pass = Convert.ToHexString(SHA256.HashData(Encoding.UTF8.GetBytes("secret"))), date_awarded = awarded.ToString("yyyy-MM-dd HH:mm:ss") });
+			data.scores.AddRange(scores);
+			dataFile = Path.Combine(dataPath, "server.json");
+			Directory.CreateDirectory(dataPath);
+			File.WriteAllText(dataFile, JsonSerializer.Serialize(data, json));
+			server.Stop();
+			server = GameServer.Server.Start(FreePort(), dataFile);
+			persist.server.serverURL = server.Prefix.TrimEnd('/');
+		}
+
+		// the account as the seeded server keeps it now
+		protected GameServer.Account Kept() { return JsonSerializer.Deserialize<GameServer.Data>(File.ReadAllText(dataFile), json).accounts[0]; }
+
+		// the login window, as a returning player uses it
+		protected void LogIn(string mail = "ivana@example.com")
+		{
+			if (UnityHost.ScreenShows("Welcome, shooter")) Ask("Continue");
+			Click("login_button");
+			UnityHost.Type(0, mail);
+			UnityHost.Type(1, "secret");
+			Ask("Login");
+			Assert.True(UnityHost.RunUntil(() => persistence.instance.server.user_logged_in, 5));
 		}
 
 		protected static int FreePort()
