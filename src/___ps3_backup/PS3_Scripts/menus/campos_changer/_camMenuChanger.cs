@@ -279,7 +279,7 @@ public virtual IEnumerator PostPositionChange(int main_pos, int subs_pos, int di
 		if(main_pos == 1 && subs_pos == 1){	
 			if(dir == 0){
 				Debug.Log("we exited suit edit mode now");								
-				SUIT_colormenu.SendMessage("HideGUI_components"); 			
+				SUIT_colormenu.SendMessage("SetAndHide", false); 			
 		    	}
 		    else if (dir == 1){
 				Debug.Log("we are in suit edit mode now");
