@@ -82,6 +82,13 @@ public static class Program
 				case "type":
 					UnityHost.Type(int.Parse(p[1]), string.Join(" ", p.Skip(2)));
 					break;
+				case "slide":
+					UnityHost.Slide(int.Parse(p[1]), float.Parse(p[2]));
+					break;
+				case "key":
+					if (p.Length > 2) UnityHost.HoldKey(p[1], float.Parse(p[2]));
+					else UnityHost.Key(p[1]);
+					break;
 				case "send":
 					if (Named(p[1]) is GameObject s)
 					{
@@ -94,6 +101,10 @@ public static class Program
 					if (Named(p[1]) is GameObject o) Set(o, p[2], p[3], string.Join(" ", p.Skip(4)));
 					UnityHost.Frame();
 					break;
+				case "call":
+					if (Named(p[1]) is GameObject t) Call(t, p[2], p[3], p.Skip(4).ToArray());
+					UnityHost.Frame();
+					break;
 				case "wait":
 					UnityHost.Run(float.Parse(p[1]));
 					break;
@@ -103,12 +114,17 @@ public static class Program
 					break;
 				case "screen":
 					return true;
+				case "show":
+					if (Named(line.Substring(5)) is GameObject w)
+						Console.WriteLine("  " + w.name + (w.activeInHierarchy ? "" : " (inactive)") + " at " + w.transform.position + ", turned " + w.transform.eulerAngles
+							+ (w.GetComponent<Camera>() is Camera cam ? ", field of view " + cam.fieldOfView : "") + ", scale " + w.transform.localScale);
+					break;
 				default:
-					Console.WriteLine("  commands: click NAME | drag NAME DX DY SECONDS | press WORDS | type N TEXT | send NAME METHOD [ARG] | set NAME COMPONENT FIELD VALUE | wait SECONDS | load SCENE | screen | quit");
+					Console.WriteLine("  commands: click NAME | drag NAME DX DY SECONDS | press WORDS | type N TEXT | slide N VALUE | key NAME [SECONDS] | send NAME METHOD [ARG] | set NAME COMPONENT FIELD VALUE | call NAME COMPONENT METHOD [ARGS] | wait SECONDS | load SCENE | screen | show NAME | quit");
 					break;
 			}
 		}
-		catch (Exception ex) when (ex is FormatException || ex is IndexOutOfRangeException || ex is InvalidCastException || ex is ArgumentException)
+		catch (Exception ex) when (ex is FormatException || ex is IndexOutOfRangeException || ex is InvalidCastException || ex is ArgumentException || ex is System.IO.IOException)
 		{
 			Console.WriteLine("  bad command: " + ex.Message);
 		}
@@ -125,7 +141,20 @@ public static class Program
 		PropertyInfo pr = f == null ? c.GetType().GetProperty(field, all) : null;
 		Type t = f != null ? f.FieldType : pr?.PropertyType;
 		if (t == null) { Console.WriteLine("  " + component + " has no " + field); return; }
-		object v = t.IsEnum ? Enum.Parse(t, value) : Convert.ChangeType(value, t, CultureInfo.InvariantCulture);
+		// a text asset is a file's text, as a file dropped on the component's slot
+		object v = t == typeof(TextAsset) ? new TextAsset(System.IO.File.ReadAllText(value)) { name = System.IO.Path.GetFileNameWithoutExtension(value) }
+			: t.IsEnum ? Enum.Parse(t, value) : Convert.ChangeType(value, t, CultureInfo.InvariantCulture);
 		if (f != null) f.SetValue(c, v); else pr.SetValue(c, v);
+	}
+
+	// what a scene's trigger that the project lacks would call: a component's method with these arguments
+	static void Call(GameObject go, string component, string method, string[] args)
+	{
+		if (!(go.GetComponent(component) is MonoBehaviour c)) { Console.WriteLine("  " + go.name + " has no " + component); return; }
+		MethodInfo m = c.GetType().GetMethods().FirstOrDefault(x => x.Name == method && x.GetParameters().Length == args.Length);
+		if (m == null) { Console.WriteLine("  " + component + " has no " + method + " of " + args.Length + " arguments"); return; }
+		object[] values = m.GetParameters().Select((pa, i) => Convert.ChangeType(args[i], pa.ParameterType, CultureInfo.InvariantCulture)).ToArray();
+		try { if (m.Invoke(c, values) is System.Collections.IEnumerator e) c.StartCoroutine(e); }
+		catch (TargetInvocationException ex) { Debug.LogException(ex.InnerException); }
 	}
 }
