@@ -12,6 +12,7 @@ public static partial class Scenes
 		UnityHost.RegisterScene("1_MENU", Menu);
 		UnityHost.RegisterScene("3_LOAD", Load);
 		UnityHost.RegisterScene("2_SHOOT", Shoot);
+		UnityHost.RegisterScene("PS3_MENU", MenuRail);
 	}
 
 	static GameObject Obj(string name, GameObject parent = null, string tag = null, bool active = true)

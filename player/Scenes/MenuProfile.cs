@@ -68,6 +68,20 @@ public static partial class Scenes
 		lang.profile_screen.mmGUI = mum.mumGUI;
 		lang.notifications.m_management = mum.mumGUI;
 
+		suitColor sc = SuitColorMenu();
+		pet.suit_color = sc;
+		mm.suit_setup = sc;
+		cam.SC = sc;
+
+		exitMenuKontrole exits = Add<exitMenuKontrole>("exit_controls");
+		exits.anim = exits.gameObject.AddComponent<Animator>();
+		mm.exit_kontrole = exits;
+		cam.EMC = exits;
+	}
+
+	// the suit colour menu (suitColor) with its colour wheels (colorpickerGUI), also on the PS3 camera rail
+	static suitColor SuitColorMenu()
+	{
 		GameObject suit = Obj("suit");
 		suitColor sc = suit.AddComponent<suitColor>();
 		sc.GUI_components = Obj("suit_gui", suit);
@@ -81,14 +95,7 @@ public static partial class Scenes
 		picker.suit_A = Button("suit_part_A", suit);
 		picker.suit_B = Button("suit_part_B", suit);
 		sc.cPickerGUI = picker;
-		pet.suit_color = sc;
-		mm.suit_setup = sc;
-		cam.SC = sc;
-
-		exitMenuKontrole exits = Add<exitMenuKontrole>("exit_controls");
-		exits.anim = exits.gameObject.AddComponent<Animator>();
-		mm.exit_kontrole = exits;
-		cam.EMC = exits;
+		return sc;
 	}
 
 	static SpriteRenderer Form(string name, GameObject parent, Color color)
