@@ -173,6 +173,7 @@ public static partial class Scenes
 		shot.zvuk = shot.gameObject.AddComponent<AudioSource>();
 
 		Tasks(gm);
+		ShootSetup(gm, gun, target);
 	}
 
 	static SWC_LangSet RangeLang()
