@@ -17,6 +17,7 @@ public class gunstatsInfo : MonoBehaviour {
        }
 
        public virtual void Start() {
+              GoParseJSON();
        }
 
        public virtual void GoParseJSON() {

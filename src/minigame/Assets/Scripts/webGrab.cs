@@ -10,6 +10,7 @@ public class webGrab : MonoBehaviour {
 
 	// Use this for initialization
 	public virtual void Start(){
+		StartCoroutine(GOTRY());
 	}
 	
 	public virtual IEnumerator GOTRY(){
