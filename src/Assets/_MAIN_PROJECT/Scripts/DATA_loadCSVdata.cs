@@ -128,7 +128,7 @@ public class CSV_Data : MonoBehaviour {
                             continue; //first cell is RowKey
                      }
 
-                     int wh = (g - 1);
+                     int wh = g;
                      if ((cep[wh] == string.Empty)||(cep[wh] == " " && replace_with_null)) {
                             cep[wh] = "NULL";
                      }
