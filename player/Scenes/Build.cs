@@ -13,6 +13,8 @@ public static partial class Scenes
 		UnityHost.RegisterScene("3_LOAD", Load);
 		UnityHost.RegisterScene("2_SHOOT", Shoot);
 		UnityHost.RegisterScene("PS3_MENU", MenuRail);
+		UnityHost.RegisterScene("TOOLS", Tools);
+		UnityHost.RegisterScene("WEB_GRAB", WebGrab);
 	}
 
 	static GameObject Obj(string name, GameObject parent = null, string tag = null, bool active = true)

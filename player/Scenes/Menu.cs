@@ -74,6 +74,7 @@ public static partial class Scenes
 		MenuProfile(mm, cam, lang);
 		MenuRoom(mm, cam, lang, quest, buy);
 		MenuBoards(mm, cam, lang, quest);
+		Langoo(quest);
 	}
 
 	static SpriteRenderer Sprite(string name, GameObject parent)
