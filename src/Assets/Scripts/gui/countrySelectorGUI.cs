@@ -10,11 +10,9 @@ public class countrySelectorGUI : MonoBehaviour {
 	public int continent = -1;
 	public Vector2 scrollPosition = Vector2.zero;
 
-	profileEditorTable table;
 	GameObject caller;
 
 	public virtual void StartSelection(profileEditorTable tbl, GameObject clr) {
-		table = tbl;
 		caller = clr;
 		continent = -1;
 		selecting = true;
