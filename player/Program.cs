@@ -24,7 +24,7 @@ public static class Program
 		UnityHost.Run(1f);
 		Print(false);
 		string line;
-		while (!UnityHost.QuitRequested && (line = Console.ReadLine()) != null)
+		while ((line = Console.ReadLine()) != null)
 		{
 			line = line.Trim();
 			if (line.Length == 0 || line.StartsWith("#")) continue;

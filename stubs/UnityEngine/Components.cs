@@ -12,11 +12,6 @@ namespace UnityEngine
 	{
 		public float fieldOfView = 60f;
 		public float nearClipPlane = 0.3f;
-		public float farClipPlane = 1000f;
-		public float depth;
-		public bool orthographic;
-		public float orthographicSize = 5f;
-		public Color backgroundColor = Color.black;
 		public float aspect { get { return Screen.width / (float)Screen.height; } set { } }
 
 		public static Camera main
@@ -47,17 +42,7 @@ namespace UnityEngine
 			return new Vector3(sx, sy, l.z);
 		}
 
-		public Vector3 ScreenToWorldPoint(Vector3 pos)
-		{
-			Ray r = ScreenPointToRay(pos);
-			Vector3 dir = r.direction;
-			float along = Vector3.Dot(dir, transform.forward);
-			return transform.position + dir * (pos.z / (along == 0 ? 1 : along));
-		}
-
 		public Vector3 ScreenToViewportPoint(Vector3 position) { return new Vector3(position.x / Screen.width, position.y / Screen.height, position.z); }
-		public Vector3 ViewportToScreenPoint(Vector3 position) { return new Vector3(position.x * Screen.width, position.y * Screen.height, position.z); }
-		public Vector3 WorldToViewportPoint(Vector3 position) { return ScreenToViewportPoint(WorldToScreenPoint(position)); }
 	}
 
 	public class Collider : Component
@@ -118,7 +103,6 @@ namespace UnityEngine
 			}
 			return !float.IsPositiveInfinity(best);
 		}
-		public static bool Raycast(Vector3 origin, Vector3 direction) { return Raycast(new Ray(origin, direction), out RaycastHit _); }
 	}
 
 	public class Material : Object
@@ -126,26 +110,11 @@ namespace UnityEngine
 		public Color color = Color.white;
 		public Texture mainTexture;
 		public Vector2 mainTextureOffset;
-		public Vector2 mainTextureScale = Vector2.one;
-		public Shader shader;
-		Dictionary<string, object> props = new Dictionary<string, object>();
 		public Material() { }
-		public Material(Material source) { CopyFrom(source); }
-		public Material(Shader shader) { this.shader = shader; }
-		void CopyFrom(Material m)
-		{
-			color = m.color; mainTexture = m.mainTexture; mainTextureOffset = m.mainTextureOffset; mainTextureScale = m.mainTextureScale; shader = m.shader;
-			props = new Dictionary<string, object>(m.props);
-			name = m.name;
-		}
+		public Material(Material source) { color = source.color; mainTexture = source.mainTexture; mainTextureOffset = source.mainTextureOffset; name = source.name; }
 		internal override Object CloneObject() { return new Material(this); }
-		public void SetColor(string name, Color value) { if (name == "_Color") color = value; props[name] = value; }
-		public Color GetColor(string name) { return name == "_Color" ? color : props.TryGetValue(name, out object v) ? (Color)v : Color.clear; }
-		public void SetTexture(string name, Texture value) { if (name == "_MainTex") mainTexture = value; props[name] = value; }
-		public Texture GetTexture(string name) { return name == "_MainTex" ? mainTexture : props.TryGetValue(name, out object v) ? (Texture)v : null; }
-		public void SetFloat(string name, float value) { props[name] = value; }
-		public float GetFloat(string name) { return props.TryGetValue(name, out object v) ? (float)v : 0f; }
-		public bool HasProperty(string name) { return props.ContainsKey(name) || name == "_Color" || name == "_MainTex"; }
+		public void SetColor(string name, Color value) { if (name == "_Color") color = value; }
+		public void SetTexture(string name, Texture value) { if (name == "_MainTex") mainTexture = value; }
 	}
 
 	// a Substance material: its procedural inputs are kept, there are no textures to rebuild
@@ -156,11 +125,6 @@ namespace UnityEngine
 		public void SetProceduralFloat(string inputName, float inputValue) { floats[inputName] = inputValue; }
 		public float GetProceduralFloat(string inputName) { return floats.TryGetValue(inputName, out float v) ? v : 0f; }
 		public void RebuildTextures() { rebuilds++; }
-	}
-
-	public class Shader : Object
-	{
-		public static Shader Find(string name) { return new Shader { name = name }; }
 	}
 
 	public class Texture : Object
@@ -182,9 +146,6 @@ namespace UnityEngine
 		}
 		internal override Object CloneObject() { Texture2D t = (Texture2D)MemberwiseClone(); t.pixels = (Color[])pixels.Clone(); return t; }
 		public Color GetPixel(int x, int y) { return pixels[Mathf.Clamp(y, 0, h - 1) * w + Mathf.Clamp(x, 0, w - 1)]; }
-		public void SetPixel(int x, int y, Color c) { if (x >= 0 && y >= 0 && x < w && y < h) pixels[y * w + x] = c; }
-		public Color GetPixelBilinear(float u, float v) { return GetPixel((int)(u * w), (int)(v * h)); }
-		public void Apply() { }
 
 		public byte[] EncodeToPNG()
 		{
@@ -224,9 +185,6 @@ namespace UnityEngine
 	}
 
 	public class Sprite : Object { }
-	public class Font : Object { }
-	public class AudioClip : Object { }
-	public class Mesh : Object { }
 
 	public class ScriptableObject : Object
 	{
@@ -238,17 +196,11 @@ namespace UnityEngine
 		[SerializeField] bool _enabled = true;
 		public bool enabled { get { return _enabled; } set { _enabled = value; } }
 		public Material sharedMaterial;
-		public Material[] sharedMaterials { get { return new[] { sharedMaterial }; } set { sharedMaterial = value.Length > 0 ? value[0] : null; } }
 		public Material material { get { if (sharedMaterial == null) sharedMaterial = new Material(); return sharedMaterial; } set { sharedMaterial = value; } }
-		public Material[] materials { get { return new[] { material }; } set { sharedMaterial = value.Length > 0 ? value[0] : null; } }
-		public bool isVisible { get { return _enabled && gameObject.activeInHierarchy; } }
 	}
 
 	public class MeshRenderer : Renderer { }
 	public class TrailRenderer : Renderer { public float time = 5f; }
-	public class LineRenderer : Renderer { }
-	public class SkinnedMeshRenderer : Renderer { }
-	public class MeshFilter : Component { public Mesh mesh; public Mesh sharedMesh; }
 
 	public class SpriteRenderer : Renderer
 	{
@@ -256,46 +208,18 @@ namespace UnityEngine
 		public Color color = Color.white;
 	}
 
-	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-	public enum TextAlignment { Left, Center, Right }
-	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
 
 	public class TextMesh : Component
 	{
 		public string text = "";
 		public Color color = Color.white;
-		public int fontSize;
-		public float characterSize = 1f;
-		public TextAnchor anchor;
-		public TextAlignment alignment;
-		public Font font;
 	}
 
 	public class AudioSource : Behaviour
 	{
-		public AudioClip clip;
 		public float volume = 1f;
-		public float pitch = 1f;
-		public bool loop;
-		public bool mute;
-		public bool playOnAwake = true;
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = true; }
-		public void PlayOneShot(AudioClip c) { isPlaying = true; }
-		public void PlayOneShot(AudioClip c, float volumeScale) { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
-		public void Pause() { isPlaying = false; }
-	}
-
-	public class AudioListener : Behaviour
-	{
-		public static float volume = 1f;
-	}
-
-	public class Light : Behaviour
-	{
-		public Color color = Color.white;
-		public float intensity = 1f;
 	}
 
 	// keeps its parameters and the last trigger; it has no clips, so it fires no animation events
@@ -304,19 +228,9 @@ namespace UnityEngine
 		readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
 		public readonly List<string> triggers = new List<string>();
 		public string lastTrigger;
-		public string lastState;
-		public float speed = 1f;
 		public void SetTrigger(string name) { lastTrigger = name; triggers.Add(name); parameters[name] = true; }
-		public void ResetTrigger(string name) { parameters[name] = false; }
 		public void SetInteger(string name, int value) { parameters[name] = value; }
-		public void SetFloat(string name, float value) { parameters[name] = value; }
-		public void SetBool(string name, bool value) { parameters[name] = value; }
-		public int GetInteger(string name) { return parameters.TryGetValue(name, out object v) && v is int i ? i : 0; }
-		public float GetFloat(string name) { return parameters.TryGetValue(name, out object v) && v is float f ? f : 0f; }
-		public bool GetBool(string name) { return parameters.TryGetValue(name, out object v) && v is bool b && b; }
-		public void Play(string stateName) { lastState = stateName; }
-		public void Play(string stateName, int layer) { lastState = stateName; }
-		public void Rebind() { parameters.Clear(); lastTrigger = null; lastState = null; }
+		public void Rebind() { parameters.Clear(); lastTrigger = null; }
 	}
 
 	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
@@ -324,12 +238,6 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Field)] public sealed class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
 	[AttributeUsage(AttributeTargets.Field)] public sealed class MultilineAttribute : Attribute { public MultilineAttribute() { } public MultilineAttribute(int lines) { } }
 	[AttributeUsage(AttributeTargets.Field)] public sealed class TextAreaAttribute : Attribute { public TextAreaAttribute() { } public TextAreaAttribute(int minLines, int maxLines) { } }
-	[AttributeUsage(AttributeTargets.Field)] public sealed class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
-	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public sealed class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
-	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public sealed class SpaceAttribute : Attribute { public SpaceAttribute() { } public SpaceAttribute(float height) { } }
 	[AttributeUsage(AttributeTargets.Method)] public sealed class ContextMenu : Attribute { public ContextMenu(string itemName) { } }
 	[AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
-	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)] public sealed class RequireComponent : Attribute { public RequireComponent(Type t) { } }
-	[AttributeUsage(AttributeTargets.Class)] public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } }
-	[AttributeUsage(AttributeTargets.Class)] public sealed class CreateAssetMenuAttribute : Attribute { public string fileName; public string menuName; public int order; }
 }

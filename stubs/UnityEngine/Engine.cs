@@ -374,32 +374,12 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void Stop(MonoBehaviour owner, object routine)
-		{
-			foreach (Coroutine co in running.Where(c => c.owner == owner && (c == routine || c.root == routine)).ToList()) { co.done = true; running.Remove(co); }
-		}
-
-		internal static void StopNamed(MonoBehaviour owner, string name)
-		{
-			foreach (Coroutine co in running.Where(c => c.owner == owner && c.root != null && c.root.GetType().Name.Contains("<" + name + ">")).ToList()) { co.done = true; running.Remove(co); }
-		}
-
 		internal static void StopAll(MonoBehaviour owner)
 		{
 			foreach (Coroutine co in running.Where(c => c.owner == owner).ToList()) { co.done = true; running.Remove(co); }
 		}
 
 		internal static void Clear() { running.Clear(); }
-
-		internal static IEnumerator Delayed(MonoBehaviour mb, string methodName, float time, float repeat)
-		{
-			yield return new WaitForSeconds(time);
-			do
-			{
-				Messages.CallLifecycle(mb, methodName);
-				if (repeat >= 0) yield return new WaitForSeconds(repeat);
-			} while (repeat >= 0);
-		}
 	}
 
 	// Instantiate: clones a GameObject tree with its components and their serialized fields, as Unity does

@@ -20,7 +20,6 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position;
 		public Vector2 deltaPosition;
 		public TouchPhase phase;
@@ -31,9 +30,8 @@ namespace UnityEngine
 		public static Vector3 mousePosition { get; internal set; }
 		public static string inputString { get; internal set; } = "";
 		internal static readonly HashSet<int> mouseHeld = new HashSet<int>(), mouseDown = new HashSet<int>(), mouseUp = new HashSet<int>();
-		internal static readonly HashSet<string> keysHeld = new HashSet<string>(), keysDown = new HashSet<string>(), keysUp = new HashSet<string>();
+		internal static readonly HashSet<string> keysHeld = new HashSet<string>(), keysDown = new HashSet<string>();
 		internal static readonly List<Touch> touches = new List<Touch>();
-		internal static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 
 		internal static string KeyName(KeyCode key)
 		{
@@ -48,27 +46,23 @@ namespace UnityEngine
 		public static bool GetKey(KeyCode key) { return GetKey(KeyName(key)); }
 		public static bool GetKeyDown(string name) { return keysDown.Contains(name.ToLowerInvariant()); }
 		public static bool GetKeyDown(KeyCode key) { return GetKeyDown(KeyName(key)); }
-		public static bool GetKeyUp(string name) { return keysUp.Contains(name.ToLowerInvariant()); }
-		public static bool GetKeyUp(KeyCode key) { return GetKeyUp(KeyName(key)); }
 		public static bool GetMouseButton(int button) { return mouseHeld.Contains(button); }
 		public static bool GetMouseButtonDown(int button) { return mouseDown.Contains(button); }
 		public static bool GetMouseButtonUp(int button) { return mouseUp.Contains(button); }
 		public static bool GetButton(string buttonName) { return buttonName == "Fire1" ? mouseHeld.Contains(0) : buttonName == "Fire2" ? mouseHeld.Contains(1) : GetKey(buttonName); }
-		public static bool GetButtonDown(string buttonName) { return buttonName == "Fire1" ? mouseDown.Contains(0) : GetKeyDown(buttonName); }
-		public static float GetAxis(string axisName) { return axes.TryGetValue(axisName, out float v) ? v : 0f; }
 		public static int touchCount { get { return touches.Count; } }
 		public static Touch GetTouch(int index) { return touches[index]; }
 
 		internal static void BeginFrame() { }
 		internal static void EndFrame()
 		{
-			mouseDown.Clear(); mouseUp.Clear(); keysDown.Clear(); keysUp.Clear();
+			mouseDown.Clear(); mouseUp.Clear(); keysDown.Clear();
 			inputString = "";
 			for (int i = 0; i < touches.Count; i++) { Touch t = touches[i]; t.deltaPosition = Vector2.zero; t.phase = TouchPhase.Stationary; touches[i] = t; }
 		}
 		internal static void Reset()
 		{
-			EndFrame(); mouseHeld.Clear(); keysHeld.Clear(); touches.Clear(); axes.Clear(); mousePosition = Vector3.zero;
+			EndFrame(); mouseHeld.Clear(); keysHeld.Clear(); touches.Clear(); mousePosition = Vector3.zero;
 		}
 	}
 
@@ -78,60 +72,22 @@ namespace UnityEngine
 	public class TouchScreenKeyboard
 	{
 		public string text;
-		public bool active = true;
-		public bool done;
-		public static TouchScreenKeyboard current;
 		public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType, bool autocorrection, bool multiline, bool secure)
 		{
-			current = new TouchScreenKeyboard { text = text };
-			return current;
+			return new TouchScreenKeyboard { text = text };
 		}
-	}
-
-	public class GUIStyleState
-	{
-		public Color textColor = Color.white;
-		public Texture2D background;
 	}
 
 	public class GUIStyle
 	{
 		public string name = "";
-		public int fontSize;
-		public FontStyle fontStyle;
-		public TextAnchor alignment;
-		public bool wordWrap;
-		public bool richText = true;
-		public GUIStyleState normal = new GUIStyleState(), hover = new GUIStyleState(), active = new GUIStyleState();
-		public GUIStyle() { }
-		public GUIStyle(GUIStyle other) { name = other.name; fontSize = other.fontSize; alignment = other.alignment; wordWrap = other.wordWrap; }
 		public static implicit operator GUIStyle(string str) { return new GUIStyle { name = str }; }
-		public static GUIStyle none { get { return new GUIStyle(); } }
 	}
 
-	public class GUISkin : ScriptableObject
-	{
-		public Font font;
-		public GUIStyle box = "box", label = "label", button = "button", textField = "textfield", textArea = "textarea", window = "window";
-		public GUIStyle[] customStyles = new GUIStyle[0];
-		public GUIStyle GetStyle(string styleName) { return customStyles.FirstOrDefault(s => s.name == styleName) ?? (GUIStyle)styleName; }
-	}
-
-	public class GUIContent
-	{
-		public string text = "";
-		public Texture image;
-		public GUIContent() { }
-		public GUIContent(string text) { this.text = text; }
-		public GUIContent(Texture image) { this.image = image; }
-		public GUIContent(string text, Texture image) { this.text = text; this.image = image; }
-	}
-
-	public enum EventType { MouseDown, MouseUp, MouseDrag, KeyDown, KeyUp, Repaint, Layout }
+	public class GUISkin : ScriptableObject { }
 
 	public class Event
 	{
-		public EventType type = EventType.Repaint;
 		public static Event current { get; } = new Event();
 		public Vector2 mousePosition { get { return new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y); } }
 	}
@@ -139,10 +95,8 @@ namespace UnityEngine
 	public static class GUI
 	{
 		public static GUISkin skin = new GUISkin();
-		public static Color color = Color.white, backgroundColor = Color.white, contentColor = Color.white;
+		public static Color color = Color.white;
 		public static int depth;
-		public static bool enabled = true;
-		public static bool changed;
 
 		internal static readonly List<string> shown = new List<string>(), lastShown = new List<string>();
 		internal static string pendingPress;
@@ -165,7 +119,7 @@ namespace UnityEngine
 		static bool Pressed(string text)
 		{
 			Show("[button] ", text);
-			if (pendingPress == null || !enabled) return false;
+			if (pendingPress == null) return false;
 			string plain = Plain(text).ToLowerInvariant();
 			if (plain.Length == 0 || !plain.Contains(pendingPress.ToLowerInvariant())) return false;
 			pendingPress = null;
@@ -177,21 +131,11 @@ namespace UnityEngine
 		public static void Label(Rect position, string text, GUIStyle style) { Show("", text); }
 		public static void Label(Rect position, Texture image) { }
 		public static void Label(Rect position, Texture image, GUIStyle style) { }
-		public static void Label(Rect position, GUIContent content) { Show("", content.text); }
-		public static void Label(Rect position, GUIContent content, GUIStyle style) { Show("", content.text); }
 		public static void Box(Rect position, string text) { Show("", text); }
 		public static void Box(Rect position, string text, GUIStyle style) { Show("", text); }
-		public static void Box(Rect position, Texture image) { }
-		public static void Box(Rect position, GUIContent content) { Show("", content.text); }
-		public static void DrawTexture(Rect position, Texture image) { }
 		public static bool Button(Rect position, string text) { return Pressed(text); }
 		public static bool Button(Rect position, string text, GUIStyle style) { return Pressed(text); }
-		public static bool Button(Rect position, Texture image) { return Pressed(image != null ? image.name : ""); }
-		public static bool Button(Rect position, Texture image, GUIStyle style) { return Pressed(image != null ? image.name : ""); }
-		public static bool Button(Rect position, GUIContent content) { return Pressed(content.text); }
-		public static bool Button(Rect position, GUIContent content, GUIStyle style) { return Pressed(content.text); }
 		public static bool RepeatButton(Rect position, string text) { return Pressed(text); }
-		public static bool RepeatButton(Rect position, string text, GUIStyle style) { return Pressed(text); }
 		public static bool RepeatButton(Rect position, Texture image, GUIStyle style) { return Pressed(image != null ? image.name : ""); }
 
 		static string Field(string text, string kind)
@@ -201,12 +145,7 @@ namespace UnityEngine
 			shown.Add("<" + kind + " " + n + ": " + (kind == "password" ? new string('*', (value ?? "").Length) : value) + ">");
 			return value;
 		}
-		public static string TextField(Rect position, string text) { return Field(text, "field"); }
 		public static string TextField(Rect position, string text, int maxLength) { string v = Field(text, "field"); return v != null && v.Length > maxLength ? v.Substring(0, maxLength) : v; }
-		public static string TextField(Rect position, string text, GUIStyle style) { return Field(text, "field"); }
-		public static string TextField(Rect position, string text, int maxLength, GUIStyle style) { return TextField(position, text, maxLength); }
-		public static string TextArea(Rect position, string text) { return Field(text, "field"); }
-		public static string PasswordField(Rect position, string password, char maskChar) { return Field(password, "password"); }
 		public static string PasswordField(Rect position, string password, char maskChar, int maxLength) { string v = Field(password, "password"); return v != null && v.Length > maxLength ? v.Substring(0, maxLength) : v; }
 
 		public static float HorizontalSlider(Rect position, float value, float leftValue, float rightValue)
@@ -216,12 +155,7 @@ namespace UnityEngine
 			shown.Add("<slider " + n + ": " + v + ">");
 			return v;
 		}
-		public static float HorizontalSlider(Rect position, float value, float leftValue, float rightValue, GUIStyle slider, GUIStyle thumb) { return HorizontalSlider(position, value, leftValue, rightValue); }
-		public static float VerticalSlider(Rect position, float value, float topValue, float bottomValue) { return HorizontalSlider(position, value, topValue, bottomValue); }
-		public static bool Toggle(Rect position, bool value, string text) { return Pressed(text) ? !value : value; }
 
-		public static void BeginGroup(Rect position) { }
-		public static void BeginGroup(Rect position, string text) { Show("", text); }
 		public static void BeginGroup(Rect position, string text, GUIStyle style) { Show("", text); }
 		public static void EndGroup() { }
 		public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect) { return scrollPosition; }

@@ -12,7 +12,6 @@ namespace UnityEngine
 		internal bool destroyed;
 		string _name;
 		public virtual string name { get { return _name; } set { _name = value; } }
-		public HideFlags hideFlags;
 
 		internal virtual bool IsAlive { get { return !destroyed; } }
 
@@ -33,40 +32,15 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original) { return Cloner.Instantiate(original, null, null); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Cloner.Instantiate(original, position, rotation); }
-		public static Object Instantiate(Object original, Transform parent)
-		{
-			Object clone = Cloner.Instantiate(original, null, null);
-			GameObject go = clone as GameObject ?? (clone as Component)?.gameObject;
-			if (go != null) go.transform.SetParent(parent, false);
-			return clone;
-		}
 		public static T Instantiate<T>(T original) where T : Object { return (T)Cloner.Instantiate(original, null, null); }
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Cloner.Instantiate(original, position, rotation); }
 
 		public static void Destroy(Object obj) { Engine.Destroy(obj); }
-		public static void Destroy(Object obj, float t) { Engine.Destroy(obj); }
-		public static void DestroyImmediate(Object obj) { Engine.Destroy(obj); }
 		public static void DontDestroyOnLoad(Object target)
 		{
 			GameObject go = target as GameObject ?? (target as Component)?.gameObject;
 			if (go != null) go.transform.root.gameObject.keepOnLoad = true;
 		}
-		public static T FindObjectOfType<T>() where T : Object { return FindObjectsOfType<T>().FirstOrDefault(); }
-		public static T[] FindObjectsOfType<T>() where T : Object
-		{
-			List<T> found = new List<T>();
-			foreach (GameObject go in Engine.SceneObjects())
-			{
-				if (!go.activeInHierarchy) continue;
-				if (go is T t) found.Add(t);
-				foreach (Component c in go.components) if (c is T tc) found.Add(tc);
-			}
-			return found.ToArray();
-		}
 	}
-
-	[Flags]
-	public enum HideFlags { None = 0, HideInHierarchy = 1, DontSave = 52 }
 
 	public sealed class GameObject : Object
 	{
@@ -80,10 +54,6 @@ namespace UnityEngine
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, false) { }
-		public GameObject(string name, params Type[] components) : this(name, false)
-		{
-			foreach (Type t in components) AddComponent(t);
-		}
 		internal GameObject(string name, bool asset)
 		{
 			this.name = name;
@@ -107,7 +77,6 @@ namespace UnityEngine
 			}
 		}
 		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
-		public bool CompareTag(string t) { return tag == t; }
 
 		public void SetActive(bool value)
 		{
@@ -192,11 +161,6 @@ namespace UnityEngine
 		public void SendMessage(string methodName, object value) { Messages.Send(this, methodName, value, true, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, SendMessageOptions options) { Messages.Send(this, methodName, null, false, options); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options) { Messages.Send(this, methodName, value, true, options); }
-		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			foreach (GameObject go in _transform.SelfAndDescendants().ToList())
-				if (go.activeInHierarchy) Messages.Send(go, methodName, value, value != null, SendMessageOptions.DontRequireReceiver);
-		}
 	}
 
 	public class Component : Object
@@ -208,7 +172,6 @@ namespace UnityEngine
 		public Transform transform { get { return _gameObject.transform; } }
 		public override string name { get { return _gameObject != null ? _gameObject.name : base.name; } set { if (_gameObject != null) _gameObject.name = value; else base.name = value; } }
 		public string tag { get { return _gameObject.tag; } set { _gameObject.tag = value; } }
-		public bool CompareTag(string t) { return _gameObject.tag == t; }
 		public T GetComponent<T>() { return _gameObject.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return _gameObject.GetComponent(type); }
 		public Component GetComponent(string type) { return _gameObject.GetComponent(type); }
@@ -221,7 +184,6 @@ namespace UnityEngine
 		public void SendMessage(string methodName, object value) { _gameObject.SendMessage(methodName, value); }
 		public void SendMessage(string methodName, SendMessageOptions options) { _gameObject.SendMessage(methodName, options); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options) { _gameObject.SendMessage(methodName, value, options); }
-		public void BroadcastMessage(string methodName, object value = null) { _gameObject.BroadcastMessage(methodName, value); }
 	}
 
 	public class Behaviour : Component
@@ -237,7 +199,6 @@ namespace UnityEngine
 				if (this is MonoBehaviour mb) Engine.EnabledChanged(mb);
 			}
 		}
-		public bool isActiveAndEnabled { get { return _enabled && gameObject.activeInHierarchy; } }
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -252,13 +213,6 @@ namespace UnityEngine
 			if (e == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
 			return StartCoroutine(e);
 		}
-		public void StopCoroutine(IEnumerator routine) { Coroutines.Stop(this, routine); }
-		public void StopCoroutine(Coroutine routine) { Coroutines.Stop(this, routine); }
-		public void StopCoroutine(string methodName) { Coroutines.StopNamed(this, methodName); }
-		public void StopAllCoroutines() { Coroutines.StopAll(this); }
-		public void Invoke(string methodName, float time) { Coroutines.Start(this, Coroutines.Delayed(this, methodName, time, -1f)); }
-		public void InvokeRepeating(string methodName, float time, float repeatRate) { Coroutines.Start(this, Coroutines.Delayed(this, methodName, time, repeatRate)); }
-		public void CancelInvoke() { Coroutines.StopNamed(this, "<invoke>"); }
 		public static void print(object message) { Debug.Log(message); }
 	}
 
@@ -281,8 +235,6 @@ namespace UnityEngine
 			if (worldPositionStays) { position = pos; rotation = rot; }
 		}
 		public Transform root { get { Transform t = this; while (t._parent != null) t = t._parent; return t; } }
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int i) { return children[i]; }
 		public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 		public Transform Find(string n)
 		{
@@ -293,7 +245,6 @@ namespace UnityEngine
 			return null;
 		}
 		public Transform FindChild(string n) { return Find(n); }
-		public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t._parent) if (t == p) return true; return false; }
 		internal IEnumerable<GameObject> SelfAndDescendants()
 		{
 			yield return gameObject;
@@ -323,14 +274,12 @@ namespace UnityEngine
 		public Vector3 right { get { return rotation * Vector3.right; } }
 
 		public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
-		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
 		public Vector3 InverseTransformPoint(Vector3 p)
 		{
 			Vector3 local = Quaternion.Inverse(rotation) * (p - position);
 			Vector3 s = lossyScale;
 			return new Vector3(s.x != 0 ? local.x / s.x : 0, s.y != 0 ? local.y / s.y : 0, s.z != 0 ? local.z / s.z : 0);
 		}
-		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
 		public void Translate(Vector3 t) { Translate(t.x, t.y, t.z, Space.Self); }
 		public void Translate(Vector3 t, Space relativeTo) { Translate(t.x, t.y, t.z, relativeTo); }

@@ -23,8 +23,6 @@ namespace UnityEngine
 		public static void LogError(object message, Object context) { LogError(message); }
 		public static void LogException(Exception exception) { UnityHost.AddLog(LogType.Exception, exception); }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-		public static bool isDebugBuild { get { return true; } }
 	}
 
 	public static class Time
@@ -34,9 +32,6 @@ namespace UnityEngine
 		public static float time { get; private set; }
 		public static float timeScale = 1f;
 		public static float deltaTime { get { return Step * timeScale; } }
-		public static float unscaledDeltaTime { get { return Step; } }
-		public static float fixedDeltaTime = 0.02f;
-		public static float timeSinceLevelLoad { get { return time; } }
 		public static int frameCount { get; internal set; }
 		public static float realtimeSinceStartup { get { return (float)clock.Elapsed.TotalSeconds; } }
 		internal static void Advance() { time += deltaTime; }
@@ -45,18 +40,10 @@ namespace UnityEngine
 
 	public enum SystemLanguage { Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English, Estonian, Faroese, Finnish, French, German, Greek, Hebrew, Hugarian, Icelandic, Indonesian, Italian, Japanese, Korean, Latvian, Lithuanian, Norwegian, Polish, Portuguese, Romanian, Russian, SerboCroatian, Slovak, Slovenian, Spanish, Swedish, Thai, Turkish, Ukrainian, Vietnamese, ChineseSimplified, ChineseTraditional, Unknown }
 
-	public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, IPhonePlayer, Android, LinuxPlayer, LinuxEditor }
-
 	public static class Application
 	{
 		public static SystemLanguage systemLanguage { get { return UnityHost.SystemLanguage; } }
 		public static string persistentDataPath { get { return UnityHost.PersistentDataPath; } }
-		public static string dataPath { get { return UnityHost.ResourcesPath; } }
-		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
-		public static bool isEditor { get { return false; } }
-		public static bool isMobilePlatform { get { return false; } }
-		public static string loadedLevelName { get { return Engine.currentScene; } }
-		public static int targetFrameRate = 30;
 		public static void LoadLevel(string name) { Engine.LoadScene(name); }
 		public static AsyncOperation LoadLevelAsync(string levelName) { return SceneManagement.SceneManager.LoadSceneAsync(levelName); }
 		public static void OpenURL(string url)
@@ -71,7 +58,6 @@ namespace UnityEngine
 			File.WriteAllBytes(path, new Texture2D(Screen.width, Screen.height).EncodeToPNG());
 			Debug.Log("screenshot written: " + path);
 		}
-		public static void Quit() { UnityHost.QuitRequested = true; }
 	}
 
 	public class AsyncOperation : YieldInstruction
@@ -87,17 +73,11 @@ namespace UnityEngine
 	{
 		public static int width = 1280;
 		public static int height = 800;
-		public static int sleepTimeout;
-		public static bool fullScreen;
 	}
-
-	public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
 
 	public static class SystemInfo
 	{
 		public static string deviceName { get { return Environment.MachineName; } }
-		public static string deviceUniqueIdentifier { get { return Environment.MachineName; } }
-		public static string operatingSystem { get { return Environment.OSVersion.ToString(); } }
 	}
 
 	public static class PlayerPrefs
@@ -130,24 +110,17 @@ namespace UnityEngine
 
 		public static bool HasKey(string key) { return Values.ContainsKey(key); }
 		public static void SetInt(string key, int value) { Set(key, value); }
-		public static void SetFloat(string key, float value) { Set(key, value); }
 		public static void SetString(string key, string value) { Set(key, value); }
 		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int defaultValue)
 		{
 			return Values.TryGetValue(key, out JsonElement v) && v.ValueKind == JsonValueKind.Number && v.TryGetInt32(out int i) ? i : defaultValue;
 		}
-		public static float GetFloat(string key) { return GetFloat(key, 0f); }
-		public static float GetFloat(string key, float defaultValue)
-		{
-			return Values.TryGetValue(key, out JsonElement v) && v.ValueKind == JsonValueKind.Number ? v.GetSingle() : defaultValue;
-		}
 		public static string GetString(string key) { return GetString(key, ""); }
 		public static string GetString(string key, string defaultValue)
 		{
 			return Values.TryGetValue(key, out JsonElement v) && v.ValueKind == JsonValueKind.String ? v.GetString() : defaultValue;
 		}
-		public static void DeleteKey(string key) { Values.Remove(key); Save(); }
 		public static void DeleteAll() { Values.Clear(); Save(); }
 		public static void Save()
 		{
@@ -162,7 +135,6 @@ namespace UnityEngine
 		public TextAsset() { }
 		public TextAsset(string text) { _text = text; }
 		public string text { get { return _text; } }
-		public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(_text ?? ""); } }
 		public override string ToString() { return _text; }
 	}
 
@@ -182,7 +154,6 @@ namespace UnityEngine
 		}
 
 		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
-		public static Object Load(string path) { return Load(path, typeof(Object)); }
 
 		public static Object Load(string path, Type systemTypeInstance)
 		{
@@ -229,7 +200,6 @@ namespace UnityEngine
 		internal readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
 		public void AddField(string fieldName, string value) { fields.Add(new KeyValuePair<string, string>(fieldName, value)); }
 		public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
-		public byte[] data { get { return new FormUrlEncodedContent(fields).ReadAsByteArrayAsync().Result; } }
 	}
 
 	public class WWW : IDisposable
@@ -237,13 +207,10 @@ namespace UnityEngine
 		readonly Task task;
 		string _text = "";
 		string _error;
-		byte[] _bytes = new byte[0];
-		public string url { get; private set; }
 
 		public WWW(string url) : this(url, (WWWForm)null) { }
 		public WWW(string url, WWWForm form)
 		{
-			this.url = url;
 			task = Run(url, form);
 			Web.Track(this, task);
 		}
@@ -255,8 +222,7 @@ namespace UnityEngine
 				HttpResponseMessage r = form == null
 					? await Web.client.GetAsync(url)
 					: await Web.client.PostAsync(url, new FormUrlEncodedContent(form.fields));
-				_bytes = await r.Content.ReadAsByteArrayAsync();
-				_text = System.Text.Encoding.UTF8.GetString(_bytes);
+				_text = System.Text.Encoding.UTF8.GetString(await r.Content.ReadAsByteArrayAsync());
 				if (!r.IsSuccessStatusCode) _error = (int)r.StatusCode + " " + r.ReasonPhrase;
 			}
 			catch (Exception ex)
@@ -267,9 +233,7 @@ namespace UnityEngine
 		}
 
 		public bool isDone { get { return task.IsCompleted; } }
-		public float progress { get { return isDone ? 1f : 0f; } }
 		public string text { get { return isDone ? _text : ""; } }
-		public byte[] bytes { get { return isDone ? _bytes : new byte[0]; } }
 		public string error { get { return isDone ? _error : null; } }
 		public void Dispose() { }
 	}
@@ -291,11 +255,6 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
-	public struct Scene
-	{
-		public string name;
-	}
-
 	public static class SceneManager
 	{
 		public static void LoadScene(string sceneName) { Engine.LoadScene(sceneName); }
@@ -306,6 +265,5 @@ namespace UnityEngine.SceneManagement
 			Engine.loading.Add(op);
 			return op;
 		}
-		public static Scene GetActiveScene() { return new Scene { name = Engine.currentScene }; }
 	}
 }

@@ -139,12 +139,5 @@ namespace UnityEngine
 			using (JsonDocument doc = JsonDocument.Parse(json, new JsonDocumentOptions { CommentHandling = JsonCommentHandling.Skip, AllowTrailingCommas = true }))
 				Serializer.Overwrite(doc.RootElement, objectToOverwrite);
 		}
-
-		public static T FromJson<T>(string json)
-		{
-			object o = Serializer.New(typeof(T));
-			FromJsonOverwrite(json, o);
-			return (T)o;
-		}
 	}
 }

@@ -19,7 +19,6 @@ namespace UnityEngine
 		public static readonly List<LogEntry> Log = new List<LogEntry>();
 		public static readonly List<string> OpenedURLs = new List<string>();
 		public static bool EchoLog;
-		public static bool QuitRequested;
 		public static SystemLanguage SystemLanguage = SystemLanguage.English;
 		static string persistentDataPath, resourcesPath;
 
@@ -109,9 +108,6 @@ namespace UnityEngine
 			Engine.Frame();
 		}
 
-		public static void MouseEnter(GameObject go) { Input.mousePosition = ScreenPointOf(go); Mouse(go, "OnMouseEnter"); Engine.Frame(); }
-		public static void MouseExit(GameObject go) { Mouse(go, "OnMouseExit"); Engine.Frame(); }
-
 		// mouse down on the object at its point on the screen, moved by dx, dy pixels over that time, then up
 		public static void Drag(GameObject go, float dx, float dy, float seconds)
 		{
@@ -145,7 +141,7 @@ namespace UnityEngine
 			Input.keysHeld.Add(name); Input.keysDown.Add(name);
 			if (name.Length == 1) Input.inputString = name;
 			Engine.Frame();
-			Input.keysHeld.Remove(name); Input.keysUp.Add(name);
+			Input.keysHeld.Remove(name);
 			Engine.Frame();
 		}
 
@@ -154,12 +150,9 @@ namespace UnityEngine
 			name = name.ToLowerInvariant();
 			Input.keysHeld.Add(name); Input.keysDown.Add(name);
 			Run(seconds);
-			Input.keysHeld.Remove(name); Input.keysUp.Add(name);
+			Input.keysHeld.Remove(name);
 			Engine.Frame();
 		}
-
-		public static void SetMouse(Vector3 position) { Input.mousePosition = position; }
-		public static void SetAxis(string name, float value) { Input.axes[name] = value; }
 
 		// presses the IMGUI button whose text holds these words; false when no such button was shown
 		public static bool Press(string words)
@@ -187,20 +180,11 @@ namespace UnityEngine
 			Engine.Frame();
 		}
 
-		public static void TypeOnKeyboard(string text)
-		{
-			if (TouchScreenKeyboard.current != null) { TouchScreenKeyboard.current.text = text; TouchScreenKeyboard.current.done = true; }
-			Input.inputString = text;
-			Engine.Frame();
-		}
-
 		public static GameObject Find(string name)
 		{
 			return Engine.SceneObjects().FirstOrDefault(g => g.name == name && g.activeInHierarchy)
 				?? Engine.SceneObjects().FirstOrDefault(g => g.name == name);
 		}
-
-		public static IEnumerable<GameObject> Objects() { return Engine.SceneObjects(); }
 
 		// the texts shown: text meshes and UI texts of active objects, and what the last IMGUI pass drew
 		public static List<string> ScreenTexts()
@@ -239,10 +223,8 @@ namespace UnityEngine
 			Input.Reset();
 			GUI.lastShown.Clear();
 			GUI.pendingPress = null;
-			TouchScreenKeyboard.current = null;
 			lock (Log) Log.Clear();
 			OpenedURLs.Clear();
-			QuitRequested = false;
 		}
 	}
 }
