@@ -55,10 +55,7 @@ namespace LitJson
 
 		public bool IsObject { get { return obj != null; } }
 		public bool IsArray { get { return arr != null; } }
-		public bool IsString { get { return obj == null && arr == null && value.ValueKind == JsonValueKind.String; } }
 		public bool IsBoolean { get { return obj == null && arr == null && (value.ValueKind == JsonValueKind.True || value.ValueKind == JsonValueKind.False); } }
-		public bool IsInt { get { return obj == null && arr == null && value.ValueKind == JsonValueKind.Number && value.TryGetInt32(out int _); } }
-		public bool IsDouble { get { return obj == null && arr == null && value.ValueKind == JsonValueKind.Number && !IsInt; } }
 
 		public int Count { get { return obj != null ? obj.Count : arr != null ? arr.Count : 0; } }
 
@@ -109,21 +106,6 @@ namespace LitJson
 		{
 			if (data.IsBoolean) return data.value.ValueKind == JsonValueKind.True;
 			throw new InvalidCastException("Instance of JsonData doesn't hold a boolean");
-		}
-		public static explicit operator int(JsonData data)
-		{
-			if (data.IsInt) return data.value.GetInt32();
-			throw new InvalidCastException("Instance of JsonData doesn't hold an int");
-		}
-		public static explicit operator double(JsonData data)
-		{
-			if (data.obj == null && data.arr == null && data.value.ValueKind == JsonValueKind.Number) return data.value.GetDouble();
-			throw new InvalidCastException("Instance of JsonData doesn't hold a double");
-		}
-		public static explicit operator string(JsonData data)
-		{
-			if (data.IsString) return data.value.GetString();
-			throw new InvalidCastException("Instance of JsonData doesn't hold a string");
 		}
 
 		// IDictionary

@@ -9,7 +9,7 @@ public class iTween : MonoBehaviour
 	Vector3[] path;
 	Quaternion fromRotation, toRotation;
 	bool rotating;
-	float duration = 1f, delay, elapsed;
+	float duration = 1f, elapsed;
 	string ease = "easeOutExpo";
 
 	public static Hashtable Hash(params object[] args)
@@ -32,8 +32,6 @@ public class iTween : MonoBehaviour
 		tween.path = points.ToArray();
 	}
 
-	public static void MoveTo(GameObject target, Vector3 position, float time) { MoveTo(target, Hash("position", position, "time", time)); }
-
 	public static void RotateTo(GameObject target, Hashtable args)
 	{
 		iTween tween = Add(target, args);
@@ -43,14 +41,10 @@ public class iTween : MonoBehaviour
 		tween.rotating = true;
 	}
 
-	public static void RotateTo(GameObject target, Vector3 rotation, float time) { RotateTo(target, Hash("rotation", rotation, "time", time)); }
-
 	static iTween Add(GameObject target, Hashtable args)
 	{
 		iTween tween = target.AddComponent<iTween>();
 		if (args.Contains("time")) tween.duration = System.Convert.ToSingle(args["time"]);
-		if (args.Contains("delay")) tween.delay = System.Convert.ToSingle(args["delay"]);
-		if (args.Contains("easetype")) tween.ease = args["easetype"].ToString();
 		if (args.Contains("ease")) tween.ease = args["ease"].ToString();
 		return tween;
 	}
@@ -68,8 +62,7 @@ public class iTween : MonoBehaviour
 	void Update()
 	{
 		elapsed += Time.deltaTime;
-		if (elapsed < delay) return;
-		float t = duration <= 0f ? 1f : Mathf.Clamp01((elapsed - delay) / duration);
+		float t = duration <= 0f ? 1f : Mathf.Clamp01(elapsed / duration);
 		float e = Eased(t);
 		if (path != null && path.Length > 0)
 		{
