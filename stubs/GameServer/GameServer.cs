@@ -93,15 +93,21 @@ namespace GameServer
 			{
 				HttpListenerContext c;
 				try { c = listener.GetContext(); } catch (Exception) { return; }
-				string body = new StreamReader(c.Request.InputStream, Encoding.UTF8).ReadToEnd();
-				string answer;
-				try { answer = Answer(c.Request.Url.Segments.Last(), HttpUtility.ParseQueryString(body)); }
-				catch (Exception e) { answer = Reply("FAIL", "bad request: " + e.Message); }
-				if (file != null) File.WriteAllText(file, JsonSerializer.Serialize(data, json));
-				byte[] bytes = Encoding.UTF8.GetBytes(answer ?? "not found");
-				c.Response.StatusCode = answer == null ? 404 : 200;
-				try { c.Response.OutputStream.Write(bytes, 0, bytes.Length); c.Response.Close(); } catch (Exception) { }
+				try { Serve(c); } catch (Exception) { }	// a request cut off by Stop is dropped
 			}
+		}
+
+		void Serve(HttpListenerContext c)
+		{
+			string body = new StreamReader(c.Request.InputStream, Encoding.UTF8).ReadToEnd();
+			string answer;
+			try { answer = Answer(c.Request.Url.Segments.Last(), HttpUtility.ParseQueryString(body)); }
+			catch (Exception e) { answer = Reply("FAIL", "bad request: " + e.Message); }
+			if (file != null) File.WriteAllText(file, JsonSerializer.Serialize(data, json));
+			byte[] bytes = Encoding.UTF8.GetBytes(answer ?? "not found");
+			c.Response.StatusCode = answer == null ? 404 : 200;
+			c.Response.OutputStream.Write(bytes, 0, bytes.Length);
+			c.Response.Close();
 		}
 
 		// the page asked (server.server_path and server_check_path of the persistence prefab) and its command
