@@ -1,5 +1,5 @@
 // The host's builder of "3_LOAD" (not the game's code): the loading screen between the menu and the range, with
-// the shooter's level texts, the progress bar and a random rifle preview.
+// its title, the shooter's level texts, the progress bar and a random rifle preview.
 using UnityEngine;
 
 public static partial class Scenes
@@ -8,7 +8,9 @@ public static partial class Scenes
 	{
 		MainCamera();
 		RangeLang();
-		LoaderBoard(Obj("loader"));
+		GameObject loader = Obj("loader");
+		Ref(Text("loader_title", loader).gameObject.AddComponent<LocalizeTextMesh>(), "translationLocation", "TaskUpdate.LoaderTitle");
+		LoaderBoard(loader);
 	}
 
 	// the loader board of "0_BOOT" and "3_LOAD": levelLoader with its texts, progress bar and rifle preview

@@ -27,6 +27,7 @@ public static partial class Scenes
 		MonitorTaskPanel panel = Add<MonitorTaskPanel>("task_panel", gm.GAME_MONITOR.gameObject);
 		GameObject content = Obj("task_panel_content", panel.gameObject, null, false);
 		Ref(panel, "panel_Content", content);
+		Ref(Add<Text>("task_title", content).gameObject.AddComponent<LocalizeText>(), "translationLocation", "TaskUpdate.TASK");
 		Ref(panel, "text_taskName", Add<Text>("task_name", content));
 		Ref(panel, "text_taskDescription", Add<Text>("task_description", content));
 		Ref(panel, "panel_taskSuccess", Obj("task_success", content));

@@ -144,5 +144,17 @@ namespace SWC.Tests
 			UnityHost.Reset();
 			Assert.Equal(1, persistence.instance.languageID);
 		}
+
+		// J10: the loading screen's title and level texts are in the chosen language
+		[Fact]
+		public void LoadingScreenIsInTheChosenLanguage()
+		{
+			persistence.instance.SetLanguage(1);
+			Scenes.Register();
+			UnityHost.LoadScene("3_LOAD");
+			UnityHost.Frame();
+			Assert.Equal("Wird geladen", UnityHost.Find("loader_title").GetComponent<TextMesh>().text);
+			Assert.StartsWith("Spielerstufe ", UnityHost.Find("welcome_text").GetComponent<TextMesh>().text);
+		}
 	}
 }

@@ -43,6 +43,7 @@ namespace SWC.Tests
 			Pick(Tasks[0]);
 			Shot(4f);
 			Assert.True(Asked("task_success_1to4"));
+			Assert.Equal("Task", O("task_title").GetComponent<UnityEngine.UI.Text>().text);
 			base_savefile saved = Saved();
 			Assert.True(saved.tasksComplete[0]);
 			Assert.Equal(Tasks[0].prizePellets, saved.PLAYER_PELLETS);

@@ -48,6 +48,7 @@ public class levelLoader : MonoBehaviour
 		this.persist = persistence.instance;
 		if (this.persist != null)
 		{
+			SWC_LangSet.instance.lang_int = this.persist.languageID;
 			this.AssembleInfoTexts();
 			this.GetLevelValue();
 			this.gun_preview.LoadRandomGUN();
