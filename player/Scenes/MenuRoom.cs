@@ -114,7 +114,8 @@ public static partial class Scenes
 		for (int i = 0; i < 4; i++)
 		{
 			awards.aWard[i] = Obj("award_" + (i + 1), shelf, null, false);
-			awards.aButton[i] = AnimButton("award_button_" + (i + 1), shelf, shelf, "Level_" + (i + 1));
+			awards.aButton[i] = AnimButton("award_button_" + (i + 1), shelf, shelf, i == 0 ? "" : "Level_" + (i + 1));	// no explanation for the first level
+			awards.aButton[i].triger_colider.enabled = false;	// hidden until the shelf shows its buttons
 		}
 		awards.back_button = AnimButton("award_back", shelf, cam.gameObject, "HIDE_awardGUI");
 		cam.awardUI = awards;

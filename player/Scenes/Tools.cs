@@ -1,7 +1,8 @@
 // The host's builders of the developer tools (not the game's code): "TOOLS" holds the colour tool on a procedural
-// material (fastColorChanger), the CSV loader (CSV_Data, given its CSV by the run) and the gun stats table
-// (gunstatsInfo); "WEB_GRAB" holds the web grab (webGrab); the language table exporter (SWC_Langoo) sits in
-// "1_MENU" beside the menu's questionare, holding its language table as the English language file has it.
+// material (fastColorChanger), the CSV loader (CSV_Data, given its CSV by the run), the gun stats table
+// (gunstatsInfo) and the billing test panel (SWC_BillingTest) with the billing manager its buttons send to (BM);
+// "WEB_GRAB" holds the web grab (webGrab); the language table exporter (SWC_Langoo) sits in "1_MENU" beside the
+// menu's questionare, holding its language table as the English language file has it.
 using System.Linq;
 using System.Text.Json;
 using UnityEngine;
@@ -16,6 +17,7 @@ public static partial class Scenes
 		color.rotateObject = color.transform;
 		Add<CSV_Data>("csv_data").read_dataset = 1;	// "dataname"
 		Add<gunstatsInfo>("gun_stats").JSONdatafile = Resources.Load<TextAsset>("Data/gunstats");
+		Add<SWC_BillingTest>("billing_test").BM = Add<SWC_BillingManager>("BM").gameObject;
 	}
 
 	static void WebGrab()

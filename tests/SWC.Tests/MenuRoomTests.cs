@@ -160,6 +160,16 @@ namespace SWC.Tests
 			Assert.Equal(2790, Kept().pellets);
 		}
 
+		// J14: the billing test panel of "TOOLS" buys through the billing manager, which the store answers unpaid
+		[Fact]
+		public void BillingTestPanelBuysThroughTheManager()
+		{
+			Scenes.Register();
+			UnityHost.LoadScene("TOOLS");
+			Ask("tournament");
+			Assert.True(UnityHost.Logged("purchase of " + Tournament + " is not paid"));
+		}
+
 		// J14 and the notification bar (J35): paid tournament access is granted with its pellets, the bar plays its
 		// messages one after another, and the billing manager restores the access at the next start
 		[Fact]
@@ -181,7 +191,8 @@ namespace SWC.Tests
 			Assert.Equal(base_savefile.TournamentStatus.Purchased, Restart().savefile.HAS_TOURNAMENT);
 		}
 
-		// J16: the shelf holds an award for each player level; an award button explains it
+		// J16: the shelf holds an award for each player level; an award button that the shelf shows explains it, the
+		// others stay hidden
 		[Fact]
 		public void AwardShelfFollowsThePlayerLevel()
 		{
@@ -191,6 +202,9 @@ namespace SWC.Tests
 			Assert.True(UnityHost.RunUntil(() => UnityHost.Find("award_3").activeSelf, 3));
 			Assert.False(UnityHost.Find("award_4").activeSelf);
 			Send("SHOW_awardGUI");
+			UnityHost.Run(1f);
+			Click("award_button_4");
+			Assert.False(Shows("Master shooter", 0.5f));
 			Click("award_button_3");
 			Assert.True(Shows("Great shooter: you reached player level 3.", 0.5f));
 		}
