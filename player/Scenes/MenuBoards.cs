@@ -29,6 +29,7 @@ public static partial class Scenes
 			b.command = comm;
 			b.lcd = board;
 		}
+		lang.results_lcd.must_be_logged = board.tour_OFFLINE_LCD.main_message;
 		FillTexts(lang.results_lcd, results);
 		lang.results_lcd.lcd = board;
 		mm.score_check.lcd_leaderboard = board;

@@ -125,6 +125,7 @@ namespace SWC.Tests
 			Click("profile_continue");
 			lcd = Find<LCD_leaderboard>("results_board");
 			Assert.True(lcd.tour_OFFLINE_LCD.gameObject.activeSelf);
+			Assert.Equal("Log in to see the results.", lcd.tour_OFFLINE_LCD.main_message.text);
 			Assert.False(lcd.tour_THREE_LCD.gameObject.activeSelf || lcd.board_status);
 		}
 
@@ -252,8 +253,8 @@ namespace SWC.Tests
 			Assert.Equal((button, tourDay, finaleDay), (bar.bar_mark.button_text.text, bar.tour_day_ok, bar.finale_day_ok));
 		}
 
-		// J21: the world rankings book pages through a category (no empty page after the last), switches category,
-		// shows the detail page, and leaves through the camera rail
+		// J21: the world rankings book pages through a category (no empty page after the last), switches category
+		// to its first page, shows the detail page, and leaves through the camera rail
 		[Fact]
 		public void RankingsBookPagesCategoriesAndLeaves()
 		{
@@ -264,6 +265,8 @@ namespace SWC.Tests
 			Click("rankings_go_next");
 			Assert.Equal(("10-20 / 20", "Luka Kranjc", "Hugo Meier"), (rm.watchingInfoText.text, rm.monitorBar[0].NAME.text, rm.monitorBar[9].NAME.text));
 			Click("rankings_go_back");
+			Assert.Equal("0-10 / 20", rm.watchingInfoText.text);
+			Click("rankings_go_next");
 			Click("rankings_category_1");
 			Assert.Equal(("0-3 / 3", "Ana Kovac", "( 1 )", "[ CRO ]"), (rm.watchingInfoText.text, rm.monitorBar[0].NAME.text, rm.monitorBar[0].RANK.text, rm.monitorBar[0].NATION.text));
 			Click("rankings_showRanks");

@@ -125,6 +125,7 @@ public class ranglistaMonitor:MonoBehaviour{
 						switch (slot) {
 						case "category":
 								watch_category = w;
+								watching = 0;
 								LoadMonitorBars (w);
 								break;
 						case "entity":
