@@ -3,6 +3,7 @@
 // target, the score monitor, the boards, the UIs and the hall. Prefabs with parts (a rifle per rifle, a hall per
 // hall) are kept under the inactive "prefabs" holder, out of play, as a prefab is outside the scene.
 using System.Collections.Generic;
+using System.Text.Json;
 using UnityEngine;
 
 public static partial class Scenes
@@ -17,6 +18,7 @@ public static partial class Scenes
 		GameObject gmo = Obj("GAMEMASTER", null, "GAMEMASTER");
 		gamemaster gm = gmo.AddComponent<gamemaster>();
 		gm.LIK_animator = gmo.AddComponent<Animator>();
+		gmo.AddComponent<likZvuk>().izdah = gmo.AddComponent<AudioSource>();
 		questionare quest = gmo.AddComponent<questionare>();
 		quest.GM = gm;
 		quest.audioApplause = gmo.AddComponent<AudioSource>();
@@ -255,26 +257,27 @@ public static partial class Scenes
 		return Text(name + "_text", b.gameObject);
 	}
 
-	// a rifle preloader with an entry per rifle, each a placeholder rifle prefab
+	// a rifle preloader with an entry per rifle, each a placeholder rifle prefab of its level in the rifle table
 	static puskaPreloader Preloader(string name, GameObject parent, GameObject prefabs)
 	{
 		puskaPreloader p = Add<puskaPreloader>(name, parent);
 		p.OVERRIDE_GUN_LOAD = false;
 		p.puska = new puskapamtipoz[RifleCount];
+		JsonElement table = JsonDocument.Parse(Resources.Load<TextAsset>("Data/guns").text).RootElement.GetProperty("GUNDAT");
 		for (int i = 0; i < RifleCount; i++)
 		{
-			GameObject rifle = prefabs.transform.Find("rifle_" + i)?.gameObject ?? Rifle(i, prefabs);
+			GameObject rifle = prefabs.transform.Find("rifle_" + i)?.gameObject ?? Rifle(i, int.Parse(table[i + 1].GetProperty("level").GetString()), prefabs);
 			p.puska[i] = new puskapamtipoz { objekt = p.gameObject, prefab = rifle, A_pozicija = p.transform.position, rotacija = Quaternion.identity, velicina = Vector3.one };
 		}
 		return p;
 	}
 
 	// a placeholder rifle: gunBase with its sights and trigger, and the camera positions with the optics and sight setup
-	static GameObject Rifle(int id, GameObject prefabs)
+	static GameObject Rifle(int id, int level, GameObject prefabs)
 	{
 		gunBase gb = Add<gunBase>("rifle_" + id, prefabs);
 		gb.gunname = "rifle " + (id + 1);
-		gb.gun_level = id * 10 / (RifleCount - 1);
+		gb.gun_level = (level - 1) * 10 / 3;	// the rifle table's levels 1-4 on gunBase's 0-10 scale
 		gb.targetSprite = new[] { Add<SpriteRenderer>("sight_0", gb.gameObject), Add<SpriteRenderer>("sight_1", gb.gameObject), Add<SpriteRenderer>("sight_2", gb.gameObject) };
 		gb.trigger_ob = Obj("okidach", gb.gameObject).transform;
 		gb.trigger_maxRot = 20;

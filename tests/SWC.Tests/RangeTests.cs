@@ -35,7 +35,8 @@ namespace SWC.Tests
 			Assert.Contains("175.0", info);
 		}
 
-		// J24: the chosen rifle in both preloaders, the suit's colours, name and flag, the practice hall
+		// J24: the chosen rifle in both preloaders, as strong as the other rifles of its level in the rifle table and
+		// weaker than a higher level's; the suit's colours, name and flag, the practice hall
 		[Fact]
 		public void EnteringTheRangeSetsChosenRifleSuitAndHall()
 		{
@@ -46,6 +47,10 @@ namespace SWC.Tests
 			Enter();
 			Assert.Equal("rifle 6", GM.master_gun_base.gunname);
 			Assert.Equal("rifle 6", GM.slave_gun_base.gunname);
+			float strength = GM.master_gun_base.GetGunLevelStrength();
+			gunBase[] rifles = GM.gun_preloader.puska.Select(p => p.prefab.GetComponent<gunBase>()).ToArray();
+			Assert.Equal(rifles[1].GetGunLevelStrength(), strength);	// rifles 2 and 6: level 2
+			Assert.True(strength < rifles[3].GetGunLevelStrength());	// rifle 4: level 4
 			Assert.Equal(O("gun_preloader").transform, GM.master_gun_base.transform.parent);
 			Assert.Equal(GM.slave_gun_base.transform, GM.GUN_kontrole.triggerViewCam.transform.parent);
 			Assert.Equal(Color.red, O("suit_color_A").GetComponent<Renderer>().sharedMaterial.color);
@@ -65,7 +70,8 @@ namespace SWC.Tests
 			return s >= 10.81f ? "10.9" : Mathf.Clamp(s + 0.1f, 0f, 10.9f).ToString("F1");
 		}
 
-		// J25: each shot scores where the aim and the trigger put it on the target; a quick pull throws it off
+		// J25: each shot scores where the aim and the trigger put it on the target; a quick pull throws it off; the
+		// character exhales as the rifle is raised
 		[Fact]
 		public void PracticeShotsScoreFromAimTargetAndTrigger()
 		{
@@ -82,6 +88,8 @@ namespace SWC.Tests
 				if (pulls[i] > 2f) Assert.True(off.magnitude < 1e-4f, "a slow pull lands where the rifle aims");
 				else Assert.True(Mathf.Abs(off.x) > 0.01f && Mathf.Abs(Mathf.Abs(off.x) - Mathf.Abs(off.y)) < 1e-4f, "a quick pull throws the shot off");
 				Assert.Equal(pulls[i] < 2f, UnityHost.Logged("question found [bad_triggering]"));
+				Assert.True(GM.GetComponent<likZvuk>().izdah.isPlaying);
+				Assert.DoesNotContain(UnityHost.Log, e => e.type == LogType.Error);
 				string expected = Score(Vector3.Distance(gun.shot_position, target.T_ref.position), target.calibration);
 				Assert.Equal(expected, GM.GAME_MONITOR.shotRegister[i].SCORE_STRING);
 				Assert.Contains(expected, GM.GAME_MONITOR.slot[i].textMesh.text);
