@@ -258,8 +258,10 @@ namespace UnityEngine
 			object[] args = new object[0];
 			if (m.GetParameters().Length == 1)
 			{
+				// as Unity: a send without an argument calls no method that needs one
+				if (!hasArg) { Debug.LogError("Failed to call function " + name + " of class " + target.GetType().Name + ": it requires 1 parameter and none was given"); return NoMethod; }
 				Type pt = m.GetParameters()[0].ParameterType;
-				args = new[] { hasArg && (arg == null || pt.IsInstanceOfType(arg)) ? arg : (pt.IsValueType ? Activator.CreateInstance(pt) : null) };
+				args = new[] { arg == null || pt.IsInstanceOfType(arg) ? arg : (pt.IsValueType ? Activator.CreateInstance(pt) : null) };
 			}
 			try { return m.Invoke(target, args); }
 			catch (TargetInvocationException ex) { Debug.LogException(ex.InnerException ?? ex); return null; }

@@ -145,6 +145,7 @@ namespace UnityEngine
 			shown.Add("<" + kind + " " + n + ": " + (kind == "password" ? new string('*', (value ?? "").Length) : value) + ">");
 			return value;
 		}
+		public static string TextField(Rect position, string text) { return Field(text, "field"); }
 		public static string TextField(Rect position, string text, int maxLength) { string v = Field(text, "field"); return v != null && v.Length > maxLength ? v.Substring(0, maxLength) : v; }
 		public static string PasswordField(Rect position, string password, char maskChar, int maxLength) { string v = Field(password, "password"); return v != null && v.Length > maxLength ? v.Substring(0, maxLength) : v; }
 

@@ -28,15 +28,18 @@ namespace SWC.Tests
 		}
 
 		[Fact]
-		public void ProfileIsMadeFromNameAndCountryAndAShortNameIsRefused()
+		public void ProfileIsMadeFromNameAndCountryAndAShortOrLongNameIsRefused()
 		{
 			BootToMenu();
 			Ask("Continue");
-			Click("name_button");
-			UnityHost.Type(0, "Iv");
-			Ask("OK");
-			Assert.False(Find<profileEditorTable>("profile_table").name_is_ok);
-			Assert.False(UnityHost.Find("profile_continue").activeSelf);
+			foreach (string refused in new[] { "Iv", "Ivana Horvatova" })
+			{
+				Click("name_button");
+				UnityHost.Type(0, refused);
+				Ask("OK");
+				Assert.False(Find<profileEditorTable>("profile_table").name_is_ok);
+				Assert.False(UnityHost.Find("profile_continue").activeSelf);
+			}
 
 			EnterProfile("Ivana");
 			Assert.True(UnityHost.ScreenShows("Username: Ivana"));

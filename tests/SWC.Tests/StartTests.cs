@@ -66,5 +66,20 @@ namespace SWC.Tests
 			Assert.False(UnityHost.Find("agreement_layer").activeSelf);
 			Assert.True(UnityHost.Find("register_layer").activeSelf);
 		}
+
+		// J2: the profile layer's country selector, cancelled, leaves the country as it was
+		[Fact]
+		public void CancelledCountrySelectionLeavesTheProfileCountry()
+		{
+			UnityHost.LoadScene("0_INIT");
+			UnityHost.Click(UnityHost.Find("agree"));
+			UnityHost.Click(UnityHost.Find("register"));
+			UnityHost.Run(0.3f);
+			UnityHost.Click(UnityHost.Find("country_field"));
+			Ask("Cancel");
+			InputMesh country = Find<profileMenu>("profile_layer").inputi[2];
+			Assert.False(country.edited);
+			Assert.Equal("", country.tMesh.text);
+		}
 	}
 }

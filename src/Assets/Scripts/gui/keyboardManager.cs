@@ -8,7 +8,6 @@ public class keyboardManager : MonoBehaviour {
 	public GUISkin skins;
 	public string upisano = string.Empty;
 	public bool upisivanje;
-	public int max_letters = 13;
 
 	public virtual void SetForNameInput(string current) {
 		upisano = current;
@@ -23,7 +22,7 @@ public class keyboardManager : MonoBehaviour {
 		float w = Screen.width / 2;
 		float x = Screen.width / 2 - w / 2;
 		GUI.Box(new Rect(x - 20, 50, w + 40, 200), "Player name");
-		upisano = GUI.TextField(new Rect(x, 100, w, 40), upisano, max_letters);
+		upisano = GUI.TextField(new Rect(x, 100, w, 40), upisano);
 		if (GUI.Button(new Rect(x, 160, w, 40), "OK")) {
 			upisivanje = false;
 			PET.CheckNameInput(upisano);
