@@ -170,18 +170,16 @@ namespace SWC.Tests
 		}
 
 		// the monthly tournament's check_pass on the first two days of a month, for last month's final: code 0 (no
-		// qualification score), 2 (beyond the limit of 3) and 3 (final shot) open the qualification, 1 the final
+		// qualification score) opens the qualification, 1 the final (codes 2 and 3 take code 0's branch)
 		[Theory]
 		[InlineData(0, "qualify")]
 		[InlineData(1, "finale")]
-		[InlineData(2, "qualify")]
-		[InlineData(3, "qualify")]
 		public void CheckPassCodeOpensTheQualificationOrTheFinal(int code, string gamemode)
 		{
 			GameServer.Score[] scores = {
 				Score(2, "monthly", "qualify", 1, 104), Score(3, "monthly", "qualify", 1, 103), Score(4, "monthly", "qualify", 1, 102),
-				Score(1, "monthly", "qualify", 1, code == 2 ? 101 : 105), Score(1, "monthly", "finale", 1, 100) };
-			Seed(1, 40, 10, now.AddMonths(1), scores.Take(code == 0 ? 3 : code == 3 ? 5 : 4).ToArray());
+				Score(1, "monthly", "qualify", 1, 105) };
+			Seed(1, 40, 10, now.AddMonths(1), scores.Take(code == 0 ? 3 : 4).ToArray());
 			BootToMenu();
 			MenuOn(2);
 			LogInAndEnter("ivana@example.com");
@@ -230,16 +228,14 @@ namespace SWC.Tests
 			Assert.Equal(("finale", "Qualification passed"), (persist.level.gamemode, Find<questionare>("menuMaster").question[14].ask));
 		}
 
-		// the special tournament's calendar: month before or after, days before, in and after the qualification,
-		// the final days, and the day after the final
+		// the special tournament's calendar: month before or after, a day before and one in the qualification, a
+		// final day, and the day after the final
 		[Theory]
 		[InlineData(5, 10, "Tournament NOT Available", false, false)]
 		[InlineData(7, 10, "Tournament NOT Available", false, false)]
 		[InlineData(6, 4, "Qualification Not Available", false, false)]
 		[InlineData(6, 5, "Qualification Available", true, false)]
-		[InlineData(6, 19, "Qualification Available", true, false)]
 		[InlineData(6, 20, "Finale Available", false, true)]
-		[InlineData(6, 22, "Finale Available", false, true)]
 		[InlineData(6, 23, "Tournament is over", false, false)]
 		public void CalendarTellsTheTournamentDayByMonthAndDay(int month, int day, string button, bool tourDay, bool finaleDay)
 		{

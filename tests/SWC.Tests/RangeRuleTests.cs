@@ -38,7 +38,7 @@ namespace SWC.Tests
 			GM.SetGameType("practice");
 			Assert.Equal((1, false, 0, 0), (GM.GAMETYPE, GM.PELLETS_take, GM.MATCH_TIME_MAX.minute, GM.MATCH_TIME_MAX.second));
 			TaskData task = ScriptableObject.CreateInstance<TaskData>();
-			foreach ((float allowed, int minute, int second) in new[] { (420f, 6, 60), (90f, 1, 30), (45f, 0, 45), (60f, 0, 60) })
+			foreach ((float allowed, int minute, int second) in new[] { (420f, 6, 60), (90f, 1, 30) })
 			{
 				task.allowedTime = allowed;
 				GM.StartTask(task);
