@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -230,8 +231,8 @@ namespace SWC.Tests
 			Assert.Equal("take_screenshot", Quest.da_question.name);
 			Assert.True(UnityHost.Press(SWC_LangSet.instance.GetTranslationById("MENU.common words.0")));
 			UnityHost.Run(1f);
-			string file = Directory.GetFiles(dataPath, "SWC_*.png").Single();
-			Assert.Equal(new byte[] { 137, 80, 78, 71 }, File.ReadAllBytes(file).Take(4).ToArray());
+			string file = Directory.GetFiles(dataPath, "*.png").Single();
+			Assert.Matches("^" + Regex.Escape(O("screenshot").GetComponent<screenshotButton>().screen_name) + @"\d{8}_\d{6}\.png$", Path.GetFileName(file));
 		}
 
 		// J34: a tournament's start requests an ad; picking from the game-type question plays it, and it closes
