@@ -178,7 +178,7 @@ namespace SWC.Tests
 			Assert.True(Shows("You can now create your online account.", 6));
 			Assert.True(Shows("1000 pellets added to your account.", 6));
 
-			// a next start whose save does not hold the access: only the store, which owns the product, brings it back
+			// a save without the access: only the store, which owns the product, brings it back
 			persist.savefile.HAS_TOURNAMENT = base_savefile.TournamentStatus.NoAccess;
 			persist.savefile.SaveGAMESTUFF();
 			Assert.Equal(base_savefile.TournamentStatus.Purchased, Restart().savefile.HAS_TOURNAMENT);

@@ -1,5 +1,4 @@
 using System.IO;
-using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
@@ -231,7 +230,7 @@ namespace SWC.Tests
 			Assert.Equal("take_screenshot", Quest.da_question.name);
 			Assert.True(UnityHost.Press(SWC_LangSet.instance.GetTranslationById("MENU.common words.0")));
 			UnityHost.Run(1f);
-			string file = Directory.GetFiles(dataPath, "*.png").Single();
+			string file = Assert.Single(Directory.GetFiles(dataPath, "*.png"));
 			Assert.Matches("^" + Regex.Escape(O("screenshot").GetComponent<screenshotButton>().screen_name) + @"\d{8}_\d{6}\.png$", Path.GetFileName(file));
 		}
 
