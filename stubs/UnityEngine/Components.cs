@@ -12,7 +12,7 @@ namespace UnityEngine
 	{
 		public float fieldOfView = 60f;
 		public float nearClipPlane = 0.3f;
-		public float aspect { get { return Screen.width / (float)Screen.height; } set { } }
+		public float aspect { get { return Screen.width / (float)Screen.height; } }
 
 		public static Camera main
 		{
@@ -49,7 +49,6 @@ namespace UnityEngine
 	{
 		[SerializeField] bool _enabled = true;
 		public bool enabled { get { return _enabled; } set { _enabled = value; } }
-		public bool isTrigger;
 	}
 
 	public class BoxCollider : Collider
@@ -117,14 +116,11 @@ namespace UnityEngine
 		public void SetTexture(string name, Texture value) { if (name == "_MainTex") mainTexture = value; }
 	}
 
-	// a Substance material: its procedural inputs are kept, there are no textures to rebuild
+	// a Substance material: nothing reads its procedural inputs back, and there are no textures to rebuild
 	public class ProceduralMaterial : Material
 	{
-		readonly Dictionary<string, float> floats = new Dictionary<string, float>();
-		public int rebuilds;
-		public void SetProceduralFloat(string inputName, float inputValue) { floats[inputName] = inputValue; }
-		public float GetProceduralFloat(string inputName) { return floats.TryGetValue(inputName, out float v) ? v : 0f; }
-		public void RebuildTextures() { rebuilds++; }
+		public void SetProceduralFloat(string inputName, float inputValue) { }
+		public void RebuildTextures() { }
 	}
 
 	public class Texture : Object

@@ -300,14 +300,6 @@ namespace UnityEngine
 
 	public sealed class WaitForEndOfFrame : YieldInstruction { }
 
-	public abstract class CustomYieldInstruction : IEnumerator
-	{
-		public abstract bool keepWaiting { get; }
-		public object Current { get { return null; } }
-		public bool MoveNext() { return keepWaiting; }
-		public void Reset() { }
-	}
-
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal MonoBehaviour owner;
@@ -350,14 +342,13 @@ namespace UnityEngine
 				if (!more) { co.stack.Pop(); continue; }
 				object cur = top.Current;
 				co.endOfFrame = false;
-				if (cur is IEnumerator nested && !(cur is CustomYieldInstruction)) { co.stack.Push(nested); continue; }
+				if (cur is IEnumerator nested) { co.stack.Push(nested); continue; }
 				int frame = Time.frameCount;
 				if (cur is WaitForSeconds w) { float until = Time.time + w.seconds; co.ready = () => Time.time >= until; }
 				else if (cur is WaitForEndOfFrame) { co.endOfFrame = true; co.ready = () => true; }
 				else if (cur is Coroutine other) co.ready = () => other.done;
 				else if (cur is WWW www) co.ready = () => www.isDone;
 				else if (cur is AsyncOperation op) co.ready = () => op.isDone;
-				else if (cur is CustomYieldInstruction cy) co.ready = () => !cy.keepWaiting;
 				else co.ready = () => Time.frameCount > frame;
 				return;
 			}

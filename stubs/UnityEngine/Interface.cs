@@ -29,7 +29,7 @@ namespace UnityEngine
 	{
 		public static Vector3 mousePosition { get; internal set; }
 		public static string inputString { get; internal set; } = "";
-		internal static readonly HashSet<int> mouseHeld = new HashSet<int>(), mouseDown = new HashSet<int>(), mouseUp = new HashSet<int>();
+		internal static readonly HashSet<int> mouseHeld = new HashSet<int>(), mouseUp = new HashSet<int>();
 		internal static readonly HashSet<string> keysHeld = new HashSet<string>(), keysDown = new HashSet<string>();
 		internal static readonly List<Touch> touches = new List<Touch>();
 
@@ -43,11 +43,9 @@ namespace UnityEngine
 		}
 
 		public static bool GetKey(string name) { return keysHeld.Contains(name.ToLowerInvariant()); }
-		public static bool GetKey(KeyCode key) { return GetKey(KeyName(key)); }
 		public static bool GetKeyDown(string name) { return keysDown.Contains(name.ToLowerInvariant()); }
 		public static bool GetKeyDown(KeyCode key) { return GetKeyDown(KeyName(key)); }
 		public static bool GetMouseButton(int button) { return mouseHeld.Contains(button); }
-		public static bool GetMouseButtonDown(int button) { return mouseDown.Contains(button); }
 		public static bool GetMouseButtonUp(int button) { return mouseUp.Contains(button); }
 		public static bool GetButton(string buttonName) { return buttonName == "Fire1" ? mouseHeld.Contains(0) : buttonName == "Fire2" ? mouseHeld.Contains(1) : GetKey(buttonName); }
 		public static int touchCount { get { return touches.Count; } }
@@ -56,7 +54,7 @@ namespace UnityEngine
 		internal static void BeginFrame() { }
 		internal static void EndFrame()
 		{
-			mouseDown.Clear(); mouseUp.Clear(); keysDown.Clear();
+			mouseUp.Clear(); keysDown.Clear();
 			inputString = "";
 			for (int i = 0; i < touches.Count; i++) { Touch t = touches[i]; t.deltaPosition = Vector2.zero; t.phase = TouchPhase.Stationary; touches[i] = t; }
 		}

@@ -27,7 +27,6 @@ namespace UnityEngine
 		public override bool Equals(object o) { return o is Object other ? this == other : (o == null && this == null); }
 		public override int GetHashCode() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
 		public override string ToString() { return name + " (" + GetType().Name + ")"; }
-		public int GetInstanceID() { return GetHashCode(); }
 		internal virtual Object CloneObject() { return (Object)MemberwiseClone(); }
 
 		public static Object Instantiate(Object original) { return Cloner.Instantiate(original, null, null); }
@@ -152,10 +151,6 @@ namespace UnityEngine
 		{
 			return Engine.SceneObjects().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
 		}
-		public static GameObject[] FindGameObjectsWithTag(string tag)
-		{
-			return Engine.SceneObjects().Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
-		}
 
 		public void SendMessage(string methodName) { Messages.Send(this, methodName, null, false, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, object value) { Messages.Send(this, methodName, value, true, SendMessageOptions.RequireReceiver); }
@@ -244,7 +239,6 @@ namespace UnityEngine
 				if (c.name == parts[0]) { Transform f = parts.Length > 1 ? c.Find(parts[1]) : c; if (f != null) return f; }
 			return null;
 		}
-		public Transform FindChild(string n) { return Find(n); }
 		internal IEnumerable<GameObject> SelfAndDescendants()
 		{
 			yield return gameObject;

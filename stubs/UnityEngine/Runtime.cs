@@ -16,11 +16,8 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { UnityHost.AddLog(LogType.Log, message); }
-		public static void Log(object message, Object context) { Log(message); }
 		public static void LogWarning(object message) { UnityHost.AddLog(LogType.Warning, message); }
-		public static void LogWarning(object message, Object context) { LogWarning(message); }
 		public static void LogError(object message) { UnityHost.AddLog(LogType.Error, message); }
-		public static void LogError(object message, Object context) { LogError(message); }
 		public static void LogException(Exception exception) { UnityHost.AddLog(LogType.Exception, exception); }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
 	}
@@ -66,7 +63,6 @@ namespace UnityEngine
 		public bool isDone { get; internal set; }
 		public float progress { get; internal set; }
 		public bool allowSceneActivation = true;
-		public int priority;
 	}
 
 	public static class Screen
@@ -116,10 +112,9 @@ namespace UnityEngine
 		{
 			return Values.TryGetValue(key, out JsonElement v) && v.ValueKind == JsonValueKind.Number && v.TryGetInt32(out int i) ? i : defaultValue;
 		}
-		public static string GetString(string key) { return GetString(key, ""); }
-		public static string GetString(string key, string defaultValue)
+		public static string GetString(string key)
 		{
-			return Values.TryGetValue(key, out JsonElement v) && v.ValueKind == JsonValueKind.String ? v.GetString() : defaultValue;
+			return Values.TryGetValue(key, out JsonElement v) && v.ValueKind == JsonValueKind.String ? v.GetString() : "";
 		}
 		public static void DeleteAll() { Values.Clear(); Save(); }
 		public static void Save()
@@ -141,7 +136,7 @@ namespace UnityEngine
 	public static class Resources
 	{
 		static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
-		static readonly string[] extensions = { ".json", ".txt", ".csv", ".bytes" };
+		static readonly string[] extensions = { ".json", ".txt", ".csv" };
 
 		internal static string FindFile(string path)
 		{

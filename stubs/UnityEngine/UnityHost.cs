@@ -18,7 +18,6 @@ namespace UnityEngine
 	{
 		public static readonly List<LogEntry> Log = new List<LogEntry>();
 		public static readonly List<string> OpenedURLs = new List<string>();
-		public static bool EchoLog;
 		public static SystemLanguage SystemLanguage = SystemLanguage.English;
 		static string persistentDataPath, resourcesPath;
 
@@ -50,7 +49,6 @@ namespace UnityEngine
 		{
 			LogEntry e = new LogEntry { type = type, message = message == null ? "Null" : message.ToString() };
 			lock (Log) Log.Add(e);
-			if (EchoLog) Console.WriteLine(e);
 		}
 
 		public static string CurrentScene { get { return Engine.currentScene; } }
@@ -99,7 +97,7 @@ namespace UnityEngine
 		public static void Click(GameObject go)
 		{
 			Input.mousePosition = ScreenPointOf(go);
-			Input.mouseHeld.Add(0); Input.mouseDown.Add(0);
+			Input.mouseHeld.Add(0);
 			Mouse(go, "OnMouseDown");
 			Engine.Frame();
 			Input.mouseHeld.Remove(0); Input.mouseUp.Add(0);
@@ -113,7 +111,7 @@ namespace UnityEngine
 		{
 			Vector3 start = ScreenPointOf(go);
 			Input.mousePosition = start;
-			Input.mouseHeld.Add(0); Input.mouseDown.Add(0);
+			Input.mouseHeld.Add(0);
 			Input.touches.Clear();
 			Input.touches.Add(new Touch { position = start, phase = TouchPhase.Began });
 			Mouse(go, "OnMouseDown");
@@ -236,7 +234,6 @@ namespace UnityEngine.UI
 		[SerializeField] string m_Text = "";
 		public virtual string text { get { return m_Text; } set { m_Text = value; } }
 		public Color color = Color.white;
-		public int fontSize;
 	}
 }
 
