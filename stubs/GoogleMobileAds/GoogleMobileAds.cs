@@ -7,8 +7,7 @@ namespace GoogleMobileAds.Api
 {
 	public static class MobileAds
 	{
-		public static string AppId { get; private set; }
-		public static void Initialize(string appId) { AppId = appId; }
+		public static void Initialize(string appId) { }
 	}
 
 	public class AdRequest

@@ -14,7 +14,7 @@ namespace LitJson
 		public JsonException(string message) : base(message) { }
 	}
 
-	public class JsonData : IDictionary, IList
+	public class JsonData : IDictionary
 	{
 		readonly Dictionary<string, JsonData> obj;
 		readonly List<string> order;
@@ -122,18 +122,6 @@ namespace LitJson
 		{
 			return order.ToDictionary(k => k, k => obj[k]).GetEnumerator();
 		}
-
-		// IList
-		object IList.this[int index] { get { return this[index]; } set { throw new NotSupportedException(); } }
-		bool IList.IsFixedSize { get { return true; } }
-		bool IList.IsReadOnly { get { return true; } }
-		int IList.Add(object v) { throw new NotSupportedException(); }
-		void IList.Clear() { throw new NotSupportedException(); }
-		bool IList.Contains(object v) { return arr != null && arr.Contains(v as JsonData); }
-		int IList.IndexOf(object v) { return arr != null ? arr.IndexOf(v as JsonData) : -1; }
-		void IList.Insert(int index, object v) { throw new NotSupportedException(); }
-		void IList.Remove(object v) { throw new NotSupportedException(); }
-		void IList.RemoveAt(int index) { throw new NotSupportedException(); }
 
 		// ICollection
 		bool ICollection.IsSynchronized { get { return false; } }

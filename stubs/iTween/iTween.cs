@@ -1,5 +1,5 @@
 // Replacement for the iTween tweening plug-in (not its code): Hash, MoveTo and RotateTo, moving the target's
-// transform to the given position, along the given path, or to the given rotation over the given time.
+// transform along the given path of transforms, or to the given rotation, over the given time.
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -10,7 +10,7 @@ public class iTween : MonoBehaviour
 	Quaternion fromRotation, toRotation;
 	bool rotating;
 	float duration = 1f, elapsed;
-	string ease = "easeOutExpo";
+	string ease;
 
 	public static Hashtable Hash(params object[] args)
 	{
@@ -21,13 +21,8 @@ public class iTween : MonoBehaviour
 
 	public static void MoveTo(GameObject target, Hashtable args)
 	{
-		List<Vector3> points = new List<Vector3> { target.transform.position };
-		if (args.Contains("path"))
-		{
-			points.Clear();
-			foreach (object p in (IEnumerable)args["path"]) points.Add(p is Transform t ? t.position : (Vector3)p);
-		}
-		else if (args.Contains("position")) points.Add(args["position"] is Transform t ? t.position : (Vector3)args["position"]);
+		List<Vector3> points = new List<Vector3>();
+		foreach (Transform t in (IEnumerable)args["path"]) points.Add(t.position);
 		iTween tween = Add(target, args);
 		tween.path = points.ToArray();
 	}
@@ -35,9 +30,8 @@ public class iTween : MonoBehaviour
 	public static void RotateTo(GameObject target, Hashtable args)
 	{
 		iTween tween = Add(target, args);
-		object r = args["rotation"];
 		tween.fromRotation = target.transform.rotation;
-		tween.toRotation = r is Transform t ? t.rotation : Quaternion.Euler((Vector3)r);
+		tween.toRotation = Quaternion.Euler((Vector3)args["rotation"]);
 		tween.rotating = true;
 	}
 
@@ -51,12 +45,9 @@ public class iTween : MonoBehaviour
 
 	float Eased(float t)
 	{
-		switch (ease)
-		{
-			case "linear": return t;
-			case "easeInOutCubic": return t < 0.5f ? 4f * t * t * t : 1f - Mathf.Pow(-2f * t + 2f, 3f) / 2f;
-			default: return t >= 1f ? 1f : 1f - Mathf.Pow(2f, -10f * t);
-		}
+		// the callers' eases: "linear" and "easeInOutCubic"
+		if (ease == "linear") return t;
+		return t < 0.5f ? 4f * t * t * t : 1f - Mathf.Pow(-2f * t + 2f, 3f) / 2f;
 	}
 
 	void Update()
