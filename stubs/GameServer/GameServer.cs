@@ -124,7 +124,6 @@ namespace GameServer
 				case "check_server.php check_server": return CheckServer(Text(srv, "game_version"));
 				case "account.php create": return Create();
 				case "account.php login": return Login();
-				case "account.php delete": return Delete();
 				case "do_action.php take_pellets":
 				case "do_action.php daily_award":
 				case "do_action.php purchase":
@@ -174,15 +173,6 @@ namespace GameServer
 			return Reply("SUCCESS", "welcome back " + a.name, "id", a.id + "", "name", a.name, "age", a.age + "", "country", a.country,
 				"level", a.level + "", "pellets", a.pellets + "", "mail", a.mail, "last_login", a.last_login, "date_awarded", a.date_awarded,
 				"daily_pellets", a.daily_pellets + "", "AW_CHECKED", checkd, "AW_DESERVE", deserve, "AW_RANKED", rank + "", "AW_GIVEN", given, "AW_DESCRIP", descrip);
-		}
-
-		string Delete()
-		{
-			Account a = data.accounts.Find(x => Same(x.mail, Opt("mail")) && x.pass == Hash(Opt("pass")));
-			if (a == null) return Reply("FAIL", "wrong e-mail or password");
-			data.accounts.Remove(a);
-			data.scores.RemoveAll(s => s.user_id == a.id);
-			return Reply("SUCCESS", "account deleted", "id", a.id + "");
 		}
 
 		// the game sends the totals it has computed; the server keeps them for the account named by user_id
