@@ -68,6 +68,7 @@ namespace GameServer
 		readonly string file;
 		readonly Data data = new Data();
 		JsonElement options;
+		volatile bool stopped;
 
 		Server(int port, string file)
 		{
@@ -85,7 +86,7 @@ namespace GameServer
 			return s;
 		}
 
-		public void Stop() { listener.Close(); }
+		public void Stop() { stopped = true; listener.Close(); }
 
 		void Loop()
 		{
@@ -93,7 +94,8 @@ namespace GameServer
 			{
 				HttpListenerContext c;
 				try { c = listener.GetContext(); } catch (Exception) { return; }
-				try { Serve(c); } catch (Exception) { }	// a request cut off by Stop is dropped
+				// a request cut off by Stop is dropped: its body's read or its answer's write is aborted, or its response is disposed
+				try { Serve(c); } catch (Exception e) when (stopped && (e is IOException || e is HttpListenerException || e is ObjectDisposedException)) { }
 			}
 		}
 
