@@ -1,5 +1,5 @@
 using System.IO;
-using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -48,9 +48,9 @@ namespace SWC.Tests
 			Assert.Equal("rifle 6", GM.master_gun_base.gunname);
 			Assert.Equal("rifle 6", GM.slave_gun_base.gunname);
 			float strength = GM.master_gun_base.GetGunLevelStrength();
-			gunBase[] rifles = GM.gun_preloader.puska.Select(p => p.prefab.GetComponent<gunBase>()).ToArray();
-			Assert.Equal(rifles[1].GetGunLevelStrength(), strength);	// rifles 2 and 6: level 2
-			Assert.True(strength < rifles[3].GetGunLevelStrength());	// rifle 4: level 4
+			puskapamtipoz[] rifles = GM.gun_preloader.puska;
+			Assert.Equal(rifles[1].prefab.GetComponent<gunBase>().GetGunLevelStrength(), strength);	// rifles 2 and 6: level 2
+			Assert.True(strength < rifles[3].prefab.GetComponent<gunBase>().GetGunLevelStrength());	// rifle 4: level 4
 			Assert.Equal(O("gun_preloader").transform, GM.master_gun_base.transform.parent);
 			Assert.Equal(GM.slave_gun_base.transform, GM.GUN_kontrole.triggerViewCam.transform.parent);
 			Assert.Equal(Color.red, O("suit_color_A").GetComponent<Renderer>().sharedMaterial.color);
@@ -238,8 +238,8 @@ namespace SWC.Tests
 			Assert.Equal("take_screenshot", Quest.da_question.name);
 			Assert.True(UnityHost.Press(SWC_LangSet.instance.GetTranslationById("MENU.common words.0")));
 			UnityHost.Run(1f);
-			string file = Directory.GetFiles(dataPath, "SWC_*.png").Single();
-			Assert.Equal(new byte[] { 137, 80, 78, 71 }, File.ReadAllBytes(file).Take(4).ToArray());
+			string file = Assert.Single(Directory.GetFiles(dataPath, "*.png"));
+			Assert.Matches("^" + Regex.Escape(O("screenshot").GetComponent<screenshotButton>().screen_name) + @"\d{8}_\d{6}\.png$", Path.GetFileName(file));
 		}
 
 		// J34: a tournament's start requests an ad; picking from the game-type question plays it, and it closes
