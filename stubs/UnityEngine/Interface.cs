@@ -144,7 +144,7 @@ namespace UnityEngine
 			return value;
 		}
 		public static string TextField(Rect position, string text) { return Field(text, "field"); }
-		public static string TextField(Rect position, string text, int maxLength) { string v = Field(text, "field"); return v != null && v.Length > maxLength ? v.Substring(0, maxLength) : v; }
+		public static string TextField(Rect position, string text, int maxLength) { string v = TextField(position, text); return v != null && v.Length > maxLength ? v.Substring(0, maxLength) : v; }
 		public static string PasswordField(Rect position, string password, char maskChar, int maxLength) { string v = Field(password, "password"); return v != null && v.Length > maxLength ? v.Substring(0, maxLength) : v; }
 
 		public static float HorizontalSlider(Rect position, float value, float leftValue, float rightValue)
