@@ -59,6 +59,21 @@ namespace SWC.Tests
 			Assert.Equal((20, 0), ServerPellets());
 		}
 
+		// J25: the number keys add no shots to a match
+		[Fact]
+		public void NumberKeysAddNoShotsToAMatch()
+		{
+			Online(40, 0);
+			RealMatch();
+			Shot(4f);
+			float score = GM.MATCH_SCORE;
+			UnityHost.Key("1");
+			UnityHost.Key("6");
+			UnityHost.Run(1f);
+			Assert.Equal((1, 1, 19), (GM.shots_made, GM.GAME_MONITOR.shotRegister.Count, GM.PELLETS_to_spend));
+			Assert.Equal(score, GM.MATCH_SCORE);
+		}
+
 		// J26: a warm-up ends when its time is up
 		[Fact]
 		public void WarmupEndsWhenItsTimeIsUp()

@@ -224,17 +224,20 @@ public class monitorRegister : MonoBehaviour
 	
 	public virtual void Update()
 	{
-		if (Input.GetKeyDown(KeyCode.Alpha1)) { StartCoroutine(RegisterFakeShots(19, 0.20f)); }
-		if (Input.GetKeyDown(KeyCode.Alpha2)) { StartCoroutine(RegisterFakeShots(19, 0.15f)); }
-		if (Input.GetKeyDown(KeyCode.Alpha3)) { StartCoroutine(RegisterFakeShots(19, 0.10f)); }
-		if (Input.GetKeyDown(KeyCode.Alpha4)) { StartCoroutine(RegisterFakeShots(19, 0.05f)); }
-		if (Input.GetKeyDown(KeyCode.Alpha5)) { StartCoroutine(RegisterFakeShots(19, 0.00f)); }
+		if (persistence.IsDebugBuild)
+		{
+			if (Input.GetKeyDown(KeyCode.Alpha1)) { StartCoroutine(RegisterFakeShots(19, 0.20f)); }
+			if (Input.GetKeyDown(KeyCode.Alpha2)) { StartCoroutine(RegisterFakeShots(19, 0.15f)); }
+			if (Input.GetKeyDown(KeyCode.Alpha3)) { StartCoroutine(RegisterFakeShots(19, 0.10f)); }
+			if (Input.GetKeyDown(KeyCode.Alpha4)) { StartCoroutine(RegisterFakeShots(19, 0.05f)); }
+			if (Input.GetKeyDown(KeyCode.Alpha5)) { StartCoroutine(RegisterFakeShots(19, 0.00f)); }
 
-		if (Input.GetKeyDown(KeyCode.Alpha6)) { StartCoroutine(RegisterFakeShots(001, 0.20f)); }
-		if (Input.GetKeyDown(KeyCode.Alpha7)) { StartCoroutine(RegisterFakeShots(001, 0.15f)); }
-		if (Input.GetKeyDown(KeyCode.Alpha8)) { StartCoroutine(RegisterFakeShots(001, 0.10f)); }
-		if (Input.GetKeyDown(KeyCode.Alpha9)) { StartCoroutine(RegisterFakeShots(001, 0.05f)); }
-		if (Input.GetKeyDown(KeyCode.Alpha0)) { StartCoroutine(RegisterFakeShots(001, 0.00f)); }
+			if (Input.GetKeyDown(KeyCode.Alpha6)) { StartCoroutine(RegisterFakeShots(001, 0.20f)); }
+			if (Input.GetKeyDown(KeyCode.Alpha7)) { StartCoroutine(RegisterFakeShots(001, 0.15f)); }
+			if (Input.GetKeyDown(KeyCode.Alpha8)) { StartCoroutine(RegisterFakeShots(001, 0.10f)); }
+			if (Input.GetKeyDown(KeyCode.Alpha9)) { StartCoroutine(RegisterFakeShots(001, 0.05f)); }
+			if (Input.GetKeyDown(KeyCode.Alpha0)) { StartCoroutine(RegisterFakeShots(001, 0.00f)); }
+		}
 		if (Input.GetKeyDown(KeyCode.R)) {
 			GM.ResetTraining();
 		}
