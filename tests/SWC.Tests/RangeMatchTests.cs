@@ -6,10 +6,10 @@ namespace SWC.Tests
 	// J26 and J27: monthly tournament games against the game-server stand-in
 	public class RangeMatchTests : RangeTest
 	{
-		static void RealMatch()
+		static void RealMatch(string gamemode = "qualify")
 		{
 			Persist.savefile.HAS_VISITED_TOURNAMENT = 1;
-			Enter("monthly", "qualify");
+			Enter("monthly", gamemode);
 			Assert.Equal("game_type", Quest.da_question.name);
 			Assert.True(UnityHost.Press(SWC_LangSet.instance.GetTranslationById("GAME.main game.Common.1")));
 			Assert.Equal(3, GM.GAMETYPE);
@@ -57,6 +57,21 @@ namespace SWC.Tests
 			Assert.Equal(score, saved.LAST_SCORE, 3);
 			Assert.Equal(score >= Persist.options.player_levels[1].dependency ? 2 : 1, saved.PLAYER_LEVEL);
 			Assert.Equal((20, 0), ServerPellets());
+		}
+
+		// J26: a final's real match is its ten shots, in the final's time
+		[Fact]
+		public void FinaleMatchEndsAfterItsTenShotsInTheFinalsTime()
+		{
+			Online(40, 0);
+			RealMatch("finale");
+			Assert.Equal((int)Persist.options.finale_match_time.x, GM.MATCH_TIME_MAX.minute);
+			for (int i = 0; i < 9; i++) Shot(4f);
+			Assert.False(GM.GAME_OVER);
+			Shot(4f);
+			Assert.True(GM.GAME_OVER);
+			Assert.Equal(SWC_LangSet.instance.Current["TaskUpdate"]["finGameOver"].ToString(), Quest.da_question.title);
+			Assert.Equal((30, 0), ServerPellets());
 		}
 
 		// J25: the number keys add no shots to a match

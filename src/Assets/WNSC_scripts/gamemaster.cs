@@ -219,8 +219,9 @@ public class gamemaster : MonoBehaviour {
         GAME_OVER = false;
 
         shots_made = 0;
-        needed_pellets = 20;
         PELLETS_to_spend = 20;
+        SetGameMode(persist.level.gamemode);
+        needed_pellets = PELLETS_to_spend;
         gun_has_pellet = false;
 
 		ResetViewToIdle();
@@ -382,6 +383,10 @@ public class gamemaster : MonoBehaviour {
 			PELLETS_take = true;
 			MATCH_TIME_MAX.minute = (int)persist.options.match_time.x;
 			MATCH_TIME_MAX.second = 0;
+			if (GameMatchType == MatchType.Finale)
+			{
+				MATCH_TIME_MAX.minute = (int)persist.options.finale_match_time.x;
+			}
 			break;
 		case "task":
 			GAMETYPE = 4;
