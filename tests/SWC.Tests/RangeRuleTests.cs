@@ -47,6 +47,19 @@ namespace SWC.Tests
 		}
 
 		[Fact]
+		public void MatchBoardEndsItsTimeAfterTheMatchTime()
+		{
+			match_timeBoard board = GM.match_board;
+			foreach ((int minute, int second) in new[] { (30, 0), (6, 60) })
+			{
+				GM.MATCH_TIME_MAX.minute = minute;
+				GM.MATCH_TIME_MAX.second = second;
+				board.Startup(false);
+				Assert.Equal(board.time_started.AddMinutes(minute).AddSeconds(second), board.time_max, System.TimeSpan.FromSeconds(1));
+			}
+		}
+
+		[Fact]
 		public void RankMessageFollowsThePlayerLevelScores()
 		{
 			LitJson.JsonData t = SWC_LangSet.instance.Current["TaskUpdate"];

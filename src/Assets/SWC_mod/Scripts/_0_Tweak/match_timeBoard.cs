@@ -38,12 +38,12 @@ public class match_timeBoard : MonoBehaviour {
 		Debug.Log("hour: "+ day_and_time[1]);
 
 		string time_composed        = day_and_time[0] + " "+ time_started.Hour 
-									+ ":"+ (time_started.Minute + chars) / 59
-		                            + ":"+ (time_started.Second + min  ) / 59;
+									+ ":"+ time_started.Minute
+		                            + ":"+ time_started.Second;
 
 		Debug.Log("time_composed: "+ time_composed);
 
-		time_max   					= Convert.ToDateTime(time_composed);	
+		time_max   					= Convert.ToDateTime(time_composed).AddMinutes(chars).AddSeconds(min);	
 
 
 		count_the_time				= true;
