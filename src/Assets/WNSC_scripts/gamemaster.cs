@@ -203,6 +203,7 @@ public class gamemaster : MonoBehaviour {
 	public void RestartTask()
 	{
 		TaskData saveTask = currentTask;
+		currentTask = null;
 		ResetTraining();
 		StartTask(saveTask);
 	}
@@ -601,7 +602,7 @@ public class gamemaster : MonoBehaviour {
 	public void CheckLastFiveMinutesTimer()
 	{
 		float timeRemainingMinutes = MATCH_TIME_MAX.minute - MATCH_TIME.minute;
-		if (timeRemainingMinutes <= time_left_untill_end_message && !time_left_untill_end_message_shown)
+		if (GAME_MONITOR.IsTimedMatch && timeRemainingMinutes <= time_left_untill_end_message && !time_left_untill_end_message_shown)
 		{
 			ShowLastMinuteMatchWarning();
 			time_left_untill_end_message_shown = true;
@@ -730,7 +731,7 @@ public class gamemaster : MonoBehaviour {
 		Debug.Log("composing score message for score: "+score);
 		string msg = null;
 		float test1 = score;
-		string polishedScore = test1.ToString();
+		string polishedScore = test1.ToString(System.Globalization.CultureInfo.InvariantCulture);
 		if (!polishedScore.Contains(".")) {
 			polishedScore += ".0";
 		}
