@@ -259,7 +259,8 @@ public class monitorRegister : MonoBehaviour
 	public virtual IEnumerator RegisterFakeShots(int howmany, float precision)
 	{
 		
-		for (int i = 0; i < howmany; ++i)
+		int registered = shotRegister.Count;
+		for (int i = registered; i < registered + howmany; ++i)
 		{
 			GM.shots_made++;
 			GM.PELLETS_to_spend--;
@@ -268,7 +269,7 @@ public class monitorRegister : MonoBehaviour
 
 			int randtim = Random.Range(1,120);
 			shotRegister[i].shot_time = randtim;
-			shotRegister[i].time_string = ((randtim/60) + ":" + randtim);
+			shotRegister[i].time_string = ((randtim/60) + ":" + randtim % 60);
 			
 			float randx = Random.Range(-1*precision, precision);
 			float randy = Random.Range(-1*precision, precision);
@@ -277,7 +278,7 @@ public class monitorRegister : MonoBehaviour
 			
 			Vector3 recalibrated_shot = new Vector3(randx * recalibrate, randy * recalibrate, pointObject.transform.position.z);
 			
-			shotRegister[i].ob = Instantiate(pointObject, recalibrated_shot, new Quaternion(0,0,0,0)) as GameObject;
+			shotRegister[i].ob = Instantiate(pointObject, recalibrated_shot, Quaternion.identity) as GameObject;
 			shotRegister[i].ob.name = shotRegister[i].ob.name + " FOR " + i;
 			shotRegister[i].ob.SetActive(true);
 			shotRegister[i].ob.transform.parent = this.gameObject.transform;
@@ -311,7 +312,7 @@ public class monitorRegister : MonoBehaviour
 
 		int rountTime = (int)Mathf.Round(time);
 		shotRegister[registerCount].shot_time = time;
-		shotRegister[registerCount].time_string = ((rountTime/60) + ":" + rountTime);
+		shotRegister[registerCount].time_string = ((rountTime/60) + ":" + rountTime % 60);
 		
 		Vector3 recalibrated_shot = new Vector3(shot_position.x * recalibrate, shot_position.y * recalibrate, pointObject.transform.position.z);
 		
