@@ -80,7 +80,7 @@ public class stimungCam : MonoBehaviour
 	{
 		traveling = true;
 
-		if (positions[NOWpos].call != string.Empty) gameObject.SendMessage (positions[NOWpos].call_home);
+		if (positions[NOWpos].call_home != string.Empty) gameObject.SendMessage (positions[NOWpos].call_home);
 		
 		yield return StartCoroutine(PreCheck(NOWpos, to));
 

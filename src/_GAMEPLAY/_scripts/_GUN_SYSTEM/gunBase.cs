@@ -250,6 +250,9 @@ public virtual IEnumerator   Animate_GUN_open (){
 
 		for(int i=0; i< elementz.Count; i++)
 		{
+				if(elementz[i].ob == null)
+					continue;
+
 				if(elementz[i].T)
 					elementz[i].ob.transform.localPosition = Vector3.Lerp(elementz[i].closed_pos, elementz[i].open_pos, t);
 
@@ -270,6 +273,9 @@ public virtual IEnumerator   Animate_GUN_close (){
 
 		for(int i=0; i< elementz.Count; i++)
 		{
+				if(elementz[i].ob == null)
+					continue;
+
 				if(elementz[i].T)
 					elementz[i].ob.transform.localPosition = Vector3.Lerp(elementz[i].open_pos, elementz[i].closed_pos, t);
 

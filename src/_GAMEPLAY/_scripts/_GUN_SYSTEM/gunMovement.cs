@@ -395,12 +395,12 @@ public virtual void SHOOT(float issue)
     Vector3 scr = target_look.position;
 
 
-    if(xn>5)
+    if(xn>=5)
         scr.x += (shot_variable*(1-issue));
     else
         scr.x -= (shot_variable*(1-issue));
 
-    if(yn>5)
+    if(yn>=5)
         scr.y += (shot_variable*(1-issue));
     else
         scr.y -= (shot_variable*(1-issue));
