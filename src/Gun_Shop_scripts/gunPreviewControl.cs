@@ -158,6 +158,8 @@ public class gunPreviewControl : MonoBehaviour {
 		Vector3 tmp2 = gMenu.gunPositions[gMenu.for_gun_id].gun_model.transform.localEulerAngles;
 		tmp2.y = newY;
 		gMenu.gunPositions[gMenu.for_gun_id].gun_model.transform.localEulerAngles = tmp2;
+		
+		lastPos = Input.mousePosition;
 	}
 	
 	

@@ -89,11 +89,11 @@ public class suitColor : MonoBehaviour {
 			}
 			shown = true;
 			moving = false;
-		}
 		
-		cPickerGUI.gameObject.SetActive(true);
-		suitCam.SetActive(true);
-		update_color_changes = true;
+			cPickerGUI.gameObject.SetActive(true);
+			suitCam.SetActive(true);
+			update_color_changes = true;
+		}
 				
 	}
 	

@@ -107,7 +107,7 @@ public class gunMenu : MonoBehaviour
 	public virtual void ExecuteButtonCommand(int command)
 	{
 		Debug.Log("EXECUTIN' button command: " + command);
-		if (command != 404 && !this.guncard_is_out && !this.guncard_is_out)
+		if (command != 404 && command != 711 && command != 777 && !this.guncard_is_out)
 		{
 			this.dataRef[0].text = this.GI.GUNS[command].model;
 			this.dataRef[3].text = "weight: " + this.GI.GUNS[command].weight + " kg";
