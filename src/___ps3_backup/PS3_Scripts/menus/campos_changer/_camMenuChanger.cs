@@ -291,7 +291,7 @@ public virtual IEnumerator PostPositionChange(int main_pos, int subs_pos, int di
 			
 			
 		//check if we are at the end of path and wish to travel down corridor
-  		if(main_pos == 2 && subs_pos == 3){	
+  		if(main_pos == 2 && subs_pos == 3 && dir == 1){	
   				
   			    while(!amZoomed){		    	
   			    yield return null; 
