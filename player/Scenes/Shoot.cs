@@ -263,7 +263,8 @@ public static partial class Scenes
 		puskaPreloader p = Add<puskaPreloader>(name, parent);
 		p.OVERRIDE_GUN_LOAD = false;
 		p.puska = new puskapamtipoz[RifleCount];
-		JsonElement table = JsonDocument.Parse(Resources.Load<TextAsset>("Data/guns").text).RootElement.GetProperty("GUNDAT");
+		using JsonDocument guns = JsonDocument.Parse(Resources.Load<TextAsset>("Data/guns").text);
+		JsonElement table = guns.RootElement.GetProperty("GUNDAT");
 		for (int i = 0; i < RifleCount; i++)
 		{
 			GameObject rifle = prefabs.transform.Find("rifle_" + i)?.gameObject ?? Rifle(i, int.Parse(table[i + 1].GetProperty("level").GetString()), prefabs);
