@@ -203,6 +203,7 @@ public class gamemaster : MonoBehaviour {
 	public void RestartTask()
 	{
 		TaskData saveTask = currentTask;
+		currentTask = null;
 		ResetTraining();
 		StartTask(saveTask);
 	}
@@ -219,8 +220,9 @@ public class gamemaster : MonoBehaviour {
         GAME_OVER = false;
 
         shots_made = 0;
-        needed_pellets = 20;
         PELLETS_to_spend = 20;
+        SetGameMode(persist.level.gamemode);
+        needed_pellets = PELLETS_to_spend;
         gun_has_pellet = false;
 
 		ResetViewToIdle();
@@ -382,6 +384,10 @@ public class gamemaster : MonoBehaviour {
 			PELLETS_take = true;
 			MATCH_TIME_MAX.minute = (int)persist.options.match_time.x;
 			MATCH_TIME_MAX.second = 0;
+			if (GameMatchType == MatchType.Finale)
+			{
+				MATCH_TIME_MAX.minute = (int)persist.options.finale_match_time.x;
+			}
 			break;
 		case "task":
 			GAMETYPE = 4;
@@ -596,7 +602,7 @@ public class gamemaster : MonoBehaviour {
 	public void CheckLastFiveMinutesTimer()
 	{
 		float timeRemainingMinutes = MATCH_TIME_MAX.minute - MATCH_TIME.minute;
-		if (timeRemainingMinutes <= time_left_untill_end_message && !time_left_untill_end_message_shown)
+		if (GAME_MONITOR.IsTimedMatch && timeRemainingMinutes <= time_left_untill_end_message && !time_left_untill_end_message_shown)
 		{
 			ShowLastMinuteMatchWarning();
 			time_left_untill_end_message_shown = true;
@@ -725,7 +731,7 @@ public class gamemaster : MonoBehaviour {
 		Debug.Log("composing score message for score: "+score);
 		string msg = null;
 		float test1 = score;
-		string polishedScore = test1.ToString();
+		string polishedScore = test1.ToString(System.Globalization.CultureInfo.InvariantCulture);
 		if (!polishedScore.Contains(".")) {
 			polishedScore += ".0";
 		}
