@@ -194,6 +194,24 @@ namespace SWC.Tests
 			Assert.Equal(base_savefile.TournamentStatus.Purchased, Restart().savefile.HAS_TOURNAMENT);
 		}
 
+		// J35: messages that come while the bar shows wait their turn: a pellet pack, tournament access and another pack,
+		// bought one after another, show each of their messages, and no waiting check is left with an empty queue
+		[Fact]
+		public void BarShowsEachMessageOfPurchasesMadeWhileItShows()
+		{
+			BootToMenu();
+			AppStore.SetPaidForTest(Pack500);
+			AppStore.SetPaidForTest(Tournament);
+			Click("shop_buy_500");
+			Click("shop_tour");
+			Click("shop_buy_500");
+			foreach (string message in new[] { "500 pellets added.", "Tournament access unlocked!", "You can now create your online account.",
+				"1000 pellets added to your account.", "500 pellets added." })
+				Assert.True(Shows(message, 6), message);
+			UnityHost.Run(6f);
+			Assert.False(UnityHost.Logged("ArgumentOutOfRangeException"));
+		}
+
 		// J16: the shelf holds an award for each player level; an award button that the shelf shows explains it, the
 		// others stay hidden
 		[Fact]

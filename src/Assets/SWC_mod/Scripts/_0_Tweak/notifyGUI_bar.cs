@@ -148,10 +148,12 @@ public class notifyGUI_bar : MonoBehaviour {
 		
 		if(messageStream.Count > 0){
 			
-			//use lock to await
-			while(bar_is_out){
+			//use lock to await, the bar is taken from its slide in until it is hidden
+			while(bar_is_out || setup.bar_is_animating){
 				yield return null;
 			}
+			//another waiting check may have shown the last message meanwhile
+			if(messageStream.Count == 0){ yield break; }
 			
 			SetAndShowMessage();
 			Debug.Log("message stream has ["+messageStream.Count+"] messages in queue, continue playout");
