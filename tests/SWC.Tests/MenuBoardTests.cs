@@ -249,6 +249,22 @@ namespace SWC.Tests
 			Assert.Equal((button, tourDay, finaleDay), (bar.bar_mark.button_text.text, bar.tour_day_ok, bar.finale_day_ok));
 		}
 
+		// the special tournament's calendar: a qualification that ends on the month's last day marks its end on that day
+		[Fact]
+		public void CalendarMarksAQualificationEndingOnTheMonthsLastDay()
+		{
+			BootToMenu();
+			specialTour_composition sp = Find<specialTour_composition>("special_tournament");
+			tour_elementos tour = sp.tour[sp.actual_tournament];
+			int last = DateTime.DaysInMonth(tour.year, tour.month);
+			tour.end_day = last;
+			sp.jalratoBAR.AssembleTourData();
+			Assert.True(UnityHost.RunUntil(() => sp.jalratoBAR.is_setup, 1));
+			barmarks marks = sp.jalratoBAR.bar_mark;
+			Assert.Equal(tour.month + "/" + last + "/" + tour.year + "\nqualify end", marks.e_text.text);
+			Assert.Equal(sp.jalratoBAR.day_bars[last - 1].transform.localPosition.x - marks.e_offset, marks.endmark.transform.localPosition.x, 3);
+		}
+
 		// J21: the world rankings book pages through a category (no empty page after the last), switches category
 		// to its first page, shows the detail page, and leaves through the camera rail
 		[Fact]

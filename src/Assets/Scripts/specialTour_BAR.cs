@@ -160,17 +160,17 @@ public class specialTour_BAR : MonoBehaviour {
 	}
 
 	public virtual void  AssembleBarsNtext_position (int sd, int ed, int fd){
-		float sm = day_bars[sd].transform.localPosition.x - bar_mark.s_offset;
+		float sm = day_bars[sd-1].transform.localPosition.x - bar_mark.s_offset;
 		Vector3 svst = bar_mark.startmark.transform.localPosition;
 		svst.x = sm;
 		bar_mark.startmark.transform.localPosition = svst;
 		
-		float em = day_bars[ed].transform.localPosition.x - bar_mark.e_offset;
+		float em = day_bars[ed-1].transform.localPosition.x - bar_mark.e_offset;
 		Vector3 emst = bar_mark.endmark.transform.localPosition;
 		emst.x = em;
 		bar_mark.endmark.transform.localPosition = emst;
 		
-		float fm = day_bars[ed].transform.localPosition.x - bar_mark.f_offset;
+		float fm = day_bars[ed-1].transform.localPosition.x - bar_mark.f_offset;
 		Vector3 fmst = bar_mark.finalmark.transform.localPosition;
 		fmst.x = fm;
 		bar_mark.finalmark.transform.localPosition = fmst;
