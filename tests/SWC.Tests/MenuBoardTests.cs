@@ -154,6 +154,7 @@ namespace SWC.Tests
 			Assert.True(op.qualify_collider.enabled && !op.finale_collider.enabled);
 			Assert.Equal(10f / DateTime.DaysInMonth(now.Year, now.Month), op.pBar.bar.localScale.x, 3);
 			Assert.Equal("01." + now.Month + "." + now.Year + " - " + DateTime.DaysInMonth(now.Year, now.Month) + "." + now.Month + "." + now.Year, op.monthly_date_text.text);
+			Assert.Equal("Final open for [" + (DateTime.DaysInMonth(now.Year, now.Month) - 10) + "] more days", op.tourInfo.text);
 
 			CameraEvent("ZoomTRUE");
 			Click("trigger_button_finale");

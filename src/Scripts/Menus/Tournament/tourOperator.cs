@@ -268,6 +268,11 @@ public class tourOperator : MonoBehaviour
 
 
         int forday = 4 - this.MM.persist.server.server_dateTime.Day;
+        if (forday < 1)
+        {
+            //finale days are over: the days left until next month's finale, as the info bar counts them
+            forday = this.MM.persist.server.GetDaysLeftInMonth();
+        }
 
         string test = "[" + forday + "]";
 
