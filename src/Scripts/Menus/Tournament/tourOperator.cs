@@ -298,7 +298,7 @@ public class tourOperator : MonoBehaviour
 
         int prevMonth = this.MM.persist.server.GetPreviousMonth();
         string monthx_string = "[" + prevMonth + "]";
-        string tourString = MF_Q_description.Replace("[month]", monthx_string);
+        string tourString = MF_F_description.Replace("[month]", monthx_string);
 
         this.monthlyq_description.text = MQ_F_description;
         this.monthlyf_description.text = tourString;
