@@ -68,6 +68,22 @@ namespace SWC.Tests
 			Assert.False(UnityHost.Logged("ERROR LINE"));
 		}
 
+		// J38: the cells are kept in the view under their keys; Windows line ends and a last line end leave no carriage
+		// return in a key or cell and add no empty row
+		[Fact]
+		public void CsvCellsAreKeptInTheViewFromWindowsLines()
+		{
+			UnityHost.LoadScene("TOOLS");
+			UnityHost.Frame();
+			CSV_Data csv = O("csv_data").GetComponent<CSV_Data>();
+			csv.CSV_Asset = new TextAsset("model,level,length\r\nClub 100,1,98\r\nSport 200,,104\r\n") { name = "rifles" };
+			csv.SendMessage("ParseDataset");
+			Assert.Equal(new[] { "level", "length" }, csv.view.dataROW.Select(d => d.name));
+			Assert.Equal(2, csv.view.rows);
+			Assert.Equal(new[] { "1", "NULL" }, csv.view.dataROW[0].datas);
+			Assert.Equal(new[] { "98", "104" }, csv.view.dataROW[1].datas);
+		}
+
 		// J38: the exporter's JSON holds the menu questionare's questions and the language table's words, its SWCT
 		// text the same, each written where its code names the file (or the write's error logged, where that is missing)
 		[Fact]

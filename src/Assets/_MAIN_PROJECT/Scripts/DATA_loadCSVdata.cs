@@ -75,7 +75,7 @@ public class CSV_Data : MonoBehaviour {
        public virtual void ParseWithDatanameOnly() {
               int q = 0;
               string kg = CSV_Asset.text;
-              string[] rows = kg.Split(new char[]{"\n"[0]});
+              string[] rows = kg.TrimEnd('\r', '\n').Split(new[]{"\r\n", "\n"}, StringSplitOptions.None);
               string[] cells = rows[0].Split(new[]{","}, StringSplitOptions.None);
               view = new coVIEW();
               view.name = CSV_Asset.name;
@@ -100,6 +100,7 @@ public class CSV_Data : MonoBehaviour {
                      view.dataROW[q] = new coDataset();
                      view.dataROW[q].name = cells[t];
                      view.dataROW[q].tip = "String";
+                     view.dataROW[q].datas = new string[view.rows];
                      Debug.Log("entering KEY [" + q + "]: "+cells[t]);
               }
               Debug.Log("---------------------------- KEY Lists Generated");
@@ -131,6 +132,12 @@ public class CSV_Data : MonoBehaviour {
                      int wh = g;
                      if ((cep[wh] == string.Empty)||(cep[wh] == " " && replace_with_null)) {
                             cep[wh] = "NULL";
+                     }
+
+                     //store the cell into its key's dataset, at its row
+                     int q = first_is_key ? wh - 1 : wh;
+                     if (q < view.dataROW.Count) {
+                            view.dataROW[q].datas[to - 1] = cep[wh];
                      }
 
                      debuggy += cep[wh] + " .|. ";
