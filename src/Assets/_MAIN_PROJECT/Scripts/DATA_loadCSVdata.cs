@@ -130,7 +130,7 @@ public class CSV_Data : MonoBehaviour {
                      }
 
                      int wh = g;
-                     if ((cep[wh] == string.Empty)||(cep[wh] == " " && replace_with_null)) {
+                     if (((cep[wh] == string.Empty)||(cep[wh] == " ")) && replace_with_null) {
                             cep[wh] = "NULL";
                      }
 
