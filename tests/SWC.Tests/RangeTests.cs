@@ -258,5 +258,17 @@ namespace SWC.Tests
 			Assert.Equal(2, GM.GAMETYPE);
 			Assert.Equal((int)Persist.options.warmup_time.x, GM.MATCH_TIME_MAX.minute);
 		}
+
+		// J34: an ad that fails to load (no fill) is cleaned up, so the manager is free for the next request
+		[Fact]
+		public void AdThatFailsToLoadIsCleanedUp()
+		{
+			Enter();
+			AdManager ads = AdManager.instance;
+			ads.RequestAd(AdManager.AdType.TaskSuccess);
+			ads.HandleOnAdFailedToLoad(null, new GoogleMobileAds.Api.AdFailedToLoadEventArgs { Message = "No fill" });
+			UnityHost.Run(0.2f);
+			Assert.Equal(AdManager.ManagerState.Idle, ads.State);
+		}
 	}
 }

@@ -69,6 +69,7 @@
 		AdType requstedAdType = AdType.None;
 		bool requestPlayAd;
 		bool isPlayingAdDone;
+		bool isLoadingAdFailed;
 		float timeStampTaskLoadStart;	// For measurement/debug
 		float timeStampPlayAdStart;		// Pause on play, supervise max play time.
 
@@ -153,7 +154,7 @@
 			switch (state)
 			{
 			case ManagerState.Idle:			if(requstedAdType != AdType.None) return ManagerState.LoadingAd; 	break;
-			case ManagerState.LoadingAd:	if(interstitialAd == null)	return ManagerState.Cleanup;
+			case ManagerState.LoadingAd:	if(interstitialAd == null || isLoadingAdFailed)	return ManagerState.Cleanup;
 											if (interstitialAd.IsLoaded ()) return ManagerState.AdLoaded;	break;
 			case ManagerState.AdLoaded:		if(interstitialAd == null)	return ManagerState.Cleanup;
 											if (requestPlayAd) return ManagerState.PlayingAd;		break;
@@ -199,6 +200,8 @@
 		{
 			CleanupInterstitalAd ();
 			isPlayingAdDone = false;
+			isLoadingAdFailed = false;
+			requestPlayAd = false;
 			requstedAdType = AdType.None;
 		}
 
@@ -262,7 +265,8 @@
 
 		// === Ad Event callback handlers ===
 		public void HandleOnAdFailedToLoad (object sender, AdFailedToLoadEventArgs args)
-		{	Debug.Log("AdManager: HandleFailedToReceiveAd event received with message: " + args.Message);	} 	// network error, loading failed, used adid, no fill, internal error
+		{	Debug.Log("AdManager: HandleFailedToReceiveAd event received with message: " + args.Message);
+			isLoadingAdFailed = true;	} 	// network error, loading failed, used adid, no fill, internal error
 
 		public void HandleOnAdClosed (object sender, System.EventArgs args)
 		{	Debug.Log("AdManager: HandleAdClosed event received");
