@@ -211,6 +211,8 @@
 			Debug.Log("AdManager.RequestInterstitialAd() " + adUnitId);
 
 			adUnitId = GetAdUnitId (adUnitId);
+			if (state != ManagerState.PlayingAd)	// a previous ad still loading or loaded goes with its handlers; a playing one closes through them
+				CleanupInterstitalAd ();
 			interstitialAd = new InterstitialAd (adUnitId);
 
 			AdRequest request = new AdRequest.Builder ().Build ();
