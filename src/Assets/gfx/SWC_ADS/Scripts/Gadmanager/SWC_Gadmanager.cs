@@ -83,16 +83,28 @@
 		{
 			DontDestroyOnLoad(gameObject);
 
+#if UNITY_IOS
+			adunit_TaskSuccess			= AdUnit_TaskSuccess_iOS;
+			adunit_ThirdTaskSuccess 	= AdUnit_ThirdTaskSuccess_iOS;
+			adunit_TwoConsecutiveFails 	= AdUnit_TwoConsecutiveFails_iOS;
+			adunit_TourhamentStart 		= AdUnit_TourhamentStart_iOS;
+			adunit_TournamentGameOver 	= AdUnit_TournamentGameOver_iOS;
+#else
 			adunit_TaskSuccess			= AdUnit_TaskSuccess_Android;
 			adunit_ThirdTaskSuccess 	= AdUnit_ThirdTaskSuccess_Android;
 			adunit_TwoConsecutiveFails 	= AdUnit_TwoConsecutiveFails_Android;
 			adunit_TourhamentStart 		= AdUnit_TourhamentStart_Android;
 			adunit_TournamentGameOver 	= AdUnit_TournamentGameOver_Android;
+#endif
 		}
 
 		void Start()
 		{
+#if UNITY_IOS
+			string appId = AppId_iOS;
+#else
 			string appId = AppId_Android;
+#endif
 			if(appId != null)
 			{
 				Debug.Log("Initializing Google Mobile Ads plugin, appId: " + appId);
@@ -229,7 +241,12 @@
 		string GetAdUnitId (string adUnitId)
 		{	if (useTestAds)
 			{	Debug.Log("AdManager: Requesting interstitial test add to load.");
-				adUnitId = AdUnitTest_Interstitial_Android;		}
+#if UNITY_IOS
+				adUnitId = AdUnitTest_Interstitial_iOS;
+#else
+				adUnitId = AdUnitTest_Interstitial_Android;
+#endif
+			}
 			return adUnitId;
 		}
 
