@@ -101,7 +101,7 @@ namespace SWC.Tests
 			Assert.Equal(Quest.question.Length, menu.GetProperty("menu questions screen").EnumerateObject().Count());
 			Assert.Equal("Back", menu.GetProperty("common words").GetProperty("2").GetString());
 			Assert.Contains("\t\t\"" + first.name + "\":\n\t\t\t\"title\":\"" + first.title + "\"\n\t\t\t\"aks\":\"" + first.ask + "\"\n", langoo.SWCT_file);
-			string dir = "/Users/jallavo/Documents/";
+			string dir = Application.persistentDataPath + "/";
 			if (Directory.Exists(dir)) Assert.Equal((langoo.JSON_file, langoo.SWCT_file), (File.ReadAllText(dir + "language_JSON.txt"), File.ReadAllText(dir + "language_SWCT.txt")));
 			else Assert.True(UnityHost.Logged("path '" + dir + "language_JSON.txt'") && UnityHost.Logged("path '" + dir + "language_SWCT.txt'"));
 		}

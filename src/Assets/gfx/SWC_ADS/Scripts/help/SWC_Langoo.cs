@@ -67,7 +67,7 @@ public class SWC_Langoo : MonoBehaviour {
 
 		Debug.Log(json);
 		JSON_file = json;
-		string path = "/Users/jallavo/Documents/language_JSON.txt";
+		string path = Application.persistentDataPath + "/language_JSON.txt";
 		WriteFile(path, JSON_file);
 	}
 
@@ -131,7 +131,7 @@ public class SWC_Langoo : MonoBehaviour {
 
 		Debug.Log(swct);
 		SWCT_file = swct;
-		string path = "/Users/jallavo/Documents/language_SWCT.txt";
+		string path = Application.persistentDataPath + "/language_SWCT.txt";
 		WriteFile(path, SWCT_file);
 	}
 
