@@ -78,7 +78,7 @@ namespace SWC.Tests
 			MenuHolders(ls, persistence.instance);
 			ls.in_game.quest = Questions("Data/range_questionare");
 			Meshes(ls.in_tutorial); Meshes(ls.monitor_gui);
-			string[] score = { "Scores", "Ergebnisse" }, series = { "Series 1", "Serie 1" };
+			string[] score = { "Scores", "Ergebnisse" }, series = { "Series 1", "Serie 1" }, back = { "Back", "Zurück" };
 			for (int lang = 0; lang < 2; lang++)
 			{
 				ls.lang_int = lang;
@@ -86,6 +86,7 @@ namespace SWC.Tests
 				ls.SetLanguagesInGame();
 				Assert.Equal(score[lang], ls.room_text.score_text.text);
 				Assert.Equal(series[lang], ls.monitor_gui.series_1.text);
+				Assert.Equal(back[lang], ls.profile_screen.mmGUI.back_button);
 				quest[] menu = ls.profile_screen.quest.question;
 				Assert.All(menu.Take(menu.Length - 1).Concat(ls.in_game.quest.question), q => Assert.False(string.IsNullOrEmpty(q.title) || string.IsNullOrEmpty(q.ask), q.name));
 				Assert.Contains(" 20 ", ls.in_game.quest.exit_question_two + " 20 " + ls.in_game.quest.exit_question_tre);

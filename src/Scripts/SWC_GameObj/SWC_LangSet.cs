@@ -503,19 +503,19 @@ public class SWC_LangSet : MonoBehaviour
 
 			if (q == 0 || q == 3 || q == 5 || q == 6 || q == 9 || q == 11 || q == 13 || q == 14 || q == 16 || q == 17)
 			{
-				profile_screen.quest.question[q].button[0].name = profile_screen.mmGUI.back_button = jdat["MENU"]["common words"]["0"].ToString();
+				profile_screen.quest.question[q].button[0].name = jdat["MENU"]["common words"]["0"].ToString();
 			}
 
 			if (q == 1 || q == 2 || q == 4 || q == 8 || q == 10 || q == 15)
 			{
-				profile_screen.quest.question[q].button[0].name = profile_screen.mmGUI.back_button = jdat["MENU"]["common words"]["1"].ToString();
-				profile_screen.quest.question[q].button[1].name = profile_screen.mmGUI.back_button = jdat["MENU"]["common words"]["0"].ToString();
+				profile_screen.quest.question[q].button[0].name = jdat["MENU"]["common words"]["1"].ToString();
+				profile_screen.quest.question[q].button[1].name = jdat["MENU"]["common words"]["0"].ToString();
 			}
 			
 			if (q == 12)
 			{
-				profile_screen.quest.question[q].button[0].name = profile_screen.mmGUI.back_button = jdat["MENU"]["common words"]["0"].ToString();
-				profile_screen.quest.question[q].button[1].name = profile_screen.mmGUI.back_button = jdat["MENU"]["common words"]["1"].ToString();
+				profile_screen.quest.question[q].button[0].name = jdat["MENU"]["common words"]["0"].ToString();
+				profile_screen.quest.question[q].button[1].name = jdat["MENU"]["common words"]["1"].ToString();
 			}
 
 		}
