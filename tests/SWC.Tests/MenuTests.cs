@@ -52,6 +52,22 @@ namespace SWC.Tests
 			Assert.Equal(1, saved.PLAYER_LEVEL);
 		}
 
+		// J3: a continent's column with a blank cell keeps the countries in the rows after it
+		[Fact]
+		public void CountryTableKeepsTheCountriesAfterABlankCell()
+		{
+			BootToMenu();
+			countryInfo countries = Find<countryInfo>("countries");
+			// Africa's second row is blank and its third names Kenya; an empty last row ends the table, as in Data/countries
+			string rows = "";
+			foreach (string africa in new[] { "Africa", "Egypt", "", "Kenya", "" })
+				rows += (rows == "" ? "" : ",") + "{\"id\":\"\",\"africa\":\"" + africa + "\",\"asia\":\"\",\"europe\":\"\",\"northamerica\":\"\",\"southamerica\":\"\",\"oceania\":\"\"}";
+			countries.JSONdatafile = new TextAsset("{\"CONTINENTS\":[" + rows + "]}");
+			countries.GoParseJSON();
+			Assert.Equal(new[] { "Egypt", "Kenya" }, countries.earth.continent[0].country.ConvertAll(c => c.name));
+			Assert.Equal(2, countries.earth.continent[0].countries);
+		}
+
 		// J4 and J5: no tournament access asks to buy the game; with access the account is made on the server and
 		// logged in; at the next start a wrong password gives the FAIL message and the right one logs in
 		[Fact]

@@ -73,9 +73,9 @@ public class countryInfo : MonoBehaviour  {
 				   att++;
 				   earth_countries = earth_countries + 1;
 				   earth.continent[id].country.Add(new country_info());
-				   earth.continent[id].country[e - 1] = new country_info();
-				   earth.continent[id].country[e - 1].name = t;
-				   earth.continent[id].country[e - 1].id = earth_countries;
+				   earth.continent[id].country[att - 1] = new country_info();
+				   earth.continent[id].country[att - 1].name = t;
+				   earth.continent[id].country[att - 1].id = earth_countries;
 				   Debug.Log("     [ " + t + " ] added ... ");
 			   }
 		   }
