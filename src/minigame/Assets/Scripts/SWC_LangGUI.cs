@@ -25,7 +25,7 @@ public class SWC_LangGUI : MonoBehaviour {
 
 	public virtual void DrawMeSomeGUI(){
 
-			int MaxWrap    = langset.lang_json.Length / 2;
+			int MaxWrap    = (langset.lang_json.Length + 1) / 2;
 			float height_p = Screen.height / MaxWrap;
 			int middle     = (int) (Screen.width / 2);
 
