@@ -39,7 +39,7 @@ public class info_console : MonoBehaviour {
 	public virtual void AddTOconsole(string msg) {
 		console_input.Add(msg);
 		console_text = console_text + msg + "\n";
-		scrollPosition.y = (25*console_input.Count);
+		scrollPosition.y = (input_area*console_input.Count);
 		RefreshConsoleDisplay();
 	}
 	
