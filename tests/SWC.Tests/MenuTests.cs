@@ -99,7 +99,7 @@ namespace SWC.Tests
 			Ask("Login");
 			Assert.True(UnityHost.RunUntil(() => UnityHost.ScreenShows("wrong e-mail or password"), 5));
 			Assert.False(next.server.user_logged_in);
-			Ask("OK");
+			Ask("Back");
 			UnityHost.Type(1, "secret");
 			Ask("Login");
 			Assert.True(UnityHost.RunUntil(() => next.server.user_logged_in, 5));
