@@ -268,6 +268,11 @@ public class tourOperator : MonoBehaviour
 
 
         int forday = 4 - this.MM.persist.server.server_dateTime.Day;
+        if (forday < 1)
+        {
+            //finale days are over: the days left until next month's finale, as the info bar counts them
+            forday = this.MM.persist.server.GetDaysLeftInMonth();
+        }
 
         string test = "[" + forday + "]";
 
@@ -293,7 +298,7 @@ public class tourOperator : MonoBehaviour
 
         int prevMonth = this.MM.persist.server.GetPreviousMonth();
         string monthx_string = "[" + prevMonth + "]";
-        string tourString = MF_Q_description.Replace("[month]", monthx_string);
+        string tourString = MF_F_description.Replace("[month]", monthx_string);
 
         this.monthlyq_description.text = MQ_F_description;
         this.monthlyf_description.text = tourString;

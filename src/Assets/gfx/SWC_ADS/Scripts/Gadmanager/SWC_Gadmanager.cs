@@ -69,6 +69,7 @@
 		AdType requstedAdType = AdType.None;
 		bool requestPlayAd;
 		bool isPlayingAdDone;
+		bool isLoadingAdFailed;
 		float timeStampTaskLoadStart;	// For measurement/debug
 		float timeStampPlayAdStart;		// Pause on play, supervise max play time.
 
@@ -82,16 +83,28 @@
 		{
 			DontDestroyOnLoad(gameObject);
 
+#if UNITY_IOS
+			adunit_TaskSuccess			= AdUnit_TaskSuccess_iOS;
+			adunit_ThirdTaskSuccess 	= AdUnit_ThirdTaskSuccess_iOS;
+			adunit_TwoConsecutiveFails 	= AdUnit_TwoConsecutiveFails_iOS;
+			adunit_TourhamentStart 		= AdUnit_TourhamentStart_iOS;
+			adunit_TournamentGameOver 	= AdUnit_TournamentGameOver_iOS;
+#else
 			adunit_TaskSuccess			= AdUnit_TaskSuccess_Android;
 			adunit_ThirdTaskSuccess 	= AdUnit_ThirdTaskSuccess_Android;
 			adunit_TwoConsecutiveFails 	= AdUnit_TwoConsecutiveFails_Android;
 			adunit_TourhamentStart 		= AdUnit_TourhamentStart_Android;
 			adunit_TournamentGameOver 	= AdUnit_TournamentGameOver_Android;
+#endif
 		}
 
 		void Start()
 		{
+#if UNITY_IOS
+			string appId = AppId_iOS;
+#else
 			string appId = AppId_Android;
+#endif
 			if(appId != null)
 			{
 				Debug.Log("Initializing Google Mobile Ads plugin, appId: " + appId);
@@ -153,7 +166,7 @@
 			switch (state)
 			{
 			case ManagerState.Idle:			if(requstedAdType != AdType.None) return ManagerState.LoadingAd; 	break;
-			case ManagerState.LoadingAd:	if(interstitialAd == null)	return ManagerState.Cleanup;
+			case ManagerState.LoadingAd:	if(interstitialAd == null || isLoadingAdFailed)	return ManagerState.Cleanup;
 											if (interstitialAd.IsLoaded ()) return ManagerState.AdLoaded;	break;
 			case ManagerState.AdLoaded:		if(interstitialAd == null)	return ManagerState.Cleanup;
 											if (requestPlayAd) return ManagerState.PlayingAd;		break;
@@ -199,6 +212,8 @@
 		{
 			CleanupInterstitalAd ();
 			isPlayingAdDone = false;
+			isLoadingAdFailed = false;
+			requestPlayAd = false;
 			requstedAdType = AdType.None;
 		}
 
@@ -208,6 +223,8 @@
 			Debug.Log("AdManager.RequestInterstitialAd() " + adUnitId);
 
 			adUnitId = GetAdUnitId (adUnitId);
+			if (state != ManagerState.PlayingAd)	// a previous ad still loading or loaded goes with its handlers; a playing one closes through them
+				CleanupInterstitalAd ();
 			interstitialAd = new InterstitialAd (adUnitId);
 
 			AdRequest request = new AdRequest.Builder ().Build ();
@@ -224,7 +241,12 @@
 		string GetAdUnitId (string adUnitId)
 		{	if (useTestAds)
 			{	Debug.Log("AdManager: Requesting interstitial test add to load.");
-				adUnitId = AdUnitTest_Interstitial_Android;		}
+#if UNITY_IOS
+				adUnitId = AdUnitTest_Interstitial_iOS;
+#else
+				adUnitId = AdUnitTest_Interstitial_Android;
+#endif
+			}
 			return adUnitId;
 		}
 
@@ -262,7 +284,8 @@
 
 		// === Ad Event callback handlers ===
 		public void HandleOnAdFailedToLoad (object sender, AdFailedToLoadEventArgs args)
-		{	Debug.Log("AdManager: HandleFailedToReceiveAd event received with message: " + args.Message);	} 	// network error, loading failed, used adid, no fill, internal error
+		{	Debug.Log("AdManager: HandleFailedToReceiveAd event received with message: " + args.Message);
+			isLoadingAdFailed = true;	} 	// network error, loading failed, used adid, no fill, internal error
 
 		public void HandleOnAdClosed (object sender, System.EventArgs args)
 		{	Debug.Log("AdManager: HandleAdClosed event received");
