@@ -37,5 +37,18 @@ namespace SWC.Tests
 			Assert.True(loaded.tasksComplete[2]);
 			Assert.Equal(base_savefile.TournamentStatus.Given, loaded.HAS_TOURNAMENT);
 		}
+
+		// J9: the e-mail is kept for the next login, the password only for this run, not in the save
+		[Fact]
+		public void PasswordIsNotKeptInTheSave()
+		{
+			base_savefile saved = new base_savefile { PLAYER_MAIL = "ivana@example.com", PLAYER_PASS = "secret" };
+			saved.SaveGAMESTUFF();
+			Assert.Equal("secret", saved.PLAYER_PASS);
+			base_savefile loaded = new base_savefile();
+			loaded.LoadGAMESTUFF();
+			Assert.Equal("ivana@example.com", loaded.PLAYER_MAIL);
+			Assert.Equal("", loaded.PLAYER_PASS);
+		}
 	}
 }

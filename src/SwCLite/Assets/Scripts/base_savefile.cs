@@ -234,7 +234,7 @@ public class base_savefile{
 		ret += "\t\"ONLINE\":{\n";
 		ret += ("\t\t\"PLAYER_ID\":\""+PLAYER_ID+"\",\n");
 		ret += ("\t\t\"PLAYER_MAIL\":\""+PLAYER_MAIL+"\",\n");
-		ret += ("\t\t\"PLAYER_PASS\":\""+PLAYER_PASS+"\",\n");
+		ret += ("\t\t\"PLAYER_PASS\":\"\",\n");//the password is not kept in the save: it is typed again at the next login
 		ret += ("\t\t\"AUTOLOGIN\":\""+AUTOLOGIN+"\"\n");
 		ret += "\t},\n";
 
