@@ -92,6 +92,30 @@ namespace SWC.Tests
 			Assert.True(UnityHost.Find("award_1").activeSelf);
 		}
 
+		// J4 and J5: a password with a quote and a backslash makes the account, and logs in at the next start
+		[Fact]
+		public void PasswordWithAQuoteRegistersAndLogsInAtTheNextStart()
+		{
+			BootToMenu();
+			MakeProfile("Ivana");
+			persist.savefile.HAS_TOURNAMENT = base_savefile.TournamentStatus.Given;
+			Click("register_button");
+			UnityHost.Type(0, "ivana@example.com");
+			UnityHost.Type(1, "se\"cr\\et");
+			UnityHost.Type(2, "se\"cr\\et");
+			Ask("Continue");
+			Assert.True(UnityHost.RunUntil(() => persist.server.user_logged_in, 5));
+
+			UnityHost.Reset();
+			persistence next = persistence.instance;
+			next.server.serverURL = server.Prefix.TrimEnd('/');
+			BootToMenu();
+			Click("login_button");
+			UnityHost.Type(1, "se\"cr\\et");
+			Ask("Login");
+			Assert.True(UnityHost.RunUntil(() => next.server.user_logged_in, 5));
+		}
+
 		// J6: a day after the last award the daily pellets are topped up, sent and saved; within a day nothing
 		[Theory]
 		[InlineData(30, 50)]

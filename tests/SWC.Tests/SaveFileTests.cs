@@ -38,6 +38,18 @@ namespace SWC.Tests
 			Assert.Equal(base_savefile.TournamentStatus.Given, loaded.HAS_TOURNAMENT);
 		}
 
+		// J9: a name and an e-mail with quotes or a backslash load back as they were typed
+		[Fact]
+		public void NameAndMailWithQuotesLoadBack()
+		{
+			base_savefile saved = new base_savefile { PLAYER_NAME = "Iva \"K\" \\o/", PLAYER_MAIL = "\"iva\"@example.com" };
+			saved.SaveGAMESTUFF();
+			base_savefile loaded = new base_savefile();
+			loaded.LoadGAMESTUFF();
+			Assert.Equal("Iva \"K\" \\o/", loaded.PLAYER_NAME);
+			Assert.Equal("\"iva\"@example.com", loaded.PLAYER_MAIL);
+		}
+
 		// J9: the e-mail is kept for the next login, the password only for this run, not in the save
 		[Fact]
 		public void PasswordIsNotKeptInTheSave()

@@ -147,9 +147,9 @@ public class base_savefile{
 		ret += "\t},\n";
 		//// info  
 		ret += "\t\"PROFILE\":{\n";
-		ret += ("\t\t\"PLAYER_NAME\":\""+PLAYER_NAME+"\",\n");
+		ret += ("\t\t\"PLAYER_NAME\":\""+EscapeForJSON(PLAYER_NAME)+"\",\n");
 		ret += ("\t\t\"PLAYER_AGE\":\""+PLAYER_AGE+"\",\n");
-		ret += ("\t\t\"PLAYER_COUNTRY\":\""+PLAYER_COUNTRY+"\"\n");
+		ret += ("\t\t\"PLAYER_COUNTRY\":\""+EscapeForJSON(PLAYER_COUNTRY)+"\"\n");
 		ret += "\t},\n";
 		//// info  
 		ret += "\t\"STATS\":{\n";
@@ -233,7 +233,7 @@ public class base_savefile{
 		//// info  
 		ret += "\t\"ONLINE\":{\n";
 		ret += ("\t\t\"PLAYER_ID\":\""+PLAYER_ID+"\",\n");
-		ret += ("\t\t\"PLAYER_MAIL\":\""+PLAYER_MAIL+"\",\n");
+		ret += ("\t\t\"PLAYER_MAIL\":\""+EscapeForJSON(PLAYER_MAIL)+"\",\n");
 		ret += ("\t\t\"PLAYER_PASS\":\"\",\n");//the password is not kept in the save: it is typed again at the next login
 		ret += ("\t\t\"AUTOLOGIN\":\""+AUTOLOGIN+"\"\n");
 		ret += "\t},\n";
@@ -415,6 +415,11 @@ public class base_savefile{
 		}else{
 			return "false";
 		}
+	}
+
+	//a text as it goes between the quotes of a JSON value
+	public virtual string EscapeForJSON(string txt){
+		return ("" + txt).Replace("\\", "\\\\").Replace("\"", "\\\"");
 	}
 
 	public virtual string andValue(string txt){

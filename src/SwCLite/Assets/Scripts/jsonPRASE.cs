@@ -20,7 +20,7 @@ public class jsonPRASE {
 		json += "\t\t\"command\":\"" + command + "\",\n";
 		json += "\t\t\"options\":{\n";
 		for (int i = 0; i + 1 < options.Length; i += 2) {
-			json += "\t\t\t\"" + options[i] + "\":\"" + options[i + 1] + "\"" + (i + 2 < options.Length ? ",\n" : "\n");
+			json += "\t\t\t\"" + options[i] + "\":\"" + EscapeForJSON(options[i + 1]) + "\"" + (i + 2 < options.Length ? ",\n" : "\n");
 		}
 		json += "\t\t}\n";
 		json += "\t}\n";
@@ -87,6 +87,11 @@ public class jsonPRASE {
 			"mail", sf.PLAYER_MAIL,
 			"pellets", "" + sf.PLAYER_PELLETS,
 			"daily_pellets", "" + sf.DAILY_PELLETS});
+	}
+
+	//a text as it goes between the quotes of a JSON value (a name or password may hold a quote or backslash)
+	public virtual string EscapeForJSON(string txt) {
+		return ("" + txt).Replace("\\", "\\\\").Replace("\"", "\\\"");
 	}
 
 	//SECTION //DECOMPOSE (answers: {"operation":"SUCCESS"|"FAIL","reason":"...", ...})
