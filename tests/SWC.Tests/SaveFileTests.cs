@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 using Xunit;
 
@@ -36,6 +37,18 @@ namespace SWC.Tests
 			Assert.False(loaded.PURCHASED_GUNS[5]);
 			Assert.True(loaded.tasksComplete[2]);
 			Assert.Equal(base_savefile.TournamentStatus.Given, loaded.HAS_TOURNAMENT);
+		}
+
+		// J9: the setup tutorial's flag and the last daily award's date come back as they were saved
+		[Fact]
+		public void SetupTutorialAndAwardDateLoadAsSaved()
+		{
+			base_savefile saved = new base_savefile { setup_tutorial_done = 1, DATE_AWARDED = new DateTime(2026, 3, 5, 10, 20, 30) };
+			saved.SaveGAMESTUFF();
+			base_savefile loaded = new base_savefile();
+			loaded.LoadGAMESTUFF();
+			Assert.Equal(1, loaded.setup_tutorial_done);
+			Assert.Equal(new DateTime(2026, 3, 5, 10, 20, 30), loaded.DATE_AWARDED);
 		}
 
 		// J9: a name and an e-mail with quotes or a backslash load back as they were typed

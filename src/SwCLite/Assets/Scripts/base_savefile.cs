@@ -359,10 +359,8 @@ public class base_savefile{
 		
 
 		setup_tutorial_done		= int.Parse(childNode["setup_tutorial_done"].ToString());
-		setup_tutorial_done = 0;
 
 		DATE_AWARDED		= Convert.ToDateTime(childNode["DATE_AWARDED"].ToString());
-		DATE_AWARDED = Convert.ToDateTime("2015-06-12 13:58:39");
 		
 		STRING_AWARDED    = DATE_AWARDED.ToString();
 
