@@ -50,6 +50,17 @@ namespace SWC.Tests
 			Assert.False(persist.server.is_online);
 		}
 
+		// an answer that is not JSON (here a page of the stand-in that answers plain text) starts the game offline too
+		[Fact]
+		public void AnAnswerThatIsNotJsonStartsTheGameOffline()
+		{
+			persist.server.server_check_path = "/php/profiler_check.php";
+			string[] board = BootBoard();
+			Assert.Equal("OFFLINE mode", board[0]);
+			Assert.Contains("no server or connection problem", board[1]);
+			Assert.False(persist.server.is_online);
+		}
+
 		[Fact]
 		public void AgreementIsKeptSoTheNextStartShowsRegisterAtOnce()
 		{

@@ -94,14 +94,22 @@ public virtual IEnumerator CheckIFserverISonline(){
 		string err = ComposeServerError_JSON(w.error);
 		Debug.Log(err);
 		StartInOfflineMode("\ncouldn't connect to host\nPlease check your internet connection");
+		w.Dispose();
 
 		} else {
 			Debug.Log("returned message: \n<" + w.text + ">");
 
-			//data processing
-			JsonData returnDATA = JsonMapper.ToObject(w.text);
-			string RESULT = returnDATA["operation"].ToString();
-			string ERR_MSS = returnDATA["reason"].ToString();
+			//data processing (an answer that is not JSON, e.g. an error page, takes the unknown RESULT branch)
+			JsonData returnDATA = null;
+			string RESULT = string.Empty;
+			string ERR_MSS = string.Empty;
+			try{
+				returnDATA = JsonMapper.ToObject(w.text);
+				RESULT = returnDATA["operation"].ToString();
+				ERR_MSS = returnDATA["reason"].ToString();
+			}catch(JsonException e){
+				Dbg("server answer is not JSON: " + e.Message);
+			}
 
 
 		switch(RESULT){
