@@ -92,5 +92,42 @@ namespace SWC.Tests
 			Assert.False(country.edited);
 			Assert.Equal("", country.tMesh.text);
 		}
+
+		// J2: the profile layer after agree and register, its check answered
+		profileMenu ProfileLayer()
+		{
+			UnityHost.LoadScene("0_INIT");
+			UnityHost.Click(UnityHost.Find("agree"));
+			UnityHost.Click(UnityHost.Find("register"));
+			UnityHost.Run(0.3f);
+			return Find<profileMenu>("profile_layer");
+		}
+
+		// J2: from the country straight to the name, the device name is put in once; the name typed then stays
+		// when the user goes to the age and back
+		[Fact]
+		public void NameTypedAfterComingFromAnotherFieldStays()
+		{
+			profileMenu pm = ProfileLayer();
+			UnityHost.Click(UnityHost.Find("country_field"));
+			UnityHost.Click(UnityHost.Find("name_field"));
+			UnityHost.Type(0, "Marko");
+			string typed = pm.inputi[0].tData;
+			Assert.EndsWith("Marko", typed);
+			UnityHost.Click(UnityHost.Find("age_field"));
+			UnityHost.Click(UnityHost.Find("name_field"));
+			Assert.Equal(typed, pm.inputi[0].tData);
+		}
+
+		// J2: the profile fetch (as after "ISCREATED") answered with an error shows the fields again, creation open
+		[Fact]
+		public void FailedProfileFetchShowsTheFieldsAgain()
+		{
+			profileMenu pm = ProfileLayer();
+			pm.StartCoroutine(pm.ProceedWithLoadingUser());
+			Assert.True(UnityHost.RunUntil(() => UnityHost.Logged("ERROR! no profile"), 5));
+			Assert.True(pm.visualities.activeSelf);
+			Assert.False(pm.CREATING_PROFILE);
+		}
 	}
 }

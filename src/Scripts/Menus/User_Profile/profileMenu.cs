@@ -98,7 +98,7 @@ public class profileMenu : MonoBehaviour
                     if (inputi[inPUT - 1].edited == false)
                     {
                         inputi[inPUT - 1].tData = "" + SystemInfo.deviceName;
-                        inputi[FI].edited = true;
+                        inputi[inPUT - 1].edited = true;
                     }
                     break;
                 case "age":
@@ -126,10 +126,12 @@ public class profileMenu : MonoBehaviour
                     TryHideTeamOptions();
                     break;
                 case "age_take":
+                    ageint = System.Int32.Parse(inputi[1].tData);
                     ageint--;
                     SetAgeText(ageint);
                     break;
                 case "age_add":
+                    ageint = System.Int32.Parse(inputi[1].tData);
                     ageint++;
                     SetAgeText(ageint);
                     break;
@@ -464,6 +466,7 @@ public class profileMenu : MonoBehaviour
             CREATING_PROFILE = false;
 
             main.HideLoader();
+            w.Dispose();
         }
     }
 
@@ -552,6 +555,7 @@ public class profileMenu : MonoBehaviour
             CREATING_PROFILE = false;
 
             main.HideLoader();
+            w.Dispose();
         }
     }
 
@@ -606,6 +610,8 @@ public class profileMenu : MonoBehaviour
             else if (t[0] == "ERROR")
             {
                 Debug.Log(t[0] + "! " + t[1]);
+                CREATING_PROFILE = false;
+                visualities.SetActive(true);
                 main.HideLoader();
             }
                 
@@ -622,8 +628,11 @@ public class profileMenu : MonoBehaviour
         else
         {
             Debug.Log(w.error);
+            CREATING_PROFILE = false;
+            visualities.SetActive(true);
 
             main.HideLoader();
+            w.Dispose();
 
 
         }
