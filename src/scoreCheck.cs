@@ -120,6 +120,7 @@ public class scoreCheck : MonoBehaviour {
 
         if (w.error != null) {
             Dbg("ERROR received: "+w.error);
+            SetBoardForOffline();
         } else {
             Dbg("SCORE LIST received: \n"+w.text);
             _leaderboard_data lcd_boardan_data = new _leaderboard_data();

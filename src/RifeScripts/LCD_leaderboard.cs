@@ -60,7 +60,7 @@ public class LCD_leaderboard : MonoBehaviour
 		tour_OFFLINE_LCD.gameObject.SetActive(true);
 		
 		board_status = false;
-		tour_HUNDRED_LCD.naslov_datum.text = MM.persist.server.GetLCD_dates_MONTHLY_QUALIFY();
+		tour_OFFLINE_LCD.title_date.text = MM.persist.server.GetLCD_dates_MONTHLY_QUALIFY();
 	}
 	
 	public virtual void SetHundredListScores(string which)
@@ -101,7 +101,7 @@ public class LCD_leaderboard : MonoBehaviour
 					tour_HUNDRED_LCD.gameObject.SetActive(false);
 					
 					tour_OFFLINE_LCD.main_message.text = "FINALE SCORES ARE NOT AVAILABLE YET";
-					tour_HUNDRED_LCD.naslov_datum.text = MM.persist.server.GetLCD_dates_MONTHLY_NEXT_FINALE();
+					tour_OFFLINE_LCD.title_date.text = MM.persist.server.GetLCD_dates_MONTHLY_NEXT_FINALE();
 				}
 			}
 			break;

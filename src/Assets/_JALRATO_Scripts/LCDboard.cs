@@ -120,7 +120,7 @@ public class LCDboard : MonoBehaviour {
 		playing = true;
 		
 		for (int i = 0; i < assembled_LCD_text.Length-1; i++) {
-			if(i <= assembled_LCD_text.Length-11){
+			if(i <= assembled_LCD_text.Length-base_spaces){
 				display_text = assembled_LCD_text.Substring(i,base_spaces);
 				data_TextMesh.text = display_text;
 				
@@ -144,7 +144,7 @@ public class LCDboard : MonoBehaviour {
 			
 			yield return new WaitForSeconds(spid);	
 			
-			float alpha2 = 1f;
+			float alpha2 = initial_alpha;
 			Color c2 = data_TextMesh.color;
 			c2.a = alpha2;
 			data_TextMesh.color = c2;
@@ -191,6 +191,7 @@ public class LCDboard : MonoBehaviour {
 		if(scoresaver.error != null){
 		// print the error to console
 			Dbg("ERROR: "+scoresaver.error);
+			scoresaver.Dispose();
 		}else{
 			
 			string[] info = scoresaver.text.Split(":"[0]);

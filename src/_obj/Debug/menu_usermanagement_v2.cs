@@ -166,7 +166,7 @@ public jsonPRASE prase = new jsonPRASE();
 		}
 		else {
 		
-		ComposeAndShowMessageWindow("WARNING", string.Empty, true, false);
+		ComposeAndShowMessageWindow("WARNING", "Please enter a valid e-mail, and the same password of at least 4 characters twice", true, false);
 		PET.message_is_shown = false;
 
 		}
