@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 using Xunit;
 
@@ -36,6 +37,43 @@ namespace SWC.Tests
 			Assert.False(loaded.PURCHASED_GUNS[5]);
 			Assert.True(loaded.tasksComplete[2]);
 			Assert.Equal(base_savefile.TournamentStatus.Given, loaded.HAS_TOURNAMENT);
+		}
+
+		// J9: the setup tutorial's flag and the last daily award's date come back as they were saved
+		[Fact]
+		public void SetupTutorialAndAwardDateLoadAsSaved()
+		{
+			base_savefile saved = new base_savefile { setup_tutorial_done = 1, DATE_AWARDED = new DateTime(2026, 3, 5, 10, 20, 30) };
+			saved.SaveGAMESTUFF();
+			base_savefile loaded = new base_savefile();
+			loaded.LoadGAMESTUFF();
+			Assert.Equal(1, loaded.setup_tutorial_done);
+			Assert.Equal(new DateTime(2026, 3, 5, 10, 20, 30), loaded.DATE_AWARDED);
+		}
+
+		// J9: a name and an e-mail with quotes or a backslash load back as they were typed
+		[Fact]
+		public void NameAndMailWithQuotesLoadBack()
+		{
+			base_savefile saved = new base_savefile { PLAYER_NAME = "Iva \"K\" \\o/", PLAYER_MAIL = "\"iva\"@example.com" };
+			saved.SaveGAMESTUFF();
+			base_savefile loaded = new base_savefile();
+			loaded.LoadGAMESTUFF();
+			Assert.Equal("Iva \"K\" \\o/", loaded.PLAYER_NAME);
+			Assert.Equal("\"iva\"@example.com", loaded.PLAYER_MAIL);
+		}
+
+		// J9: the e-mail is kept for the next login, the password only for this run, not in the save
+		[Fact]
+		public void PasswordIsNotKeptInTheSave()
+		{
+			base_savefile saved = new base_savefile { PLAYER_MAIL = "ivana@example.com", PLAYER_PASS = "secret" };
+			saved.SaveGAMESTUFF();
+			Assert.Equal("secret", saved.PLAYER_PASS);
+			base_savefile loaded = new base_savefile();
+			loaded.LoadGAMESTUFF();
+			Assert.Equal("ivana@example.com", loaded.PLAYER_MAIL);
+			Assert.Equal("", loaded.PLAYER_PASS);
 		}
 	}
 }
