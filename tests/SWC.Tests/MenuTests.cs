@@ -69,7 +69,8 @@ namespace SWC.Tests
 		}
 
 		// J4 and J5: no tournament access asks to buy the game; with access the account is made on the server and
-		// logged in; at the next start a wrong password gives the FAIL message and the right one logs in
+		// logged in; at the next start a wrong password gives the FAIL message and the right one (a quote and a
+		// backslash in it) logs in
 		[Fact]
 		public void AccountIsRegisteredWithAccessAndLoggedIntoAtTheNextStart()
 		{
@@ -82,8 +83,8 @@ namespace SWC.Tests
 			persist.savefile.HAS_TOURNAMENT = base_savefile.TournamentStatus.Given;
 			Click("register_button");
 			UnityHost.Type(0, "ivana@example.com");
-			UnityHost.Type(1, "secret");
-			UnityHost.Type(2, "secret");
+			UnityHost.Type(1, "se\"cr\\et");
+			UnityHost.Type(2, "se\"cr\\et");
 			Ask("Continue");
 			Assert.True(UnityHost.RunUntil(() => persist.server.user_logged_in, 5));
 			int id = persist.savefile.PLAYER_ID;
@@ -100,36 +101,12 @@ namespace SWC.Tests
 			Assert.True(UnityHost.RunUntil(() => UnityHost.ScreenShows("wrong e-mail or password"), 5));
 			Assert.False(next.server.user_logged_in);
 			Ask("Back");
-			UnityHost.Type(1, "secret");
+			UnityHost.Type(1, "se\"cr\\et");
 			Ask("Login");
 			Assert.True(UnityHost.RunUntil(() => next.server.user_logged_in, 5));
 			Assert.Equal(id, next.savefile.PLAYER_ID);
 			Assert.Equal("ivana@example.com", next.server.logged_as_user);
 			Assert.True(UnityHost.Find("award_1").activeSelf);
-		}
-
-		// J4 and J5: a password with a quote and a backslash makes the account, and logs in at the next start
-		[Fact]
-		public void PasswordWithAQuoteRegistersAndLogsInAtTheNextStart()
-		{
-			BootToMenu();
-			MakeProfile("Ivana");
-			persist.savefile.HAS_TOURNAMENT = base_savefile.TournamentStatus.Given;
-			Click("register_button");
-			UnityHost.Type(0, "ivana@example.com");
-			UnityHost.Type(1, "se\"cr\\et");
-			UnityHost.Type(2, "se\"cr\\et");
-			Ask("Continue");
-			Assert.True(UnityHost.RunUntil(() => persist.server.user_logged_in, 5));
-
-			UnityHost.Reset();
-			persistence next = persistence.instance;
-			next.server.serverURL = server.Prefix.TrimEnd('/');
-			BootToMenu();
-			Click("login_button");
-			UnityHost.Type(1, "se\"cr\\et");
-			Ask("Login");
-			Assert.True(UnityHost.RunUntil(() => next.server.user_logged_in, 5));
 		}
 
 		// J6: a day after the last award the daily pellets are topped up, sent and saved; within a day nothing

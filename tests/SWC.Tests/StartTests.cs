@@ -78,21 +78,6 @@ namespace SWC.Tests
 			Assert.True(UnityHost.Find("register_layer").activeSelf);
 		}
 
-		// J2: the profile layer's country selector, cancelled, leaves the country as it was
-		[Fact]
-		public void CancelledCountrySelectionLeavesTheProfileCountry()
-		{
-			UnityHost.LoadScene("0_INIT");
-			UnityHost.Click(UnityHost.Find("agree"));
-			UnityHost.Click(UnityHost.Find("register"));
-			UnityHost.Run(0.3f);
-			UnityHost.Click(UnityHost.Find("country_field"));
-			Ask("Cancel");
-			InputMesh country = Find<profileMenu>("profile_layer").inputi[2];
-			Assert.False(country.edited);
-			Assert.Equal("", country.tMesh.text);
-		}
-
 		// J2: the profile layer after agree and register, its check answered
 		profileMenu ProfileLayer()
 		{
@@ -101,6 +86,18 @@ namespace SWC.Tests
 			UnityHost.Click(UnityHost.Find("register"));
 			UnityHost.Run(0.3f);
 			return Find<profileMenu>("profile_layer");
+		}
+
+		// J2: the profile layer's country selector, cancelled, leaves the country as it was
+		[Fact]
+		public void CancelledCountrySelectionLeavesTheProfileCountry()
+		{
+			profileMenu pm = ProfileLayer();
+			UnityHost.Click(UnityHost.Find("country_field"));
+			Ask("Cancel");
+			InputMesh country = pm.inputi[2];
+			Assert.False(country.edited);
+			Assert.Equal("", country.tMesh.text);
 		}
 
 		// J2: from the country straight to the name, the device name is put in once; the name typed then stays

@@ -137,6 +137,7 @@ public class base_savefile{
 
 	public virtual string compose_JSON(){
 		
+		jsonPRASE prase = new jsonPRASE();
 		string ret = "{\n";
 		//// info  
 		ret += "\t\"INFO\":{\n";
@@ -147,9 +148,9 @@ public class base_savefile{
 		ret += "\t},\n";
 		//// info  
 		ret += "\t\"PROFILE\":{\n";
-		ret += ("\t\t\"PLAYER_NAME\":\""+EscapeForJSON(PLAYER_NAME)+"\",\n");
+		ret += ("\t\t\"PLAYER_NAME\":\""+prase.EscapeForJSON(PLAYER_NAME)+"\",\n");
 		ret += ("\t\t\"PLAYER_AGE\":\""+PLAYER_AGE+"\",\n");
-		ret += ("\t\t\"PLAYER_COUNTRY\":\""+EscapeForJSON(PLAYER_COUNTRY)+"\"\n");
+		ret += ("\t\t\"PLAYER_COUNTRY\":\""+prase.EscapeForJSON(PLAYER_COUNTRY)+"\"\n");
 		ret += "\t},\n";
 		//// info  
 		ret += "\t\"STATS\":{\n";
@@ -233,7 +234,7 @@ public class base_savefile{
 		//// info  
 		ret += "\t\"ONLINE\":{\n";
 		ret += ("\t\t\"PLAYER_ID\":\""+PLAYER_ID+"\",\n");
-		ret += ("\t\t\"PLAYER_MAIL\":\""+EscapeForJSON(PLAYER_MAIL)+"\",\n");
+		ret += ("\t\t\"PLAYER_MAIL\":\""+prase.EscapeForJSON(PLAYER_MAIL)+"\",\n");
 		ret += ("\t\t\"PLAYER_PASS\":\"\",\n");//the password is not kept in the save: it is typed again at the next login
 		ret += ("\t\t\"AUTOLOGIN\":\""+AUTOLOGIN+"\"\n");
 		ret += "\t},\n";
@@ -413,11 +414,6 @@ public class base_savefile{
 		}else{
 			return "false";
 		}
-	}
-
-	//a text as it goes between the quotes of a JSON value
-	public virtual string EscapeForJSON(string txt){
-		return ("" + txt).Replace("\\", "\\\\").Replace("\"", "\\\"");
 	}
 
 	public virtual string andValue(string txt){
