@@ -133,7 +133,7 @@ public class menuMaster : MonoBehaviour {
 			   //actualy, let's compare with server time from now (not just simple date check)
 		       var server_date = persist.server.server_dateTime;
 		       Dbg("saved time: [" + saved_date + "] .. server time: [" + server_date + "]");
-		       var daysPassed = persist.server.GetDaysPassed(saved_date, server_date);
+		       var daysPassed = persist.server.GetDaysPassed(server_date, saved_date);
 		       if (daysPassed >= 1) {
 		           Dbg("proslo je vise od dana, dodjeli nagradu");
 				   Dbg("days passed: [" + daysPassed + "]");

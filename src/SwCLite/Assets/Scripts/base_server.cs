@@ -90,7 +90,7 @@ public class base_server{
 		return GetDaysInThisMonth() - server_dateTime.Day;
 	}
 	public virtual int GetDaysPassed(DateTime _today, DateTime _then){
-		TimeSpan diffResult = _then.Subtract(_today);
+		TimeSpan diffResult = _today.Subtract(_then);
 		int diffInDays = (int)diffResult.TotalDays;
 		return diffInDays;
 	}
