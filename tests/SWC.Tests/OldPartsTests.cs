@@ -52,26 +52,11 @@ namespace SWC.Tests
 			Assert.Equal(50f, GM.shooting_cam.GetComponent<Camera>().fieldOfView);
 		}
 
-		// J38: the CSV's first row names the keys; every row's cells after its key are read, an empty one as NULL
+		// J38: the CSV's first row names the keys; every row's cells after its key are read, an empty one as NULL, and
+		// kept in the view under their keys; Windows line ends and a last line end leave no carriage return in a key or
+		// cell and add no empty row
 		[Fact]
 		public void CsvRowsAreReadAfterTheirKey()
-		{
-			UnityHost.LoadScene("TOOLS");
-			UnityHost.Frame();
-			CSV_Data csv = O("csv_data").GetComponent<CSV_Data>();
-			csv.CSV_Asset = new TextAsset("model,level,length\nClub 100,1,98\nSport 200,,104") { name = "rifles" };
-			csv.SendMessage("ParseDataset");
-			Assert.Equal(new[] { "level", "length" }, csv.view.dataROW.Select(d => d.name));
-			Assert.Equal(("rifles", 2, 2), (csv.view.name, csv.view.rows, csv.view.cells));
-			Assert.True(UnityHost.Logged("[cepanica 1 length: 2 - 2] ..1 .|. 98 .|. "));
-			Assert.True(UnityHost.Logged("[cepanica 2 length: 2 - 2] ..NULL .|. 104 .|. "));
-			Assert.False(UnityHost.Logged("ERROR LINE"));
-		}
-
-		// J38: the cells are kept in the view under their keys; Windows line ends and a last line end leave no carriage
-		// return in a key or cell and add no empty row
-		[Fact]
-		public void CsvCellsAreKeptInTheViewFromWindowsLines()
 		{
 			UnityHost.LoadScene("TOOLS");
 			UnityHost.Frame();
@@ -79,7 +64,10 @@ namespace SWC.Tests
 			csv.CSV_Asset = new TextAsset("model,level,length\r\nClub 100,1,98\r\nSport 200,,104\r\n") { name = "rifles" };
 			csv.SendMessage("ParseDataset");
 			Assert.Equal(new[] { "level", "length" }, csv.view.dataROW.Select(d => d.name));
-			Assert.Equal(2, csv.view.rows);
+			Assert.Equal(("rifles", 2, 2), (csv.view.name, csv.view.rows, csv.view.cells));
+			Assert.True(UnityHost.Logged("[cepanica 1 length: 2 - 2] ..1 .|. 98 .|. "));
+			Assert.True(UnityHost.Logged("[cepanica 2 length: 2 - 2] ..NULL .|. 104 .|. "));
+			Assert.False(UnityHost.Logged("ERROR LINE"));
 			Assert.Equal(new[] { "1", "NULL" }, csv.view.dataROW[0].datas);
 			Assert.Equal(new[] { "98", "104" }, csv.view.dataROW[1].datas);
 		}

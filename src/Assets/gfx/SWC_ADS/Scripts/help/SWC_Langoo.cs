@@ -14,6 +14,8 @@ public class SWC_Langoo : MonoBehaviour {
 
 	public lang_json ljson = new lang_json();
 
+	private static jsonPRASE prase = new jsonPRASE(); //escapes the texts it quotes
+
 	public virtual void OnEnable () {}
 
 	// Use this for initialization
@@ -75,8 +77,8 @@ public class SWC_Langoo : MonoBehaviour {
 		string block = "\t\t\"" + titl + "\":{\n";
 		for (int i = 0; i < ms.Length; i++) {
 			block += "\t\t\t\"" + ms[i].name + "\":{\n";
-			block += "\t\t\t\t\"title\":\"" + Escape_text(ms[i].title) + "\",\n";
-			block += "\t\t\t\t\"aks\":\"" + Escape_text(ms[i].ask) + "\"\n";
+			block += "\t\t\t\t\"title\":\"" + prase.EscapeForJSON(ms[i].title) + "\",\n";
+			block += "\t\t\t\t\"aks\":\"" + prase.EscapeForJSON(ms[i].ask) + "\"\n";
 			block += (i == ms.Length - 1) ? "\t\t\t}\n" : "\t\t\t},\n";
 		}
 		block += "\t\t}" + dot + "\n";
@@ -155,14 +157,9 @@ public class SWC_Langoo : MonoBehaviour {
 		string block = "";
 		for (int i = 0; i < words.Length; i++) {
 			string ending = (i == words.Length - 1) ? "\"\n" : "\"" + separator + "\n";
-			block += indent + "\"" + i + "\":\"" + Escape_text("" + words[i]) + ending;
+			block += indent + "\"" + i + "\":\"" + prase.EscapeForJSON("" + words[i]) + ending;
 		}
 		return block;
-	}
-
-	// a text inside quotes: its backslashes and double quotes escaped
-	private static string Escape_text (string text) {
-		return (text ?? "").Replace("\\", "\\\\").Replace("\"", "\\\"");
 	}
 
 	private static string Return_questions_SWCT (questionare_words[] list, string separator) {
