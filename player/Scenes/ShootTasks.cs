@@ -13,7 +13,8 @@ public static partial class Scenes
 		TaskPickerMenu picker = Obj("task_picker", null, null, false).AddComponent<TaskPickerMenu>();
 		picker.GM = gm;
 		picker.skins = new GUISkin();
-		picker.tasks = JsonDocument.Parse(Resources.Load<TextAsset>("Data/tasks").text).RootElement.GetProperty("tasks").EnumerateArray().Select(json =>
+		using JsonDocument tasks = JsonDocument.Parse(Resources.Load<TextAsset>("Data/tasks").text);
+		picker.tasks = tasks.RootElement.GetProperty("tasks").EnumerateArray().Select(json =>
 		{
 			TaskData task = ScriptableObject.CreateInstance<TaskData>();
 			JsonUtility.FromJsonOverwrite(json.GetRawText(), task);

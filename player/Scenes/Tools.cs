@@ -29,7 +29,8 @@ public static partial class Scenes
 	{
 		SWC_Langoo langoo = Add<SWC_Langoo>("SWC_Langoo");
 		langoo.quest = quest;
-		JsonElement file = JsonDocument.Parse(Resources.Load<TextAsset>("Lang/0_english").text).RootElement;
+		using JsonDocument english = JsonDocument.Parse(Resources.Load<TextAsset>("Lang/0_english").text);
+		JsonElement file = english.RootElement;
 		JsonElement menu = file.GetProperty("MENU"), game = file.GetProperty("GAME");
 		lang_json l = langoo.ljson;
 		l.name = file.GetProperty("INFO").GetProperty("name").GetString();
