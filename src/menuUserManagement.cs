@@ -514,7 +514,7 @@ public jsonPRASE prase = new jsonPRASE();
 			PET.persist.server.user_logged_in = true;
 			autologin_mark.color = Color.green;
 
-			yield return typeof(WaitForEndOfFrame);
+			yield return null;
 
 			Dbg("chekiraj daily award nakon logina");
 			PET.MM.CheckDailyAward();

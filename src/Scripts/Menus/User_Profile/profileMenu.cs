@@ -206,7 +206,7 @@ public class profileMenu : MonoBehaviour
 
     public void ShowCountrySelector()
     {
-        GameObject CS_GObject = GameObject.FindWithTag("countryInfo") as GameObject;
+        GameObject CS_GObject = GameObject.FindWithTag("countryInfo");
         countrySelectorGUI CS_gui = (countrySelectorGUI)CS_GObject.GetComponent(typeof(countrySelectorGUI));
 
         profileEditorTable profEdit = (profileEditorTable)this.gameObject.GetComponent(typeof(profileEditorTable));

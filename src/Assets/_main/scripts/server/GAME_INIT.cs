@@ -38,7 +38,7 @@ public class GAME_INIT : MonoBehaviour
 		{
 			this.ClearAllPrefs();
 		}
-		yield return (object)new WaitForEndOfFrame();
+		yield return new WaitForEndOfFrame();
 		this.sysName = SystemInfo.deviceName;
 		this.CheckAgreement();
 	}
