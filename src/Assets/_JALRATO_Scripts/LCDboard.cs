@@ -169,7 +169,6 @@ public class LCDboard : MonoBehaviour {
 		yield break;
 	}
 
-	[System.Diagnostics.DebuggerHiddenAttribute()]
 	public virtual IEnumerator TryFetchLEDScores(){
 
 		Dbg("fetching scorelist ... ");
@@ -241,7 +240,7 @@ public class LCDboard : MonoBehaviour {
 						+ board.score_list[u].player_name
 							+": "
 							+board.score_list[u].score
-								+" ... ";;
+								+" ... ";
 			
 		}
 
