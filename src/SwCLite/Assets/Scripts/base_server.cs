@@ -66,9 +66,9 @@ public class base_server{
 	}
 	public virtual int GetDaysInThisMonth(DateTime from_time){
 
-		int m = from_time.Year;
-		int y = from_time.Month;
-		int daysInMonth = DateTime.DaysInMonth(m, y);
+		int y = from_time.Year;
+		int m = from_time.Month;
+		int daysInMonth = DateTime.DaysInMonth(y, m);
 
 		return daysInMonth;
 	}
@@ -108,9 +108,9 @@ public class base_server{
 
 	public virtual string GetLCD_dates_MONTHLY_QUALIFY(){
 		var ret = "1."+server_dateTime.Month+"."+server_dateTime.Year;
-		var danger = ""+GetDaysInThisMonth()+"."+server_dateTime.Month+"."+server_dateTime.Year;
+		var last_day = ""+GetDaysInThisMonth()+"."+server_dateTime.Month+"."+server_dateTime.Year;
 		
-		return ret +" - "+ danger;
+		return ret +" - "+ last_day;
 	}
 	public virtual string GetLCD_dates_MONTHLY_NEXT_FINALE(){
 
@@ -122,10 +122,10 @@ public class base_server{
 			y++;
 		}
 
-		var cur = "1."+m+"."+y;
-		var overOne = "3."+m+"."+y;
+		var finale_start = "1."+m+"."+y;
+		var finale_end = "3."+m+"."+y;
 
-		return cur +" - "+ overOne;
+		return finale_start +" - "+ finale_end;
 	}
 
 	public virtual string GetLCD_dates_MONTHLY_NOW_FINALE(){
@@ -133,10 +133,10 @@ public class base_server{
 		var m = (server_dateTime.Month);
 		var y = server_dateTime.Year;
 
-		var cur = "1."+m+"."+y;
-		var overOne = "3."+m+"."+y;
+		var finale_start = "1."+m+"."+y;
+		var finale_end = "3."+m+"."+y;
 
-		return cur +" - "+ overOne;
+		return finale_start +" - "+ finale_end;
 	}
 
 	public virtual void AddServerPath(){
@@ -155,11 +155,11 @@ public class base_server{
 		return server_path[sid].path;
 	}
 
-	public virtual string GetMePath(string sid){//by it's name
+	public virtual string GetMePath(string path_name){//by it's name
 		string newString = null;
 
 		for(int i = 0; i < server_path.Count ; i++){
-			if(server_path[i].name == sid){
+			if(server_path[i].name == path_name){
 				newString = server_path[i].path;
 			}
 		}
