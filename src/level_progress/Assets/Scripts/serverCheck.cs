@@ -84,8 +84,8 @@ public virtual IEnumerator CheckIFserverISonline(){
 		form.AddField("UNITY_json",srvr_msg);
 
 
-		string URL_loginRegister = persistent.server.serverURL + persistent.server.server_check_path;
-		WWW w = new WWW(URL_loginRegister, form);
+		string URL_checkServer = persistent.server.serverURL + persistent.server.server_check_path;
+		WWW w = new WWW(URL_checkServer, form);
 		yield return w;
 
 
@@ -149,8 +149,8 @@ public virtual void ProcessServerInfo(JsonData jdat){
 	persistent.server.name         		= jdat ["name"].ToString();
 	persistent.server.server_gameVersion = jdat ["version"].ToString();
 
-	string srvonlinck = jdat ["online"].ToString();
-	if(srvonlinck == "1"){
+	string server_online = jdat ["online"].ToString();
+	if(server_online == "1"){
 			persistent.server.is_online = true;
 		} else {
 			persistent.server.is_online = false;
