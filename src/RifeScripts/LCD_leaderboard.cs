@@ -42,12 +42,12 @@ public class LCD_leaderboard : MonoBehaviour
 		prase = new jsonPRASE();
 	}
 	
-	public virtual void SetNEW_advancedScores(_leaderboard_data scrlst)
+	public virtual void SetNEW_advancedScores(_leaderboard_data leaderboard_data)
 	{
 		this.Dbg("SetNEW_advancedScores ... ");
 		LEADERBOARD = new _leaderboard_data();
 		
-		LEADERBOARD = scrlst;
+		LEADERBOARD = leaderboard_data;
 		
 		board_status = true;
 		SetThreeListScores("MQ");
