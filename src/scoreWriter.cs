@@ -10,10 +10,10 @@ public class scoreWriter : MonoBehaviour {
 
     //SECTION //PUB FUNCTIONS
 
-    public virtual IEnumerator WriteScore(float score2) {
+    public virtual IEnumerator WriteScore(float score_value) {
 
         
-        string score = score2.ToString("F1");
+        string score = score_value.ToString("F1");
 
         Debug.Log("trying to write score "+score);
 
