@@ -213,15 +213,15 @@ public class profileMenu : MonoBehaviour
 
         CS_gui.StartSelection(profEdit, this.gameObject);
     }
-    public void FinishSelectingCountry(string co)
+    public void FinishSelectingCountry(string country)
     {
         inputi[2].selektorMaterial.color = inputi[2].oColor;
         inputi[2].edited = true;
         inPUT = 0;
-        inputi[2].tData = co;
+        inputi[2].tData = country;
         inputi[2].tMesh.text = inputi[2].tData;
 
-        Debug.Log("country " + co + " selected");
+        Debug.Log("country " + country + " selected");
     }
 
     public int commToinPUT(string comm)
@@ -253,7 +253,7 @@ public class profileMenu : MonoBehaviour
             case 0:
                 break;
             case 1:
-                InoutFieldUpdate(0);
+                InputFieldUpdate(0);
                 TouchScreenKeyboard.Open("", TouchScreenKeyboardType.Default, false, false, true);
                 break;
             case 2:
@@ -282,18 +282,18 @@ public class profileMenu : MonoBehaviour
         else if (Input.GetMouseButton(0))
         {
 
-           Vector3 ccp = Input.mousePosition - lastPos;
+           Vector3 mouse_delta = Input.mousePosition - lastPos;
 
-            int ccpy = (int)(ccp.x * 0.1f);
+            int age_step = (int)(mouse_delta.x * 0.1f);
             ageint = System.Int32.Parse(inputi[1].tData);
 
-            Debug.Log("delta X : " + ccp.x + "[" + ccpy + "]");
+            Debug.Log("delta X : " + mouse_delta.x + "[" + age_step + "]");
 
             lastPos = Input.mousePosition;
 
-            if (ccpy >=1 || ccpy <=-1)
+            if (age_step >=1 || age_step <=-1)
             {
-                ageint += ccpy;
+                ageint += age_step;
             
                 SetAgeText(ageint);
 
@@ -315,7 +315,7 @@ public class profileMenu : MonoBehaviour
         }
     }
 
-    public void InoutFieldUpdate(int FI)
+    public void InputFieldUpdate(int FI)
     {
         inputi[FI].selektorMaterial.color = inputi[FI].eColor;
 
@@ -642,12 +642,12 @@ public class profileMenu : MonoBehaviour
 
     public void ShowLoadedProfile(string ms)
     {
-        string[] script = ms.Split("\n"[0]);
+        string[] lines = ms.Split("\n"[0]);
 
         loded.LoadedProfileObject.SetActive(true);
 
-        loded.LoadedProfile_name.text = script[0];
-        loded.LoadedProfile_country.text = script[2];
-        loded.LoadedProfil_team.text = script[10];
+        loded.LoadedProfile_name.text = lines[0];
+        loded.LoadedProfile_country.text = lines[2];
+        loded.LoadedProfil_team.text = lines[10];
     }
 }
