@@ -181,19 +181,19 @@ public class LCDboard : MonoBehaviour {
 		
 		string pageaddress = persist.server.serverURL + "/php/get_scores.php";
 		
-		WWW scoresaver = new WWW(pageaddress,myscorepost);
+		WWW scorefetch = new WWW(pageaddress,myscorepost);
 		
-		yield return scoresaver;
+		yield return scorefetch;
 		
-		Dbg(" ... "+pageaddress+"["+ scoresaver.text +"]");
+		Dbg(" ... "+pageaddress+"["+ scorefetch.text +"]");
 		
-		if(scoresaver.error != null){
+		if(scorefetch.error != null){
 		// print the error to console
-			Dbg("ERROR: "+scoresaver.error);
-			scoresaver.Dispose();
+			Dbg("ERROR: "+scorefetch.error);
+			scorefetch.Dispose();
 		}else{
 			
-			string[] info = scoresaver.text.Split(":"[0]);
+			string[] info = scorefetch.text.Split(":"[0]);
 			
 			if(info[0] == "BadGameVersion"){
 				Dbg("Game Version ["+info[1]+"]is different from the php page");
@@ -206,7 +206,7 @@ public class LCDboard : MonoBehaviour {
 				
 			}
 
-			scoresaver.Dispose();
+			scorefetch.Dispose();
 			
 		}
 
@@ -217,13 +217,13 @@ public class LCDboard : MonoBehaviour {
 		assembled_LCD_text = board.welcome_message; // static prefix
 		
 		// split strings by next line
-		string[] master = ex.Split("\n"[0]);
+		string[] lines = ex.Split("\n"[0]);
 		
-		board.score_list = new score_entry[master.Length-1];
-		for(int u=0; u < master.Length-1; u++){
+		board.score_list = new score_entry[lines.Length-1];
+		for(int u=0; u < lines.Length-1; u++){
 			
 			// split strings by separator id|score|name
-			string[] parts = master[u].Split("|"[0]);
+			string[] parts = lines[u].Split("|"[0]);
 			//  [0] is user id used for mobile score matching
 			// [1] is represented by score
 			// [2] is the username
