@@ -408,8 +408,8 @@ public class base_savefile{
 		SaveGAMESTUFF();
 	}
 
-	public virtual string StringFromBool(bool bol){
-		if(bol){
+	public virtual string StringFromBool(bool value){
+		if(value){
 			return "true";
 		}else{
 			return "false";
@@ -504,13 +504,13 @@ public class base_savefile{
 		return sfile;
 	}
 
-	public virtual string ComposeSaveGAMESTUFF(bool bol){
+	public virtual string ComposeSaveGAMESTUFF(bool encrypt){
 	
 
 		string sfile = compose_JSON();
 
 		
-		if(bol){
+		if(encrypt){
 			sfile = krypton.encode(sfile);
 			Dbg("save file encoded: ["+sfile+"]");
 		}
