@@ -123,8 +123,7 @@ public class scoreCheck : MonoBehaviour {
             SetBoardForOffline();
         } else {
             Dbg("SCORE LIST received: \n"+w.text);
-            _leaderboard_data leaderboard_data = new _leaderboard_data();
-            leaderboard_data = MM.prase.DecomposeINITLeaderboard_JSON(w.text);
+            _leaderboard_data leaderboard_data = MM.prase.DecomposeINITLeaderboard_JSON(w.text);
 
             lcd_leaderboard.SetNEW_advancedScores(leaderboard_data);
         }

@@ -45,8 +45,6 @@ public class LCD_leaderboard : MonoBehaviour
 	public virtual void SetNEW_advancedScores(_leaderboard_data leaderboard_data)
 	{
 		this.Dbg("SetNEW_advancedScores ... ");
-		LEADERBOARD = new _leaderboard_data();
-		
 		LEADERBOARD = leaderboard_data;
 		
 		board_status = true;
