@@ -189,9 +189,9 @@ public class gunMenu : MonoBehaviour
 	{
 		if (this.gunPositions[gun].can_zoom)
 		{
-			yield return (object)this.StartCoroutine(this.cam_menu.HIDE_CircleTouches_gunmenu());
+			yield return this.StartCoroutine(this.cam_menu.HIDE_CircleTouches_gunmenu());
 			this.for_gun_id = gun;
-			float t = (float)0.0;
+			float t = 0f;
 			Vector3 from_pos = this.gunPositions[gun].position_onBoard.position;
 			Vector3 to_pos = this.CARD_gun_position.position;
 			Vector3 to_scale = this.CARD_gun_position.localScale;
@@ -204,17 +204,17 @@ public class gunMenu : MonoBehaviour
 			this.MM.SwitchTutorialOFF();
 			this.SetGunPanelPrice(gun);
 			this.panelAnimation.SetTrigger("show");
-			yield return (object)this.StartCoroutine(this.GPC.RemoveSpriteAlpha(gun));
-			while ((double)t < 1.0)
+			yield return this.StartCoroutine(this.GPC.RemoveSpriteAlpha(gun));
+			while (t < 1f)
 			{
 				t += this.CARD_speed * Time.deltaTime;
 				this.gunPositions[gun].gun_sprite.transform.position = Vector3.Lerp(from_pos, to_pos, t);
 				this.gunPositions[gun].gun_sprite.transform.localScale = Vector3.Lerp(this.cache_siz, to_scale, t);
-				yield return (object)null;
+				yield return null;
 			}
 			this.guncard_is_out = true;
 			this.for_gun_id = gun;
-			yield return (object)this.StartCoroutine(this.GPC.Activate3D());
+			yield return this.StartCoroutine(this.GPC.Activate3D());
 			this.preview_3D_is_clickable = true;
 		}
 	}
@@ -266,17 +266,17 @@ public class gunMenu : MonoBehaviour
 	public virtual IEnumerator HideGuncard(int gun)
 	{
 		this.preview_3D_is_clickable = false;
-		float t = (float)0.0;
+		float t = 0f;
 		Vector3 from_pos = this.CARD_gun_position.position;
 		Vector3 to_pos = this.gunPositions[gun].position_onBoard.position;
 		this.StartCoroutine(this.GPC.AddSpriteAlpha(gun));
-		yield return (object)new WaitForSeconds((float)0.33);
-		while ((double)t < 1.0)
+		yield return new WaitForSeconds(0.33f);
+		while (t < 1f)
 		{
 			t += this.CARD_speed * Time.deltaTime;
 			this.gunPositions[gun].gun_sprite.transform.position = Vector3.Lerp(from_pos, to_pos, t);
 			this.gunPositions[gun].gun_sprite.transform.localScale = Vector3.Lerp(this.CARD_gun_position.localScale, this.cache_siz, t);
-			yield return (object)null;
+			yield return null;
 		}
 		this.gunPositions[gun].gun_model.transform.position = this.gunPositions[gun].position_onBoard.position;
 		this.gunNotify.ShowTexts();

@@ -20,7 +20,7 @@ public class menuButton3D : MonoBehaviour
 
 	public virtual void OnMouseEnter()
 	{
-		this.transform.localScale = new Vector3(this.origSize.x * (float)1.2, this.origSize.y * (float)1.2, this.origSize.z * (float)1.2);
+		this.transform.localScale = new Vector3(this.origSize.x * 1.2f, this.origSize.y * 1.2f, this.origSize.z * 1.2f);
 	}
 
 	public virtual void OnMouseExit()
