@@ -19,8 +19,8 @@ public class gunPreviewLoader : MonoBehaviour
 		int index = UnityEngine.Random.Range(0, this.guns.Length);
 		this.gun = (GameObject)UnityEngine.Object.Instantiate(this.guns[index]);
 		this.gun.transform.parent = this.gameObject.transform;
-		this.gun.transform.localScale = new Vector3((float)19.0, (float)19.0, (float)19.0);
-		this.gun.transform.localPosition = new Vector3((float)0.0, (float)0.0, (float)0.0);
-		this.gun.transform.localEulerAngles = new Vector3((float)0.0, (float)0.0, (float)0.0);
+		this.gun.transform.localScale = new Vector3(19f, 19f, 19f);
+		this.gun.transform.localPosition = new Vector3(0f, 0f, 0f);
+		this.gun.transform.localEulerAngles = new Vector3(0f, 0f, 0f);
 	}
 }

@@ -59,13 +59,13 @@ public class levelLoader : MonoBehaviour
 	{
 		if (this.load_level)
 		{
-			this.StartCoroutine(this.LoadLevelBy((string)this.persist.level.LEVEL));
+			this.StartCoroutine(this.LoadLevelBy(this.persist.level.LEVEL));
 		}
 	}
 
 	public void StartLoadingFirstLevel()
 	{
-		this.StartCoroutine(this.LoadLevelBy((string)this.level));
+		this.StartCoroutine(this.LoadLevelBy(this.level));
 	}
 
 	public IEnumerator LoadLevelBy(string name)
@@ -78,7 +78,7 @@ public class levelLoader : MonoBehaviour
 			progressScale.x = loadAsync.progress;
 			this.percentageBar.localScale = progressScale;
 			this.textInfo.text = this.loadProgress + " %";
-			yield return (object)null;
+			yield return null;
 		}
 	}
 
@@ -87,7 +87,7 @@ public class levelLoader : MonoBehaviour
 		int pbefore = this.persist.savefile.PLAYER_LEVEL - 1;
 		string p_lvl = SWC_LangSet.instance.GetPlayerLevelTranslate(pbefore);
 		string welcomestring = string.Format(SWC_LangSet.instance.Current["TaskUpdate"]["LoaderPlayerLevel"].ToString(), pbefore, p_lvl);
-		string infomatrixstring = (string)null;
+		string infomatrixstring = null;
 		if (pbefore != 3)
 		{
 			string p_lvl_2 = SWC_LangSet.instance.GetPlayerLevelTranslate(pbefore + 1);

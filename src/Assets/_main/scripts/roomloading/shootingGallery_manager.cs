@@ -83,8 +83,8 @@ public class shootingGallery_manager : MonoBehaviour
 
 	public virtual void PositionMonitorAndButtonToo()
 	{
-		this.ref_monitor_screen.localPosition = new Vector3((float)-2.63, (float)-6.0, (float)3.9);
-		this.ref_monitor_button.localPosition = new Vector3((float)-1.39, (float)-2.45, (float)1.4);
+		this.ref_monitor_screen.localPosition = new Vector3(-2.63f, -6f, 3.9f);
+		this.ref_monitor_button.localPosition = new Vector3(-1.39f, -2.45f, 1.4f);
 	}
 
 	public virtual void ProceedPlacingAssembliesInRoom()
