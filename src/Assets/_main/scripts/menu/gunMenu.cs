@@ -127,24 +127,24 @@ public class gunMenu : MonoBehaviour
 			{
 				break;
 			}
-			int zzakljuceno5 = this.gunPositions[this.for_gun_id].level;
-			int zzteklevel5 = this.MM.persist.savefile.PLAYER_LEVEL;
-			if (zzakljuceno5 <= zzteklevel5)
+			int gun_level = this.gunPositions[this.for_gun_id].level;
+			int player_level = this.MM.persist.savefile.PLAYER_LEVEL;
+			if (gun_level <= player_level)
 			{
-				this.Dbg("gun level:[" + zzakljuceno5 + "] is available for player level:[" + zzteklevel5 + "]");
+				this.Dbg("gun level:[" + gun_level + "] is available for player level:[" + player_level + "]");
 				txt = string.Empty + this.dataRef[4].text + ", " + this.dataRef[0].text + "\nlevel: <color=green>" + this.pricetag.text + "</color>";
 				this.MM.gameObject.SendMessage("AbleBuyGunQUESTION", txt);
 			}
 			else if (this.MM.persist.savefile.HAS_RIFLES == 1)
 			{
-				this.Dbg("gun level:[" + zzakljuceno5 + "] is available for player level:[" + zzteklevel5 + "] BECAUSE player has purchased all rifles");
+				this.Dbg("gun level:[" + gun_level + "] is available for player level:[" + player_level + "] BECAUSE player has purchased all rifles");
 				txt = string.Empty + this.dataRef[4].text + ", " + this.dataRef[0].text + "\nlevel: <color=green>" + this.pricetag.text + "</color>";
 				this.MM.gameObject.SendMessage("AbleBuyGunQUESTION", txt);
 			}
 			else
 			{
-				this.Dbg("gun level:[" + zzakljuceno5 + "] is <b>NOT</b>available for player level:[" + zzteklevel5 + "]");
-				if (zzakljuceno5 == zzteklevel5 + 1)
+				this.Dbg("gun level:[" + gun_level + "] is <b>NOT</b>available for player level:[" + player_level + "]");
+				if (gun_level == player_level + 1)
 				{
 					txt = string.Empty + this.dataRef[4].text + ", " + this.dataRef[0].text + "\nlevel: <color=orange>" + this.pricetag.text + "</color>";
 				}
@@ -351,8 +351,8 @@ public class gunMenu : MonoBehaviour
 			this.gunPositions[choo].purchased = true;
 			this.flagMark.transform.position = this.gunPositions[choo].flag_position.position;
 			this.flagMark.SetActive(true);
-			SpriteRenderer sass = (SpriteRenderer)this.gunPositions[choo].gun_sprite.GetComponent(typeof(SpriteRenderer));
-			this.gun_on_locker.sprite = sass.sprite;
+			SpriteRenderer gunsprite = (SpriteRenderer)this.gunPositions[choo].gun_sprite.GetComponent(typeof(SpriteRenderer));
+			this.gun_on_locker.sprite = gunsprite.sprite;
 			this.gun_on_locker.enabled = true;
 		}
 		this.Dbg("setting LED lamps for gun level availibility");
@@ -386,14 +386,14 @@ public class gunMenu : MonoBehaviour
 	{
 		if (!this.random_gun_generated)
 		{
-			int[] acural_gnuz = new int[3]
+			int[] level_one_guns = new int[3]
 			{
 				0,
 				4,
 				8
 			};
 			int random_number = UnityEngine.Random.Range(0, 3);
-			int finalgun = acural_gnuz[random_number];
+			int finalgun = level_one_guns[random_number];
 			this.ShowWinnerGun(finalgun);
 			this.random_gun_generated = true;
 		}
@@ -427,9 +427,9 @@ public class gunMenu : MonoBehaviour
 		}
 		else
 		{
-			int zzakljuceno = this.gunPositions[id].level;
-			int zzteklevel = this.MM.persist.savefile.PLAYER_LEVEL;
-			if (zzakljuceno <= zzteklevel)
+			int gun_level = this.gunPositions[id].level;
+			int player_level = this.MM.persist.savefile.PLAYER_LEVEL;
+			if (gun_level <= player_level)
 			{
 				this.Dbg("this gun is available for your level, set it as choosen");
 				this.SetThisGUNasChoosen(id);
