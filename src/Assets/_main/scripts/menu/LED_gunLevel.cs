@@ -20,18 +20,16 @@ public class LED_gunLevel : MonoBehaviour
 
 	public virtual void SetOnline()
 	{
-		float xpos = this.on_pos;
 		Vector3 stupov_pos = this.gameObject.transform.localPosition;
-		stupov_pos.z = xpos;
+		stupov_pos.z = this.on_pos;
 		this.gameObject.transform.localPosition = stupov_pos;
 		this.GreenLight_ON();
 	}
 
 	public virtual void SetOffline()
 	{
-		float xpos = this.of_pos;
 		Vector3 stupov_pos = this.gameObject.transform.localPosition;
-		stupov_pos.z = xpos;
+		stupov_pos.z = this.of_pos;
 		this.gameObject.transform.localPosition = stupov_pos;
 		this.RedLight_ON();
 	}
