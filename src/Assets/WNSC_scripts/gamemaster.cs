@@ -390,7 +390,7 @@ public class gamemaster : MonoBehaviour {
 			}
 			break;
 		case "task":
-			GAMETYPE = 4;
+			GAMETYPE = GameTypeTask;
             PELLETS_take = false;
 
 		    int allowedTimeMinutes = Mathf.FloorToInt(currentTask.allowedTime / 60f);
@@ -858,7 +858,7 @@ public class gamemaster : MonoBehaviour {
 		call_checkShootTutorial();
 
 		GUN_kontrole.GOandStartMovements();
-		((LIK_animator.gameObject)).SendMessage("PLAY_izdah");
+		LIK_animator.gameObject.SendMessage("PLAY_izdah");
 	}
 
 	public virtual IEnumerator Set_SHOT_MADE(){
