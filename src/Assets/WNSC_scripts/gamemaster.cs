@@ -692,58 +692,57 @@ public class gamemaster : MonoBehaviour {
 
 	public virtual string SetGameOverTitle()
 	{
-		string mola = null;
+		string title = null;
 		switch (persist.level.dvorana)
 		{
 			case "monthly":
 				if (persist.level.gamemode == "qualify")
 				{
-					mola = SWC_LangSet.instance.Current["TaskUpdate"]["qualGameOver"].ToString();
+					title = SWC_LangSet.instance.Current["TaskUpdate"]["qualGameOver"].ToString();
 				}
 				else
 				{
-					mola = SWC_LangSet.instance.Current["TaskUpdate"]["finGameOver"].ToString();
+					title = SWC_LangSet.instance.Current["TaskUpdate"]["finGameOver"].ToString();
 				}
 				break;
 			case "special":
 				if (persist.level.gamemode == "qualify")
 				{
-					mola = SWC_LangSet.instance.Current["TaskUpdate"]["qualGameOver"].ToString();
+					title = SWC_LangSet.instance.Current["TaskUpdate"]["qualGameOver"].ToString();
 				}
 				else
 				{
-					mola = SWC_LangSet.instance.Current["TaskUpdate"]["tourGameOver"].ToString();
+					title = SWC_LangSet.instance.Current["TaskUpdate"]["tourGameOver"].ToString();
 				}
 				break;
 			case "friendly":
-				mola = SWC_LangSet.instance.Current["TaskUpdate"]["friendGameOver"].ToString();
+				title = SWC_LangSet.instance.Current["TaskUpdate"]["friendGameOver"].ToString();
 				break;
 			default:
-				mola = SWC_LangSet.instance.Current["TaskUpdate"]["trainGameOver"].ToString();
+				title = SWC_LangSet.instance.Current["TaskUpdate"]["trainGameOver"].ToString();
 				break;
 		}
 
-		return mola;
+		return title;
 	}
 
 	public virtual string GetMeScoredRankMessage(float score)
 	{
 		Debug.Log("composing score message for score: "+score);
 		string msg = null;
-		float test1 = score;
-		string polishedScore = test1.ToString(System.Globalization.CultureInfo.InvariantCulture);
+		string polishedScore = score.ToString(System.Globalization.CultureInfo.InvariantCulture);
 		if (!polishedScore.Contains(".")) {
 			polishedScore += ".0";
 		}
-		if (test1 >= persist.options.player_levels[3].dependency)
+		if (score >= persist.options.player_levels[3].dependency)
 		{
 			msg = string.Format(SWC_LangSet.instance.Current["TaskUpdate"]["excScore"].ToString(), polishedScore);
 		
-		}else if (test1 >= persist.options.player_levels[2].dependency)
+		}else if (score >= persist.options.player_levels[2].dependency)
 		{
 			msg = string.Format(SWC_LangSet.instance.Current["TaskUpdate"]["vgoodScore"].ToString(), polishedScore);
 		
-		}else if (test1 >= persist.options.player_levels[1].dependency)
+		}else if (score >= persist.options.player_levels[1].dependency)
 		{
 			msg = string.Format(SWC_LangSet.instance.Current["TaskUpdate"]["goodScore"].ToString(), polishedScore);
 		}else{
