@@ -7,11 +7,11 @@ public class menucampos
 {
 	public string name;
 
-	public UnityEngine.Transform pozicija;
+	public Transform pozicija;
 
 	public menucamsubpos[] subPozicija;
 
-	public UnityEngine.GameObject trigger_specifics;
+	public GameObject trigger_specifics;
 
-	public UnityEngine.GameObject circles;
+	public GameObject circles;
 }

@@ -7,9 +7,9 @@ public class menucamsubpos
 {
 	public string name;
 
-	public UnityEngine.Transform pozicija;
+	public Transform pozicija;
 
 	public float travelSpeed = 1f;
 
-	public UnityEngine.GameObject[] switchAddons;
+	public GameObject[] switchAddons;
 }
