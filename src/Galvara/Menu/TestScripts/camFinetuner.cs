@@ -57,9 +57,8 @@ public class camFinetuner : MonoBehaviour
 		GUI.color = Color.white;
 		if(GUI.Button(new Rect(455.0f, 75.0f, 30.0f, 30.0f), "R"))
 		{
-			float y1 = camYrevalue;
 			Vector3 resetPositionY = cam_ob.transform.localPosition;
-			resetPositionY.y = y1;
+			resetPositionY.y = camYrevalue;
 			cam_ob.transform.localPosition = resetPositionY;
 		}
 		GUI.Box(new Rect(20.0f, 135.0f, 25.0f, 25.0f), "M");
@@ -81,9 +80,8 @@ public class camFinetuner : MonoBehaviour
 		GUI.Box(new Rect(355.0f, 195.0f, 100.0f, 25.0f), string.Empty + (cam_ob.transform.localPosition.x));
 		if(GUI.Button(new Rect(455.0f, 195.0f, 30.0f, 30.0f), "R"))
 		{
-			float x2 = 0.0f;
 			Vector3 resetPositionX = cam_ob.transform.localPosition;
-			resetPositionX.x = x2;
+			resetPositionX.x = 0f;
 			cam_ob.transform.localPosition = resetPositionX;
 		}
 		GUI.Box(new Rect(45.0f, 255.0f, 310.0f, 25.0f), string.Empty);
@@ -173,13 +171,11 @@ public class camFinetuner : MonoBehaviour
 
 	public virtual void SetToOriginalValues()
 	{
-		float you = camYrevalue;
 		Vector3 originalPositionY = cam_ob.transform.localPosition;
-		originalPositionY.y = you;
+		originalPositionY.y = camYrevalue;
 		cam_ob.transform.localPosition = originalPositionY;
-		float x = 0.0f;
 		Vector3 originalPositionX = cam_ob.transform.localPosition;
-		originalPositionX.x = x;
+		originalPositionX.x = 0f;
 		cam_ob.transform.localPosition = originalPositionX;
 		cam.fieldOfView = 36.0f;
 		GUIaddon.active = true;
