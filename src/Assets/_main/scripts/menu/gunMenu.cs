@@ -127,24 +127,24 @@ public class gunMenu : MonoBehaviour
 			{
 				break;
 			}
-			int zzakljuceno5 = this.gunPositions[this.for_gun_id].level;
-			int zzteklevel5 = this.MM.persist.savefile.PLAYER_LEVEL;
-			if (zzakljuceno5 <= zzteklevel5)
+			int gun_level = this.gunPositions[this.for_gun_id].level;
+			int player_level = this.MM.persist.savefile.PLAYER_LEVEL;
+			if (gun_level <= player_level)
 			{
-				this.Dbg("gun level:[" + zzakljuceno5 + "] is available for player level:[" + zzteklevel5 + "]");
+				this.Dbg("gun level:[" + gun_level + "] is available for player level:[" + player_level + "]");
 				txt = string.Empty + this.dataRef[4].text + ", " + this.dataRef[0].text + "\nlevel: <color=green>" + this.pricetag.text + "</color>";
 				this.MM.gameObject.SendMessage("AbleBuyGunQUESTION", txt);
 			}
 			else if (this.MM.persist.savefile.HAS_RIFLES == 1)
 			{
-				this.Dbg("gun level:[" + zzakljuceno5 + "] is available for player level:[" + zzteklevel5 + "] BECAUSE player has purchased all rifles");
+				this.Dbg("gun level:[" + gun_level + "] is available for player level:[" + player_level + "] BECAUSE player has purchased all rifles");
 				txt = string.Empty + this.dataRef[4].text + ", " + this.dataRef[0].text + "\nlevel: <color=green>" + this.pricetag.text + "</color>";
 				this.MM.gameObject.SendMessage("AbleBuyGunQUESTION", txt);
 			}
 			else
 			{
-				this.Dbg("gun level:[" + zzakljuceno5 + "] is <b>NOT</b>available for player level:[" + zzteklevel5 + "]");
-				if (zzakljuceno5 == zzteklevel5 + 1)
+				this.Dbg("gun level:[" + gun_level + "] is <b>NOT</b>available for player level:[" + player_level + "]");
+				if (gun_level == player_level + 1)
 				{
 					txt = string.Empty + this.dataRef[4].text + ", " + this.dataRef[0].text + "\nlevel: <color=orange>" + this.pricetag.text + "</color>";
 				}
@@ -189,9 +189,9 @@ public class gunMenu : MonoBehaviour
 	{
 		if (this.gunPositions[gun].can_zoom)
 		{
-			yield return (object)this.StartCoroutine(this.cam_menu.HIDE_CircleTouches_gunmenu());
+			yield return this.StartCoroutine(this.cam_menu.HIDE_CircleTouches_gunmenu());
 			this.for_gun_id = gun;
-			float t = (float)0.0;
+			float t = 0f;
 			Vector3 from_pos = this.gunPositions[gun].position_onBoard.position;
 			Vector3 to_pos = this.CARD_gun_position.position;
 			Vector3 to_scale = this.CARD_gun_position.localScale;
@@ -204,17 +204,17 @@ public class gunMenu : MonoBehaviour
 			this.MM.SwitchTutorialOFF();
 			this.SetGunPanelPrice(gun);
 			this.panelAnimation.SetTrigger("show");
-			yield return (object)this.StartCoroutine(this.GPC.RemoveSpriteAlpha(gun));
-			while ((double)t < 1.0)
+			yield return this.StartCoroutine(this.GPC.RemoveSpriteAlpha(gun));
+			while (t < 1f)
 			{
 				t += this.CARD_speed * Time.deltaTime;
 				this.gunPositions[gun].gun_sprite.transform.position = Vector3.Lerp(from_pos, to_pos, t);
 				this.gunPositions[gun].gun_sprite.transform.localScale = Vector3.Lerp(this.cache_siz, to_scale, t);
-				yield return (object)null;
+				yield return null;
 			}
 			this.guncard_is_out = true;
 			this.for_gun_id = gun;
-			yield return (object)this.StartCoroutine(this.GPC.Activate3D());
+			yield return this.StartCoroutine(this.GPC.Activate3D());
 			this.preview_3D_is_clickable = true;
 		}
 	}
@@ -266,17 +266,17 @@ public class gunMenu : MonoBehaviour
 	public virtual IEnumerator HideGuncard(int gun)
 	{
 		this.preview_3D_is_clickable = false;
-		float t = (float)0.0;
+		float t = 0f;
 		Vector3 from_pos = this.CARD_gun_position.position;
 		Vector3 to_pos = this.gunPositions[gun].position_onBoard.position;
 		this.StartCoroutine(this.GPC.AddSpriteAlpha(gun));
-		yield return (object)new WaitForSeconds((float)0.33);
-		while ((double)t < 1.0)
+		yield return new WaitForSeconds(0.33f);
+		while (t < 1f)
 		{
 			t += this.CARD_speed * Time.deltaTime;
 			this.gunPositions[gun].gun_sprite.transform.position = Vector3.Lerp(from_pos, to_pos, t);
 			this.gunPositions[gun].gun_sprite.transform.localScale = Vector3.Lerp(this.CARD_gun_position.localScale, this.cache_siz, t);
-			yield return (object)null;
+			yield return null;
 		}
 		this.gunPositions[gun].gun_model.transform.position = this.gunPositions[gun].position_onBoard.position;
 		this.gunNotify.ShowTexts();
@@ -351,8 +351,8 @@ public class gunMenu : MonoBehaviour
 			this.gunPositions[choo].purchased = true;
 			this.flagMark.transform.position = this.gunPositions[choo].flag_position.position;
 			this.flagMark.SetActive(true);
-			SpriteRenderer sass = (SpriteRenderer)this.gunPositions[choo].gun_sprite.GetComponent(typeof(SpriteRenderer));
-			this.gun_on_locker.sprite = sass.sprite;
+			SpriteRenderer gunsprite = (SpriteRenderer)this.gunPositions[choo].gun_sprite.GetComponent(typeof(SpriteRenderer));
+			this.gun_on_locker.sprite = gunsprite.sprite;
 			this.gun_on_locker.enabled = true;
 		}
 		this.Dbg("setting LED lamps for gun level availibility");
@@ -386,14 +386,14 @@ public class gunMenu : MonoBehaviour
 	{
 		if (!this.random_gun_generated)
 		{
-			int[] acural_gnuz = new int[3]
+			int[] level_one_guns = new int[3]
 			{
 				0,
 				4,
 				8
 			};
 			int random_number = UnityEngine.Random.Range(0, 3);
-			int finalgun = acural_gnuz[random_number];
+			int finalgun = level_one_guns[random_number];
 			this.ShowWinnerGun(finalgun);
 			this.random_gun_generated = true;
 		}
@@ -427,9 +427,9 @@ public class gunMenu : MonoBehaviour
 		}
 		else
 		{
-			int zzakljuceno = this.gunPositions[id].level;
-			int zzteklevel = this.MM.persist.savefile.PLAYER_LEVEL;
-			if (zzakljuceno <= zzteklevel)
+			int gun_level = this.gunPositions[id].level;
+			int player_level = this.MM.persist.savefile.PLAYER_LEVEL;
+			if (gun_level <= player_level)
 			{
 				this.Dbg("this gun is available for your level, set it as choosen");
 				this.SetThisGUNasChoosen(id);
