@@ -29,8 +29,8 @@ public class match_timeBoard : MonoBehaviour {
 		Debug.Log("time game started: "+time_started);
 
 
-		int chars 					= monitor.GM.MATCH_TIME_MAX.minute;
-		int min 					= monitor.GM.MATCH_TIME_MAX.second;
+		int max_minutes 				= monitor.GM.MATCH_TIME_MAX.minute;
+		int max_seconds 				= monitor.GM.MATCH_TIME_MAX.second;
 
 		string started_stamp        = time_started.ToString();	
 		string[] day_and_time       = started_stamp.Split(' ');
@@ -43,7 +43,7 @@ public class match_timeBoard : MonoBehaviour {
 
 		Debug.Log("time_composed: "+ time_composed);
 
-		time_max   					= Convert.ToDateTime(time_composed).AddMinutes(chars).AddSeconds(min);	
+		time_max   					= Convert.ToDateTime(time_composed).AddMinutes(max_minutes).AddSeconds(max_seconds);	
 
 
 		count_the_time				= true;
