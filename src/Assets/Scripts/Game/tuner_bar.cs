@@ -42,10 +42,10 @@ public class tuner_bar : MonoBehaviour {
 		upper_value = input_main_value / max_value;
 		
 		// 2. do calc for lower value 
-		float skrati = (float)input_main_value;
+		float skrati = input_main_value;
 		int kolko_10 = (int)(Mathf.Floor(skrati) / 10);
-		float abel = skrati / 10;
-		lower_value = abel - (int)(kolko_10);
+		float desetke = skrati / 10;
+		lower_value = desetke - kolko_10;
 		
 		// UPDATE
 		numberpad = (int)Mathf.Floor(upper_value * 10);
@@ -56,14 +56,14 @@ public class tuner_bar : MonoBehaviour {
 		
 		upper_bar.GetComponent<Renderer>().sharedMaterial.mainTextureOffset = new Vector2(0.5f * (1f-upper_value), 0f);
 		lower_bar.GetComponent<Renderer>().sharedMaterial.mainTextureOffset = new Vector2(0.5f * (1f-lower_value), 0f);
-		int prout = (int)Mathf.Floor((lower_value * 10));
+		int kolko_1 = (int)Mathf.Floor((lower_value * 10));
 		
-		if (old_int != prout) {
+		if (old_int != kolko_1) {
 			MakeClick();
-			old_int = prout;
+			old_int = kolko_1;
 		}
 		
-		tuner_text.text = "<size=19>"+kolko_10+"</size>." + prout;
+		tuner_text.text = "<size=19>"+kolko_10+"</size>." + kolko_1;
 	}
 	
 	

@@ -21,8 +21,8 @@ public class awardsGUI : MonoBehaviour {
 	public bool debug = true;
 		
 	public IEnumerator SetAwards(int lvl) {
-		if (lvl > (int)aWard.Length) {
-			lvl = (int)aWard.Length; //  clamp to max awards
+		if (lvl > aWard.Length) {
+			lvl = aWard.Length; //  clamp to max awards
 		}
 		
 		Dbg("setting awards for player level: ["+lvl+"] ");
