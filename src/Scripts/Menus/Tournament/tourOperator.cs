@@ -134,22 +134,22 @@ public class tourOperator : MonoBehaviour
             {
                 Dbg("server RETURNED: \n" + w.text);
 
-                string[] stress = this.MM.prase.Decompose_TournamentPass(w.text);
+                string[] pass_answer = this.MM.prase.Decompose_TournamentPass(w.text);
 
-                switch (stress[2])
+                switch (pass_answer[2])
                 {
                     case "0":
-                        Dbg(stress[1]);
+                        Dbg(pass_answer[1]);
                         break;
                     case "1":
-                        Dbg(stress[1]);
+                        Dbg(pass_answer[1]);
                         break;
                     case "2":
 
-                        Dbg(stress[1]);
+                        Dbg(pass_answer[1]);
                         break;
                     case "3":
-                        Dbg(stress[1]);
+                        Dbg(pass_answer[1]);
                         break;
                 }
 
@@ -200,26 +200,26 @@ public class tourOperator : MonoBehaviour
             }
             else
             {
-                string[] stress = this.MM.prase.Decompose_TournamentPass(w.text);
+                string[] pass_answer = this.MM.prase.Decompose_TournamentPass(w.text);
 
-                switch (stress[2])
+                switch (pass_answer[2])
                 {
                     case "0":
-                        Dbg(stress[1]);
+                        Dbg(pass_answer[1]);
                         SetForQualifyAccess(trig);
                         break;
                     case "1":
 
-                        Dbg(stress[1]);
+                        Dbg(pass_answer[1]);
                         SetForFinaleAccess(trig);
                         break;
                     case "2":
-                        Dbg(stress[1]);
+                        Dbg(pass_answer[1]);
                         SetForQualifyAccess(trig);
                         break;
                     case "3":
 
-                        Dbg(stress[1]);
+                        Dbg(pass_answer[1]);
                         SetForQualifyAccess(trig); // QUALIFY ONLY USER
                         break;
                     default:
@@ -274,9 +274,9 @@ public class tourOperator : MonoBehaviour
             forday = this.MM.persist.server.GetDaysLeftInMonth();
         }
 
-        string test = "[" + forday + "]";
+        string days_text = "[" + forday + "]";
 
-        string tourInfoS = String.Format(FinaleAvailableDays, test);
+        string tourInfoS = String.Format(FinaleAvailableDays, days_text);
 
         tourInfo.text = tourInfoS;
 
@@ -317,9 +317,9 @@ public class tourOperator : MonoBehaviour
 
         int forday = 4 - this.MM.persist.server.server_dateTime.Day;
 
-        string test = "[" + forday + "]";
+        string days_text = "[" + forday + "]";
 
-        string tourInfoS = String.Format(FinaleAvailableDays, test);
+        string tourInfoS = String.Format(FinaleAvailableDays, days_text);
 
        
 
@@ -386,9 +386,9 @@ public class tourOperator : MonoBehaviour
 
     public void SetTourInfoText(int fordays)
     {
-        string test = "[" + fordays + "]";
+        string days_text = "[" + fordays + "]";
 
-        string tourInfoS = String.Format(FinaleAvailableDays, test);
+        string tourInfoS = String.Format(FinaleAvailableDays, days_text);
 	
 		tourInfo.text = tourInfoS;
 
