@@ -96,12 +96,12 @@ public class flagcodesInfo : MonoBehaviour  {
        }
 
        public virtual void GetMeTexturesAndCodes(profileEditorTable pet, string fname) {
-              int urid = 0;
+              int flag_id = 0;
               bool found = false;
               for (int l = 0; l < FLAGS.Count; l++) {
                      if (FLAGS[l].name == fname) {
                             found = true;
-                            urid = l;
+                            flag_id = l;
                      }
               }
 
@@ -109,23 +109,22 @@ public class flagcodesInfo : MonoBehaviour  {
                      Debug.Log("GMTAC - sowwy this flagcode not found for: (" + fname + ")");
               }
               else {
-                     pet.ProcessTextureAndCode(FLAGS[urid].code, FLAGS[urid].texture);
+                     pet.ProcessTextureAndCode(FLAGS[flag_id].code, FLAGS[flag_id].texture);
               }
        }
 
        public virtual Texture2D GetMeHiresFlag(string nme) {
               string fp = flag_hirespath + nme;
-              Texture2D GOme = (Texture2D)Resources.Load(fp, typeof (Texture2D));
-              return GOme;
+              return (Texture2D)Resources.Load(fp, typeof (Texture2D));
        }
 
        public virtual void GetMeTexturesFromCodes(profileEditorTable pet, string fcode) {
-              int urid = 0;
+              int flag_id = 0;
               bool found = false;
               for (int l = 0; l < FLAGS.Count; l++) {
                      if (FLAGS[l].code == fcode) {
                             found = true;
-                            urid = l;
+                            flag_id = l;
                      }
               }
 
@@ -133,7 +132,7 @@ public class flagcodesInfo : MonoBehaviour  {
                      Debug.Log("GMTFC - sowwy this flagcode not found for: " + fcode);
               }
               else {
-                     pet.ProcessTextureAndCode(FLAGS[urid].code, FLAGS[urid].texture);
+                     pet.ProcessTextureAndCode(FLAGS[flag_id].code, FLAGS[flag_id].texture);
               }
        }
 }
