@@ -28,7 +28,7 @@ public class saveziInfo : MonoBehaviour {
 			
 			try {
 				JsonData ob = JsonMapper.ToObject(JSONdatafile.text);
-				PopulateGUNSTATS(ob);
+				PopulateSAVEZI(ob);
 				
 			} catch {
 				Debug.LogError("Data error: could not parse data as json.");
@@ -38,16 +38,16 @@ public class saveziInfo : MonoBehaviour {
 		}
 	}
 	
-	public virtual void PopulateGUNSTATS(JsonData ss) {
+	public virtual void PopulateSAVEZI(JsonData ss) {
 		observing_gun=0;
-		int tt = ss["SAVEZI"][0].Count -1;
-		int ord = ss["SAVEZI"].Count -1;
-		Debug.Log("found : "+tt+" cells and "+ord+" rows");
+		int cells = ss["SAVEZI"][0].Count -1;
+		int rows = ss["SAVEZI"].Count -1;
+		Debug.Log("found : "+cells+" cells and "+rows+" rows");
 		
 		
 		SAVEZI = new List<savezi_info>();
 		
-		for(int i=0; i<ord+1; i++) {
+		for(int i=0; i<rows+1; i++) {
 			if(i != 0) {
 				int index = i-1;
 				

@@ -50,12 +50,12 @@ public class worldrankInfo : MonoBehaviour {
 	}
 
 	public virtual void GetSetCategories(JsonData ss) {
-		int tt = ss["index_table"][0].Count -1;
-		int ord = ss["index_table"].Count;
-		Debug.Log("index_table:READ= found : "+tt+" cells and "+ord+" rows");
+		int cells = ss["index_table"][0].Count -1;
+		int rows = ss["index_table"].Count;
+		Debug.Log("index_table:READ= found : "+cells+" cells and "+rows+" rows");
 
 		CA = new List<worldrank_info_categorie>();
-		for(int i=0; i<ord; i++) {
+		for(int i=0; i<rows; i++) {
 			CA.Add(new worldrank_info_categorie());
 			CA[i] = new worldrank_info_categorie();
 			CA[i].alias = ss["index_table"][i]["id"].ToString();
@@ -70,13 +70,13 @@ public class worldrankInfo : MonoBehaviour {
 
 	public virtual void PopulateRANKS(int cat, string table_name, JsonData ss) {
 		observing_rank=0;
-		int tt = ss[table_name][0].Count -1;
-		int ord = ss[table_name].Count;
-		Debug.Log(table_name+":READ=found : "+tt+" cells and "+ord+" rows");
+		int cells = ss[table_name][0].Count -1;
+		int rows = ss[table_name].Count;
+		Debug.Log(table_name+":READ=found : "+cells+" cells and "+rows+" rows");
 
 		CA[cat].rank = new List<worldrank_infos>();
 
-		for(int i=0; i<ord; i++) {
+		for(int i=0; i<rows; i++) {
 			try {
 				CA[cat].rank.Add(new worldrank_infos());			
 				CA[cat].rank[i].NAME = ss[table_name][i]["name"].ToString();
