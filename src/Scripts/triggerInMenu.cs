@@ -150,19 +150,19 @@ public class triggerInMenu : MonoBehaviour
 					
 					MM.persist.level.dvorana = place;
 					
-					triggerInMenu ttttrg = (triggerInMenu)gameObject.GetComponent(typeof(triggerInMenu));
+					triggerInMenu trig = (triggerInMenu)gameObject.GetComponent(typeof(triggerInMenu));
 					switch ( place )
 					{
 						case "monthly":
 						{
     						MM.persist.level.full_gamename = "Monthly Tournament";
-    						MM.tour_operator.CheckForMonthlyTournament(ttttrg);
+    						MM.tour_operator.CheckForMonthlyTournament(trig);
 						}
 						break;
 						case "special":
 						{
     						MM.persist.level.full_gamename = "Special Tournament";
-    						MM.tour_operator.CheckForSpecialTournament(ttttrg);
+    						MM.tour_operator.CheckForSpecialTournament(trig);
 						}
 						break;
 						default:
