@@ -91,8 +91,7 @@ public class SWC_LangSet : MonoBehaviour
 	public virtual string FourClicksTranslation()
 	{
 		JsonData b = this.currentLanguageJsonData;
-		string lang_four_clicks_obj = b["GAME"]["ADDON"]["translate"].ToString();
-		return lang_four_clicks_obj;
+		return b["GAME"]["ADDON"]["translate"].ToString();
 	}
 
 	public virtual void SetLanguagesInGame()
@@ -119,50 +118,43 @@ public class SWC_LangSet : MonoBehaviour
 	public virtual string GetMonthlyTournamentTranslate()
 	{
 		JsonData b = this.currentLanguageJsonData;
-		string monthly_txt = b["GAME"]["main game"]["Monitor"]["2"].ToString();
-		return monthly_txt;
+		return b["GAME"]["main game"]["Monitor"]["2"].ToString();
 	}
 
 	public virtual string GetQualificationTranslate()
 	{
 		JsonData b = this.currentLanguageJsonData;
-		string qualify_txt = b["GAME"]["main game"]["Monitor"]["4"].ToString();
-		return qualify_txt;
+		return b["GAME"]["main game"]["Monitor"]["4"].ToString();
 	}
 
 	public virtual string GetFinaleTranslate()
 	{
 		JsonData b = this.currentLanguageJsonData;
-		string finale_txt = b["GAME"]["main game"]["Monitor"]["5"].ToString();
-		return finale_txt;
+		return b["GAME"]["main game"]["Monitor"]["5"].ToString();
 	}
 
 	public virtual string GetWarmupTranslate()
 	{
 		JsonData b = this.currentLanguageJsonData;
-		string warmup_txt = b["GAME"]["main game"]["Monitor"]["10"].ToString();
-		return warmup_txt;
+		return b["GAME"]["main game"]["Monitor"]["10"].ToString();
 	}
 
 	public virtual string GetMatchTranslate()
 	{
 		JsonData b = this.currentLanguageJsonData;
-		string match_txt = b["GAME"]["main game"]["Monitor"]["13"].ToString();
-		return match_txt;
+		return b["GAME"]["main game"]["Monitor"]["13"].ToString();
 	}
 
 	public virtual string GetTaskTranslate()
 	{
 		JsonData b = this.currentLanguageJsonData;
-		string task_txt = b["TaskUpdate"]["TASK"].ToString();
-		return task_txt;
+		return b["TaskUpdate"]["TASK"].ToString();
 	}
 
 	public virtual string GetPracticeTranslate()
 	{
 		JsonData b = this.currentLanguageJsonData;
-		string practice_txt = b["TaskUpdate"]["PRACTICE"].ToString();
-		return practice_txt;
+		return b["TaskUpdate"]["PRACTICE"].ToString();
 	}
 
 	internal string GetPlayerLevelTranslate(int i)
@@ -177,8 +169,7 @@ public class SWC_LangSet : MonoBehaviour
 		}
 
 		JsonData b = this.currentLanguageJsonData;
-		string playerlevel_txt = b["TaskUpdate"]["PlayerLevels"][i].ToString();
-		return playerlevel_txt;
+		return b["TaskUpdate"]["PlayerLevels"][i].ToString();
 	}
 
 	public virtual void PopulateTutorialsInGame(JsonData jdat)
@@ -191,8 +182,7 @@ public class SWC_LangSet : MonoBehaviour
 	public string GetLoaderTitleTranslate()
 	{
 		JsonData b = this.currentLanguageJsonData;
-		string loader_title_txt = b["TaskUpdate"]["LoaderTitle"].ToString();
-		return loader_title_txt;
+		return b["TaskUpdate"]["LoaderTitle"].ToString();
 	}
 	public virtual void PopulateQuestionareInGame(JsonData jdat)
 	{
@@ -251,7 +241,6 @@ public class SWC_LangSet : MonoBehaviour
 
     public string GetTranslationById(string translationId)
     {
-		JsonData b = this.currentLanguageJsonData;
 		JsonData langset = instance.Current;
         var keys = translationId.Split('.');
         JsonData currentObject = langset;

@@ -74,8 +74,7 @@ public class CSV_Data : MonoBehaviour {
 
        public virtual void ParseWithDatanameOnly() {
               int q = 0;
-              string kg = CSV_Asset.text;
-              string[] rows = kg.TrimEnd('\r', '\n').Split(new[]{"\r\n", "\n"}, StringSplitOptions.None);
+              string[] rows = CSV_Asset.text.TrimEnd('\r', '\n').Split(new[]{"\r\n", "\n"}, StringSplitOptions.None);
               string[] cells = rows[0].Split(new[]{","}, StringSplitOptions.None);
               view = new coVIEW();
               view.name = CSV_Asset.name;

@@ -13,8 +13,7 @@
 				if(_instance == null)
 				{
 					GameObject go = new GameObject("AdManager");
-					AdManager adManager = go.AddComponent<AdManager>();
-					_instance = adManager;
+					_instance = go.AddComponent<AdManager>();
 				}
 					
 				return _instance;
