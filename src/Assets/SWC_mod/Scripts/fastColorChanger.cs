@@ -14,9 +14,9 @@ public class fastColorChanger : MonoBehaviour {
 		
 		bojaTweak = GUI.HorizontalSlider(new Rect(25,25, 300, 30), bojaTweak, 0, 1.0f);
 		float oy = GUI.HorizontalSlider(new Rect(25,Screen.height-55, 300, 30), rotateObject.localEulerAngles.y, -180, 180);
-		Vector3 vvv = rotateObject.localEulerAngles;
-		vvv.y = oy;
-		rotateObject.localEulerAngles = vvv;
+		Vector3 angles = rotateObject.localEulerAngles;
+		angles.y = oy;
+		rotateObject.localEulerAngles = angles;
 	}
 	
 	// Update is called once per frame
