@@ -240,9 +240,7 @@ public class specialTour_BAR : MonoBehaviour {
 	}
 	public virtual string TourText()
 	{
-		string s = "\n\ntournament requirements:\n- online\n- 20 pellets \n\nbest first 5000 players are going\nto tournament finale \n\nAWARDS:\n - 2000 pellets\n - tournament rifle\n - experience points";
-		
-		return s;
+		return "\n\ntournament requirements:\n- online\n- 20 pellets \n\nbest first 5000 players are going\nto tournament finale \n\nAWARDS:\n - 2000 pellets\n - tournament rifle\n - experience points";
 	}
 
 	public virtual void Dbg(string msg)

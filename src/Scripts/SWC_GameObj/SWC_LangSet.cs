@@ -359,8 +359,7 @@ public class SWC_LangSet : MonoBehaviour
 		results_lcd.back_button.text = chunktexttoptobottom(jdat["MENU"]["common words"]["2"].ToString());
 		results_lcd.must_be_logged.text = jdat["MENU"]["main menu screens"]["score_table"]["4"].ToString();
 
-		string description = string.Empty;
-		description = jdat["MENU"]["main menu screens"]["score_table"]["5"].ToString()+"\n";
+		string description = jdat["MENU"]["main menu screens"]["score_table"]["5"].ToString()+"\n";
 		description = description + "------------------------------------\n";
 		description = description + "- "+ jdat["MENU"]["main menu screens"]["score_table"]["6"].ToString() + "\n";
 		description = description + "- "+ jdat["MENU"]["main menu screens"]["score_table"]["7"].ToString() + "\n";
@@ -399,8 +398,7 @@ public class SWC_LangSet : MonoBehaviour
 		webshop.pellet_shop_4.text = "3500 " + webshop.buy_pellets;
 		webshop.pellet_shop_5.text = "5000 " + webshop.buy_pellets;
 
-		string sq = webshop.buy_special;
-		webshop.special_1.text = webshop.special_3.text = webshop.special_2.text = sq;
+		webshop.special_1.text = webshop.special_3.text = webshop.special_2.text = webshop.buy_special;
 		webshop.special_text_1.text = webshop.buy_tournament + " 1000 " + webshop.buy_pellets;
 		webshop.special_text_2.text = webshop.buy_allrifle;
 		webshop.special_text_3.text = webshop.buy_allrifle + " 9000 " + webshop.buy_pellets;
@@ -572,17 +570,13 @@ public class SWC_LangSet : MonoBehaviour
 
 	public virtual string SplitWords(string word)
 	{
-		string return_type = null;
 		string[] seperate = word.Split(' ');
-		return_type = seperate[0] + "\n" + seperate[1];
-		return return_type;
+		return seperate[0] + "\n" + seperate[1];
 	}
 	public virtual string SplitWordsDash(string word)
 	{
-		string return_type = null;
 		string[] seperate = word.Split('ー');
-		return_type = seperate[0] + "\n" + seperate[1];
-		return return_type;
+		return seperate[0] + "\n" + seperate[1];
 	}
 }
 
