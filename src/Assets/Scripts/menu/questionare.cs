@@ -153,7 +153,7 @@ public class questionare:MonoBehaviour{
 
 
 	public void ShowRandomTrainerTip(){
-		for(int i=0; i < 5; i++){
+		for(int i=0; i < base_savefile.TrainerTipsCount; i++){
 			if (!GM.persist.IsTrainerTipShown(i)) {
 				GM.persist.SetTrainerTipAsShown(i);
 				ShowQuestion ("trainer_tip_" + (i + 1));
