@@ -116,11 +116,11 @@ public class notifyGUI_bar : MonoBehaviour {
 		
 		messageStream.Add(new messagecontent ());
 		
-		int lenth 			= messageStream.Count -1;
+		int last_index 			= messageStream.Count -1;
 		
-		messageStream[lenth] = new messagecontent ();
-		messageStream[lenth].icon = GetIconFromName(ico);
-		messageStream[lenth].txt = msg;
+		messageStream[last_index] = new messagecontent ();
+		messageStream[last_index].icon = GetIconFromName(ico);
+		messageStream[last_index].txt = msg;
 	}
 	
 	public virtual Texture2D GetIconFromName ( string nme  ){
