@@ -93,25 +93,25 @@ public class gundatInfo : MonoBehaviour  {
 	   }
 
        public virtual string GetLevelNameFromLevel_INT(int i) {
-              string lel = null;
+              string level_name = null;
               switch (i) {
               case 1:
-                     lel = "Beginner";
+                     level_name = "Beginner";
                      break;
               case 2:
-                     lel = "Good";
+                     level_name = "Good";
                      break;
               case 3:
-                     lel = "Expert";
+                     level_name = "Expert";
                      break;
               case 4:
-                     lel = "Master";
+                     level_name = "Master";
                      break;
               default :
                      Debug.Log("WARNING, wrong input LEVEL int mode");
                      break;
               }
 
-              return lel;
+              return level_name;
        }
 }
